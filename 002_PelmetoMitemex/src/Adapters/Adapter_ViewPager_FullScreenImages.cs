@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.OS;
+using Android.Support.V4.View;
+using Android.Views;
+using Pelmeto.Mitemex.BL.VO.BaseVO;
+using Pelmeto.Mitemex.BL.VO.Media;
+using Pelmeto.Mitemex.Views;
+using Pelmeto.Mitemex.Views.FullScreenPager;
+using Java.Lang;
+
+namespace Pelmeto.Mitemex.Adapters
+{
+    /// <summary>
+    /// Pager of full-screen image and video pages. MyQeue holds the views that currently exist, in
+    /// page order.
+    /// </summary>
+    public class Adapter_ViewPager_FullScreenImages : PagerAdapter
+    {
+        private LinearLayout_Base currentView;
+
+        public Context Context { get; set; }
+        public IList<BaseMediaVO> MediaItems { get; set; }
+        public IList<LinearLayout_Base> MyQeue { get; set; }
+
+        FullScreen_Video videoView;
+
+        int previousPosition;
+        int selectedPosition;
+
+        public Adapter_ViewPager_FullScreenImages(IList<BaseMediaVO> mediaItems, Context context)
+        {
+            MediaItems = mediaItems;
+            Context = context;
+            MyQeue = new List<LinearLayout_Base>();
+        }
+
+        public void OnPageSelected(int position)
+        {
+            selectedPosition = position;
+            // When the position is out of range of either list, fall back to the last queued view.
+            // Give up only when one of the lists is empty.
+            if (!MediaItems.InRange(position) || !MyQeue.InRange(position))
+            {
+                if (MediaItems.InRange(MediaItems.Count - 1) && MyQeue.InRange(MyQeue.Count - 1))
+                    position = MyQeue.Count - 1;
+                else
+                    return;
+            }
+
+
+            var item = MediaItems[position];
+            if (item == null) return;
+
+            // The selected video page gets its data here, unless it already received it when it
+            // was created.
+            if (item is VideoMediaVO)
+            {
+                if (MyQeue[position]?.GetType() == typeof(FullScreen_Video))
+                    (MyQeue[position] as FullScreen_Video)?.SetData(item);
+            }
+
+            // When leaving the first page, stop any video that is playing in the first queued
+            // view.
+            if (position != 0 && MyQeue.Count > 0)
+            {
+                checkIsVideo(MyQeue[0]);
+            }
+
+            previousPosition = position;
+        }
+
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            var item = MediaItems[position];
+            LinearLayout_Base layout = null;
+
+            if (item.Type == BaseMediaVO.MediaType.IMAGE)
+            {
+                layout = new FullScreen_Image(Context);
+
+                ((FullScreen_Image)layout).SetData(item);
+            }
+            else if (item.Type == BaseMediaVO.MediaType.VIDEO)
+            {
+                videoView = new FullScreen_Video(Context);
+                // A video page only gets its data at creation while the previous position is still
+                // 0.
+                if (previousPosition == 0)
+                {
+                    videoView.SetData(item);
+                }
+                layout = (LinearLayout_Base)videoView;
+            }
+
+            // Pages to the right of the previous position are appended; all others are put at the
+            // front, so the queue stays in page order.
+            if (position > previousPosition)
+            {
+                MyQeue.Add(layout);
+            }
+            else
+            {
+                MyQeue.Insert(0, layout);
+            }
+
+            // Pages built off-screen must not keep a video playing.
+            if (selectedPosition != position)
+            {
+                checkIsVideo(layout);
+            }
+
+            currentView = layout;
+
+            container.AddView(layout);
+
+            return layout;
+        }
+
+        public override IParcelable SaveState()
+        {
+            return null;
+        }
+
+        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object obj)
+        {
+            // Views are removed from the end matching the direction of travel. A page to the right
+            // is only removed while the container is not shown.
+            if (position > previousPosition)
+            {
+                if (!container.IsShown)
+                {
+                    container.RemoveView((View)MyQeue[MyQeue.Count - 1]);
+                    MyQeue.RemoveAt(MyQeue.Count - 1);
+                }
+            }
+            else
+            {
+                container.RemoveView(MyQeue[0]);
+                MyQeue.RemoveAt(0);
+            }
+        }
+
+        public override bool IsViewFromObject(View view, Java.Lang.Object objectValue)
+        {
+            // Each page object is its view.
+            return view == objectValue;
+        }
+
+        public override int Count => MediaItems.Count;
+
+        void checkIsVideo(LinearLayout_Base layout)
+        {
+            if (layout is FullScreen_Video)
+            {
+                ((FullScreen_Video)layout).StopVideo(false);
+            }
+        }
+    }
+}

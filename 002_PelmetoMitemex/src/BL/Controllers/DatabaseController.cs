@@ -1,0 +1,15 @@
+using Pelmeto.BL.Controllers;
+using Pelmeto.DAL.Sqlite;
+
+namespace Pelmeto.Mitemex.BL.Controllers
+{
+	/// <summary>
+	/// Adds nothing of its own; all database behaviour comes from BaseDatabaseController.
+	/// </summary>
+	public class DatabaseController : BaseDatabaseController
+	{
+		public DatabaseController()
+		{
+		}
+	}
+}

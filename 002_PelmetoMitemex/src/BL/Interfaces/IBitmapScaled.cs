@@ -1,0 +1,10 @@
+namespace Pelmeto.Mitemex.BL.Interfaces
+{
+    /// <summary>
+    /// Callback that receives the scaled, blurred bitmap.
+    /// </summary>
+    public interface IBitmapScaled
+    {
+        void BitmapScaledAndBlurred(object Bitmap);
+    }
+}
