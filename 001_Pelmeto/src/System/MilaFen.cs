@@ -618,6 +618,8 @@ namespace Pelmeto.DAL
     {
         protected Pelmeto.DL.BasePelmetoDatabase _database { get; private set; }
 
+        protected abstract Pelmeto.BL.Controllers.BaseAppController _baseAppController { get; }
+
         protected BaseDatabaseRepository()
         {
             // This runs in the base constructor before any derived constructor. An override that

@@ -8,10 +8,9 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Pelmeto.Mitemex.Views.Overlay;
 using Pelmeto.Utils;
-using ICSharpCode.SharpZipLib.Zip;
 using Java.IO;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid.Pelmeto.Core.System;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

@@ -113,6 +113,11 @@ namespace Pelmeto.Mitemex.Adapters
             NotifyDataSetChanged();
         }
 
+        public void SetData(IEnumerable<T> items)
+        {
+            SetData(items, Tag_Picasso);
+        }
+
         public void InsertItem(int position, T data)
         {
             AdapterItems.Insert(position, data);

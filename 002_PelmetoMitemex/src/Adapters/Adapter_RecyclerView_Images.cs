@@ -4,14 +4,12 @@ namespace Pelmeto.Mitemex.Adapters
 	using Android.Support.V7.Widget;
 	using Android.Views;
 	using Pelmeto.Mitemex.Activities.Activities.Detail;
-	using Pelmeto.Mitemex.Activities.Activities.Discover;
 	using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 	using Pelmeto.Mitemex.BL.VO.BaseVO;
 	using Pelmeto.Mitemex.RecyclerViewHolders;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Activities.Activities.Main;
 	using Activities;
 	using c = BL.Controllers.AppController;
 
@@ -75,7 +73,7 @@ namespace Pelmeto.Mitemex.Adapters
 			// onward slide in.
 			if (position >= itemsNotToAnimate)
 			{
-				this.RunAnimation(holder, position, defaultItemAnimationDuration: defaultItemAnimationDuration, direction: this.AnimationDirection);
+				this.RunAnimation(holder, position, duration: defaultItemAnimationDuration, animationDirection: this.AnimationDirection);
 			}
 		}
 

@@ -11,7 +11,6 @@ namespace Pelmeto.Mitemex.Adapters
 	using System.Linq;
 	using Mitemex.Adapters;
 	using c = BL.Controllers.AppController;
-	using u = BL.Utils.BookingFlowAnalytics;
 	using Pelmeto.Mitemex.BL.Interfaces;
 	using Pelmeto.Mitemex.Utils;
     using Pelmeto.Utils;

@@ -73,7 +73,7 @@ namespace Pelmeto.Mitemex.Adapters
             // holds.
             if (position > 5)
             {
-                this.RunAnimation(holder, position, defaultItemAnimationDuration: defaultItemAnimationDuration, direction: this.AnimationDirection);
+                this.RunAnimation(holder, position, duration: defaultItemAnimationDuration, animationDirection: this.AnimationDirection);
             }
         }
 

@@ -83,7 +83,7 @@ namespace Pelmeto.Mitemex.Adapters
 			// As in MyPreferences, rows 0-5 show without animation.
 			if (position > 5)
 			{
-				this.RunAnimation(holder, position, defaultItemAnimationDuration: defaultItemAnimationDuration, direction: this.AnimationDirection);
+				this.RunAnimation(holder, position, duration: defaultItemAnimationDuration, animationDirection: this.AnimationDirection);
 			}
 		}
 

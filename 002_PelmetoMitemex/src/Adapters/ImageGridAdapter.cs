@@ -11,7 +11,6 @@ namespace Pelmeto.Mitemex.Adapters
 	using Pelmeto.Mitemex.PicassoExtension;
 	using Pelmeto.Mitemex.Views;
 	using Java.Lang;
-	using Refractored.PagerSlidingTabStrip;
 	using System.Collections.Generic;
 	using Android.Animation;
 	using Android.Views.Animations;
@@ -89,7 +88,7 @@ namespace Pelmeto.Mitemex.Adapters
 			// it past that value, and the callback is skipped.
 			if (counter == this.MyImages.Count)
 			{
-				AppController.Instance.UIThreadDispatcher(this.ActionAfterAllAnimated);
+				AppController.Instance.UIThreadDispatcher.Invoke(this.ActionAfterAllAnimated);
 			}
 		}
 

@@ -6,7 +6,7 @@ using SQLite;
 
 namespace Pelmeto.Mitemex.DL
 {
-	[Preserve(AllMembers = true)]
+	[Android.Runtime.Preserve(AllMembers = true)]
 	public class MitemexLocalDB : Pelmeto.DL.BasePelmetoDatabase
 	{
 		Pelmeto.BL.Interfaces.ICustomFileHelper _fileHandler = new Mitemex.Utils.FileHelper();

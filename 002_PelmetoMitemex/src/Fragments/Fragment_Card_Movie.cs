@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

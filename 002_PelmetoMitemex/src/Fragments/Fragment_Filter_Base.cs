@@ -15,6 +15,7 @@ using Mitemex.Droid.Pelmeto;
 using HockeyApp;
 using Android.OS;
 using Android.Support.V7.Widget;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

@@ -14,34 +14,24 @@ using Pelmeto.Mitemex.Activities;
 using Pelmeto.Mitemex.Activities.Activities;
 using Pelmeto.Mitemex.Activities.Activities.Base;
 using Pelmeto.Mitemex.Activities.Activities_MyMitemex;
-using Pelmeto.Mitemex.Activities.Interfaces;
-using Pelmeto.Mitemex.Activities.Request.Login;
 using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.Adapters.Base;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
-using Pelmeto.Mitemex.BL.Singleton;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
-using Pelmeto.Mitemex.BL.VO.Classifications;
 using Pelmeto.Mitemex.BL.VO.Login;
-using Pelmeto.Mitemex.BL.VO.Receipts;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using Pelmeto.Mitemex.CustomControls;
 using Pelmeto.Mitemex.Fragments.SplashScreen;
-using Pelmeto.Mitemex.Persistance.Dao;
-using Pelmeto.Mitemex.Persistance.VO.Base;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Mitemex.Utils.Constants;
-using Pelmeto.Mitemex.VIewPosition;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Mitemex.Views.Login;
-using Pelmeto.Mitemex.Views.ViewPager;
-using PelmetoPCL.Utils;
 using Java.Lang;
 using Mitemex.Droid.Pelmeto;
 using static Android.Support.V7.Widget.RecyclerView;
-using static PelmetoPCL.Utils.Constants_Mobile;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {
@@ -391,7 +381,7 @@ namespace Pelmeto.Mitemex.Fragments
                 switch (_currentLoginCardEnum)
 	            {
                     case LoginCardEnum.SELECT_COUNTRY:
-	                    ((_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options)));
+	                    (_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options));
                         _loginContainer.Visibility = ViewStates.Gone;
                         _registerContainer.Visibility = ViewStates.Gone;
                         _loginTitle.Visibility = ViewStates.Gone;
@@ -400,7 +390,7 @@ namespace Pelmeto.Mitemex.Fragments
                         _starIcon.Visibility = ViewStates.Visible;
                         break;
                     case LoginCardEnum.SELECT_LANGUAGE:
-                        ((_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options)));
+                        (_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options));
                         _loginContainer.Visibility = ViewStates.Gone;
 	                    _registerContainer.Visibility = ViewStates.Gone;
 	                    _loginTitle.Visibility = ViewStates.Gone;
@@ -508,10 +498,10 @@ namespace Pelmeto.Mitemex.Fragments
 	                    _starIcon.Visibility = ViewStates.Gone;
 	                    break;
                     case LoginCardEnum.SELECT_THEATER:
-                        ((_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options)));
+                        (_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options));
                         _loginContainer.Visibility = ViewStates.Gone;
 	                    _loginTitle.Visibility = ViewStates.Gone;
-	                    ((_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options)));
+	                    (_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options));
                         _confirmContainer.Visibility = ViewStates.Gone;
 	                    _registerContainer.Visibility = ViewStates.Gone;
 	                    _countryTheaterSelection.Visibility = ViewStates.Visible;
@@ -540,7 +530,7 @@ namespace Pelmeto.Mitemex.Fragments
 	    {
 	        if (_currentLoginCardEnum == LoginCardEnum.SELECT_THEATER && (card as BaseLoginStepVO).CardType == LoginCardEnum.SELECT_THEATER)
 	        {
-	            ((_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options)));
+	            (_countrySelection.Adapter as Adapter_Dropdown_Tickets).SetData(((_loginController.CurrentStep as DefaultLoginStepVO).Option.Options));
 
 	            _selectionLoader.Visibility = ViewStates.Invisible;
             }

@@ -8,11 +8,11 @@ using Android.Widget;
 using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.CustomRecyclerViews;
-using Pelmeto.Mitemex.Events;
 using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

@@ -21,6 +21,7 @@ using Pelmeto.Mitemex.Delegates;
 using Pelmeto.Mitemex.Fragments.Base;
 
 using Com.Lilarcor.Cheeseknife;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

@@ -3,9 +3,9 @@ using Android.Runtime;
 using Android.Views;
 using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
-using Pelmeto.Mitemex.MapOverviewPackage;
 using System;
 using System.Linq;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

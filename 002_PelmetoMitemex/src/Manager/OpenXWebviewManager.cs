@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Support.V7.App;
 using Android.Util;
 using Android.Webkit;
-using Pelmeto.Droid.Constants;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Factory;
 using Pelmeto.Mitemex.DAL.Repositories;
@@ -218,7 +217,7 @@ namespace Pelmeto.Mitemex.Manager
             {
                 if (waitingLoops < 5)
                 {
-                    AppController.Instance.UIThreadDispatcher(() =>
+                    AppController.Instance.UIThreadDispatcher.Invoke(() =>
                     {
                         // Sends the current head and body back through the HTMLOUT bridge, which
                         // calls htmlOutCallBack again and so forms the retry loop.

@@ -120,7 +120,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
                     {
                         // _controller must implement IAddMovieToWishlist for WATCHLIST and
                         // IAddMovieToWatchList for WATCHED; otherwise the cast throws.
-                        if (PreferenceType == MyMitemexPreferenceTypeEnum.WATCHLIST)
+                        if (PreferenceType == MyMitemexPreferenceTypeEnum.TO_WATCH)
                         {
                             ((IAddMovieToWishlist)_controller).TapAddMovieToWishlist(baseObject);
                         }

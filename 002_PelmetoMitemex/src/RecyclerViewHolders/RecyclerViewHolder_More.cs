@@ -2,7 +2,6 @@ using System;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-using PelmetoPCL.Localization;
 using Pelmeto.Mitemex.BL.VO.More;
 using Pelmeto.Utils;
 

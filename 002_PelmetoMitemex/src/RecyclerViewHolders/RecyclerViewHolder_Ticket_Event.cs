@@ -1,4 +1,5 @@
 using System;
+using TorroVio = System.BzLogging;
 using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;

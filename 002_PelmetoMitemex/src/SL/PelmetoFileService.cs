@@ -10,7 +10,7 @@ using Pelmeto.Mitemex.Utils.Constants;
 
 namespace Pelmeto.Mitemex.SL
 {
-    [Preserve(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     public class PelmetoFileService
     {
         private static ICustomFileHelper _fileHandler = new Pelmeto.Mitemex.Utils.FileHelper();

@@ -3,12 +3,11 @@ using Android.Runtime;
 using Android.OS;
 using Pelmeto.Mitemex.DAL.Repositories;
 using Pelmeto.BL.Interfaces;
+using Pelmeto.BL.VO;
 using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
-using Pelmeto.BL.VO;
 using System.Threading.Tasks;
-using Pelmeto.Mitemex.DAL.DataAccessLayers;
 using Pelmeto.Mitemex.DAL.DatabaseObjects;
 using Pelmeto.Mitemex.BL.SO;
 using System.Net.Security;
@@ -19,7 +18,7 @@ using Pelmeto.Utils;
 
 namespace Pelmeto.Mitemex.SL
 {
-    [Preserve(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     public class PelmetoImageService : IPelmetoImageLoader
     {
         private static ICustomFileHelper _fileHandler = new Pelmeto.Mitemex.Utils.FileHelper();

@@ -1,8 +1,6 @@
 using Android.Views;
 using Pelmeto.Mitemex.Views;
-using Pelmeto.Mitemex.Views.Tabbar;
 using Android.Graphics;
-using Pelmeto.Mitemex.Model;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

@@ -1,7 +1,6 @@
 using Android.Views;
 using Pelmeto.Mitemex.Views;
 using Android.Graphics;
-using Pelmeto.Mitemex.Model;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

@@ -4,6 +4,7 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using System.Collections.Generic;
 using System.Linq;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

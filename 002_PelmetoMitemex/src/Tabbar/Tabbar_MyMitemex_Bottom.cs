@@ -8,6 +8,7 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using System;
 using System.Collections.Generic;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

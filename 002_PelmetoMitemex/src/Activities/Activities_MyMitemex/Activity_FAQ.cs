@@ -3,9 +3,10 @@ using Android.App;
 using Android.OS;
 using Pelmeto.Mitemex.Activities.Activities.Base;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
+using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.Fragments;
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid.Pelmeto.Core.System;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {
@@ -51,7 +52,7 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
             {
                 // The fragment is created only on a first start. When MyController is not a
                 // FaqDetailController, it gets a null URL.
-                var fragment = new Fragment_WebView(null, this, null);
+                var fragment = new Fragment_WebView(null, this);
                 (fragment as Fragment_WebView)?.SetData(MyFAQController?.FaqUrl);
                 ShowFragment(Resource.Id.detail_content, fragment, "/app/TAG_SUBSCREEN_FAQ", false, false, false);
             }

@@ -7,7 +7,6 @@ using Android.App;
 using Pelmeto.Mitemex.BL.Enum;
 using System.Drawing;
 using Pelmeto.Mitemex.Activities.Activities.Base;
-using Pelmeto.Mitemex.Activities.OverlayLogic;
 using Newtonsoft.Json;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Pelmeto.Mitemex.Views.MyMitemex;
@@ -15,6 +14,7 @@ using Pelmeto.Mitemex.BL.VO.Tutorial;
 using Pelmeto.Mitemex.Views.Tutorial;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Mitemex.Droid.Pelmeto;
+using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex

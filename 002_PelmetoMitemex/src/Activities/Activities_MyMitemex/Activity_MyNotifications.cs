@@ -10,12 +10,11 @@ using Pelmeto.Mitemex.Utils;
 using Pelmeto.Mitemex.Views.TitleBars;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid.Pelmeto.Core.System;
-using VELRORO.Xamarin.Pelmeto.Core.System;
 using Android.Views;
 using Android.Content;
 using Android.Content.PM;
 using Pelmeto.Utils;
+using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex

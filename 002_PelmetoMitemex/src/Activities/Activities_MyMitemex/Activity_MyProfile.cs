@@ -13,9 +13,8 @@ using Pelmeto.Mitemex.Views.TextViews;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid.Pelmeto.Core.System;
-using VELRORO.Xamarin.Pelmeto.Core.System;
 using Android.Content;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

@@ -9,13 +9,13 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Pelmeto.Mitemex.Fragments;
-using Pelmeto.Mitemex.Models.Receivers;
 using Pelmeto.Mitemex.Views.TitleBars;
 using Pelmeto.Utils;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Mitemex.Droid.Pelmeto;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

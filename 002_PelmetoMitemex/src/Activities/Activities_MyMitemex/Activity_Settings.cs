@@ -5,10 +5,10 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
-using Pelmeto.Mitemex.Models.Receivers;
 using Pelmeto.Utils;
 using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

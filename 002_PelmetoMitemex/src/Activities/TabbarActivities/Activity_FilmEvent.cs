@@ -16,23 +16,19 @@ using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.TextViews;
 using Pelmeto.Mitemex.Views.CustomToolbar;
-using Pelmeto.Mitemex.BL.VO.MovieVO;
 using Pelmeto.Mitemex.Fragments;
 using Android.Support.V4.View;
 using Pelmeto.Mitemex.Activities.Activities.Base;
 using Android.Support.V4.App;
 using Android.Runtime;
 using Android.Hardware;
-using Pelmeto.Utils.Interfaces.Base;
-using Pelmeto.Utils.Interfaces;
-using Pelmeto.Mitemex.Helpers;
-using Pelmeto.Mitemex.PagingStrip;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.Views.SearchBar;
 using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Utils;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {
@@ -47,7 +43,7 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
 		Adapter_Viewpager_MyMovies adapter;
 		ViewPager pager;
 		RelativeLayout topBar;
-		MyPagerSlidingTabStrip_Base tabs;
+		View_Navigationbar_Subbages tabs;
 		const int ACTIONBAR_INDICATOR_HEIGHT = 2;
 
 		public override bool IsClosingAppOnBackPressed {
@@ -118,7 +114,7 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
             MoviesSubFilters = Controller.SubFilterList;
 
             pager = FindViewById<ViewPager>(Resource.Id.view_pager);
-            tabs = FindViewById<MyPagerSlidingTabStrip_Base>(Resource.Id.tab_navigation);
+            tabs = FindViewById<View_Navigationbar_Subbages>(Resource.Id.tab_navigation);
             SearchBarButton = FindViewById<View_SearchBar_Button>(Resource.Id.view_SearchBar_Button);
             SearchBar = FindViewById<View_SearchBar>(Resource.Id.view_SearchBar);
             NoInternetBar = FindViewById<View_Bar_NoInternetBar>(Resource.Id.view_Bar_NoInternetBar);

@@ -24,10 +24,10 @@ using Pelmeto.Mitemex.Views.TitleBars;
 using Pelmeto.Utils;
 using Android.Content.PM;
 using Java.Lang;
-using Pelmeto.Mitemex.BL.VO.NotificationsVO;
 using Pelmeto.Mitemex.TextViews;
 using Plugin.Permissions;
 using Android.Gms.Common.Util;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {
@@ -228,10 +228,10 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
         {
             NavigationBridge.FinishedNavigating = activity =>
             {
-                var newactivity = (Activities.Activities_MyMitemex.Activity_ProblemReport)activity;
+                var newactivity = (Activities_MyMitemex.Activity_ProblemReport)activity;
                 newactivity.Controller = controller;
             };
-            var intent = new Intent(this, typeof(Activities.Activities_MyMitemex.Activity_ProblemReport));
+            var intent = new Intent(this, typeof(Activities_MyMitemex.Activity_ProblemReport));
             StartActivity(intent);
         }
 
@@ -240,10 +240,10 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
 
             NavigationBridge.FinishedNavigating = activity =>
             {
-                var newactivity = (Activities.Activities_MyMitemex.Activity_Settings)activity;
+                var newactivity = (Activities_MyMitemex.Activity_Settings)activity;
                 newactivity.Controller = controller;
             };
-            var intent = new Intent(this, typeof(Activities.Activities_MyMitemex.Activity_Settings));
+            var intent = new Intent(this, typeof(Activities_MyMitemex.Activity_Settings));
             StartActivity(intent);
         }
 
@@ -252,10 +252,10 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
 
             NavigationBridge.FinishedNavigating = activity =>
             {
-                var newactivity = (Activities.Activities_MyMitemex.Activity_FAQ)activity;
+                var newactivity = (Activities_MyMitemex.Activity_FAQ)activity;
                 newactivity.MyController = controller;
             };
-            var intent = new Intent(this, typeof(Activities.Activities_MyMitemex.Activity_FAQ));
+            var intent = new Intent(this, typeof(Activities_MyMitemex.Activity_FAQ));
             StartActivity(intent);
         }
 
@@ -266,11 +266,11 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
             {
                 // The cast to MyMitemexOverviewController gives null when MyController is a
                 // MoreOverviewController.
-                var newactivity = (Activities.Activities_MyMitemex.Activity_MyProfile)activity;
+                var newactivity = (Activities_MyMitemex.Activity_MyProfile)activity;
                 newactivity.Controller = controller;
                 newactivity.OverviewController = MyController as MyMitemexOverviewController;
             };
-            var intent = new Intent(this, typeof(Activities.Activities_MyMitemex.Activity_MyProfile));
+            var intent = new Intent(this, typeof(Activities_MyMitemex.Activity_MyProfile));
             StartActivity(intent);
         }
 

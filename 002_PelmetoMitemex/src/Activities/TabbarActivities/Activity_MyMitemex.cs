@@ -15,13 +15,10 @@ using Pelmeto.Mitemex.Activities.Activities_MyMitemex;
 using Pelmeto.Mitemex.BL;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
-using Pelmeto.Mitemex.BL.Controllers.SubControllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
-using Pelmeto.Mitemex.BL.VO.VoucherScreenType;
 
 using Pelmeto.Mitemex.Views.TitleBars;
-using Pelmeto.Mitemex.Views.Default;
 
 using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Fragments.Tickets;
@@ -29,6 +26,7 @@ using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex;
 using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex.MyKinepoilisOverview;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Utils;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {
@@ -272,7 +270,7 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
 					var a = activity as Pelmeto.Mitemex.Activities.Activities_MyMitemex.Activity_MyCards;
                     a.Controller = controller as MyCardsDetailController;
 				};
-			var intent = new Intent (this, typeof(Activities.Activities_MyMitemex.Activity_MyCards));
+			var intent = new Intent (this, typeof(Activities_MyMitemex.Activity_MyCards));
 			// ClearTop reuses an existing cards activity and closes the ones above it, instead of
 			// stacking a second copy.
 			intent.AddFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);

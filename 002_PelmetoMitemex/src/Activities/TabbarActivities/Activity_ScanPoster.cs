@@ -26,9 +26,6 @@ using Mitemex.Droid;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
-using Mitemex.Droid.Pelmeto.Mitemex.Droid;
-using Mitemex.Droid.Views;
-using Mitemex.Droid.Views.CustomControls;
 using Plugin.Permissions;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities 

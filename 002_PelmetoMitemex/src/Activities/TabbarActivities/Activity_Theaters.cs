@@ -6,13 +6,13 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Widget;
 using Pelmeto.Mitemex.Activities.Activities.Detail;
-using Pelmeto.Mitemex.BL.Common;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.Fragments;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
 using System;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

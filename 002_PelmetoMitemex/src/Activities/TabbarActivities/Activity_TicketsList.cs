@@ -25,6 +25,7 @@ using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Fragments.Tickets;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Mitemex.Interfaces;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

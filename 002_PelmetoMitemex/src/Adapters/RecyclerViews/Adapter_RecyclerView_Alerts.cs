@@ -12,7 +12,6 @@ namespace Pelmeto.Mitemex.Adapters.RecyclerViews
     using Pelmeto.Mitemex.BL.VO.Alert;
     using Pelmeto.Mitemex.Interfaces;
     using Pelmeto.Utils;
-    using PageControllers;
     using RecyclerViewHolders.Alerts;
     using System;
     using System.Collections.Generic;

@@ -29,15 +29,15 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 switch (AppController.Instance.ProjectConfiguration)
                 {
                     case ProjectConfigurationEnum.DEBUG:
-                        return _platform == PlatformEnum.Android
+                        return _platform == PlatformEnum.ANDROID
                             ? "APPCENTER_ANDROID_DEBUG_SECRET"
                             : "APPCENTER_IOS_DEBUG_SECRET";
                     case ProjectConfigurationEnum.BETA:
-                        return _platform == PlatformEnum.Android
+                        return _platform == PlatformEnum.ANDROID
                             ? "APPCENTER_ANDROID_BETA_SECRET"
                             : "APPCENTER_IOS_BETA_SECRET";
                     default:
-                        return _platform == PlatformEnum.Android
+                        return _platform == PlatformEnum.ANDROID
                             ? "APPCENTER_ANDROID_RELEASE_SECRET"
                             : "APPCENTER_IOS_RELEASE_SECRET";
                 }

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using Pelmeto.BL.Controllers;
 using Pelmeto.BL.Interfaces;
-using Pelmeto.BL.Managers;
 using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.Barcode;
 using Pelmeto.Mitemex.BL.Enum;
@@ -657,7 +656,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
                 if (CurrentMarkers != null && CurrentMarkers.DownloadSucces)
                 {
-                    WikitudeSynced = WikitudeDownloadState.DOWNLOADED;
+                    WikitudeSynced = WikitudeDownloadState.SUCCESS;
                 }
                 else
                 {

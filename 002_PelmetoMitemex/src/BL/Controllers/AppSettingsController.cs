@@ -7,7 +7,7 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Settings;
 using Pelmeto.Mitemex.DAL.Repositories;
 using Pelmeto.Mitemex.Utils;
-using System.BzLogging;
+using static System.BzLogging;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {
@@ -170,7 +170,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 		/// <param name="val"></param>
 	    public void ChangeBoolSetting(BaseSettingVO setting, bool val)
 		{
-			if (setting.Type == SettingsTypeEnum.BOOLEAN)
+			if (setting.Type == SettingsTypeEnum.BOOL)
 			{
 				// Boolean settings are stored as "1" or "0" and return early, so no
 				// SettingsLoadedEvent is raised for them.

@@ -1,5 +1,4 @@
 using Pelmeto.BL.Controllers;
-using Pelmeto.DAL.Sqlite;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
-using System.BzLogging;
+using static System.BzLogging;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 
 namespace Pelmeto.Mitemex.BL.Controllers {

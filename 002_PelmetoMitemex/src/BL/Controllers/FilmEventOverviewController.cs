@@ -11,7 +11,6 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Discover;
-using Pelmeto.Mitemex.BL.VO.Filter;
 using Pelmeto.Mitemex.BL.VO.FilmEvent;
 using Pelmeto.Mitemex.BL.VO.Marker;
 using Pelmeto.Mitemex.BL.VO.Movie;
@@ -383,7 +382,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 			if (subType.Type == BaseCollectionVO.CollectionType.ACTORS_DIRECTORS)
 			{
-				movies = _movieRepository.GetAllBaseMoviesMatchingPerson(((ActorDirectorCollectionVO)subType).Person.PersonId).ToList();
+				movies = _movieRepository.GetAllBaseMoviesMatchingPerson(((ActorDirectorCollectionVO)subType).Person.PersonId, _userController.FavoriteMovieTheaterShortcut).ToList();
 				base.GoToDetail(movies, subType);
 			}
 			else

@@ -6,15 +6,12 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Login;
 using Pelmeto.Mitemex.BL.Factory;
 using Pelmeto.Mitemex.SAL;
-using Pelmeto.Mitemex.BL.Validator;
 using Pelmeto.Mitemex.DAL.Repositories;
 using Pelmeto.Utils;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using System;
-using Pelmeto.DAL.Utils;
 using Newtonsoft.Json;
-using Pelmeto.Mitemex.SAL.Services;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {
@@ -58,14 +55,14 @@ namespace Pelmeto.Mitemex.BL.Controllers
             // carry a language suffix, the others use the bare country number. This table is
             // filled only by the parameterless constructor.
             _countryMatchingLanguageDictionary = new Dictionary<string, LanguageEnum> {
-                { ((int)CountryEnum.BE).ToString() + "-nl", LanguageEnum.DUTCH},
-                { ((int)CountryEnum.BE).ToString() + "-fr", LanguageEnum.FRENCH},
-                { ((int)CountryEnum.FR).ToString(), LanguageEnum.FRENCH },
-                { ((int)CountryEnum.NL).ToString(), LanguageEnum.DUTCH },
-                { ((int)CountryEnum.ES).ToString(), LanguageEnum.SPANISH },
-                { ((int)CountryEnum.DE).ToString(), LanguageEnum.GERMAN },
-                { ((int)CountryEnum.LU).ToString() + "-fr", LanguageEnum.FRENCH},
-                { ((int)CountryEnum.LU).ToString() + "-en", LanguageEnum.ENGLISH}
+                { ((int)CountryEnum.BELGIUM).ToString() + "-nl", LanguageEnum.DUTCH},
+                { ((int)CountryEnum.BELGIUM).ToString() + "-fr", LanguageEnum.FRENCH},
+                { ((int)CountryEnum.FRANCE).ToString(), LanguageEnum.FRENCH },
+                { ((int)CountryEnum.NETHERLANDS).ToString(), LanguageEnum.DUTCH },
+                { ((int)CountryEnum.SPAIN).ToString(), LanguageEnum.SPANISH },
+                { ((int)CountryEnum.SWITZERLAND).ToString(), LanguageEnum.GERMAN },
+                { ((int)CountryEnum.LUXEMBOURG).ToString() + "-fr", LanguageEnum.FRENCH},
+                { ((int)CountryEnum.LUXEMBOURG).ToString() + "-en", LanguageEnum.ENGLISH}
             };
 
         }
@@ -247,6 +244,73 @@ namespace Pelmeto.Mitemex.BL.Controllers
         }
 
 
+
+        /// <summary>
+        /// Records the row picked on the current card. Row 0 is the question itself, so only a
+        /// row with an id lets the card continue. A country row sets the app's country and
+        /// language; a theater row becomes the favourite theater.
+        /// </summary>
+        public void UpdateCurrentStep(DropdownTypeEnum type, int position)
+        {
+            DefaultLoginStepVO step = CurrentStep as DefaultLoginStepVO;
+            if (step == null || step.Option.Type != type || position < 0 || position >= step.Option.Options.Count)
+            {
+                return;
+            }
+            DropdownOptionVO option = step.Option.Options[position];
+            step.Option.SelectedOption = option;
+            step.CanContinue = !string.IsNullOrEmpty(option.Id);
+            if (step.CanContinue && type == DropdownTypeEnum.COUNTRY && option.Id != _previousOption)
+            {
+                _previousOption = option.Id;
+                CountryEnum country = (CountryEnum)int.Parse(option.Id.Split('-')[0]);
+                LanguageEnum language = _countryMatchingLanguageDictionary[option.Id];
+                _canResetUrls = country != _appController.Country || language != _appController.Language;
+                _appController.Country = country;
+                _appController.Language = language;
+            }
+            else if (step.CanContinue && type == DropdownTypeEnum.THEATER)
+            {
+                _userController.SaveFavoriteTheater(option.Id);
+            }
+            recheckCanContinue();
+        }
+
+        /// <summary>
+        /// From the country card to the theater card, which shows a loading row while the app
+        /// syncs for a newly picked country; from the theater card to the login card, the first
+        /// card that can be skipped.
+        /// </summary>
+        public void GoToNextStep()
+        {
+            if (!CanContinue)
+            {
+                return;
+            }
+            if (IsFinalStep)
+            {
+                CanChangeStepContent = true;
+                CanSkipStep = true;
+                checkCardToNavigate(typeof(LoginStepVO), createLoginCardVO, setCurrentStep, LoginCardEnum.LOGIN);
+            }
+            else if (_canResetUrls)
+            {
+                _canResetUrls = false;
+                createSelectTheaterStepVO(false);
+                _appController.AllSyncedEvent += theatersSyncedHandler;
+                _appController.ResetUrls();
+            }
+            else
+            {
+                createSelectTheaterStepVO();
+            }
+        }
+
+        void theatersSyncedHandler()
+        {
+            _appController.AllSyncedEvent -= theatersSyncedHandler;
+            createSelectTheaterStepVO(true, true);
+        }
 
         public void SkipAllSteps()
         {

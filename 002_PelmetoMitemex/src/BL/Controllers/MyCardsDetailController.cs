@@ -10,10 +10,8 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.MyMitemex;
 using Pelmeto.Mitemex.DAL.Repositories;
-using Pelmeto.Mitemex.DAL.Services;
 using Microsoft.AppCenter.Analytics;
 using ZXing.Common;
-using MitemexAndroid.Utils;
 using System;
 
 namespace Pelmeto.Mitemex.BL.Controllers

@@ -7,7 +7,6 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.MyMitemex;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Utils;
-using MitemexAndroid.Utils;
 using Microsoft.AppCenter.Analytics;
 
 namespace Pelmeto.Mitemex.BL.Controllers

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Android.Content;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.Enum;
-using DataAccess.JsonDataAccess.ResourceAccess;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {

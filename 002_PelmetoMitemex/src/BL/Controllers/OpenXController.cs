@@ -1,8 +1,7 @@
 using System;
-using System.BzLogging;
+using static System.BzLogging;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.Interfaces;
-using Pelmeto.Mitemex.BL.Statics.Constants;
 using Pelmeto.Mitemex.SAL;
 
 namespace Pelmeto.Mitemex.BL.Controllers
@@ -145,7 +144,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 				_appController.NoOpenXPopup();
 				return;
 			}
-			Log.iT(hasOpenXBool, "Has openX");
+			Log(hasOpenXBool, "Has openX");
 
 			if (!hasOpenXBool)
 			{

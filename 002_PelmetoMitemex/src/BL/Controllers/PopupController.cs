@@ -5,7 +5,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.Theater;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
-using Pelmeto.Mitemex.BL.Interfaces.IServices;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.BL.VO;

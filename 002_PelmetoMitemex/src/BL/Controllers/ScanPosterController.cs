@@ -5,7 +5,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.BL.VO.Theater;
 using Pelmeto.Mitemex.DAL.Repositories;
-using Pelmeto.Mitemex.DAL.VuforiaAssets;
 using Pelmeto.Mitemex.SAL;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Mitemex.Utils.Constants;
@@ -15,7 +14,6 @@ using Pelmeto.Mitemex.BL.Factory;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Pelmeto.Mitemex.BL.VO;
-using Pelmeto.Mitemex.Utils.Animations;
 using Android.Widget;
 
 namespace Pelmeto.Mitemex.BL.Controllers

@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Theater;
 using Pelmeto.Mitemex.DAL.Repositories;
 using Pelmeto.Mitemex.Utils.Constants;
-using MitemexAndroid.Utils;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {

@@ -7,7 +7,6 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Theater;
 using Pelmeto.Mitemex.DAL.Repositories;
-using MitemexAndroid.Utils;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {

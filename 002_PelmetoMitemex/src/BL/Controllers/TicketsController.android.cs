@@ -10,11 +10,8 @@ using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using Pelmeto.Mitemex.BL.VO.Theater;
-using Pelmeto.Mitemex.DAL.Model;
 using Pelmeto.Mitemex.DAL.Repositories;
 using Pelmeto.Mitemex.SAL;
-using PelmetoPCL.Managers.Controllers;
-using PelmetoPCL.Managers.Controllers.Interfaces;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {

@@ -1,4 +1,4 @@
-namespace Pelmeto.Mitemex.BL.Interfaces
+namespace Pelmeto.BL.Interfaces
 {
     /// <summary>
     /// Stores credentials by key under a base name.

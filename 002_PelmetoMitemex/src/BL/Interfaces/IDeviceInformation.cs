@@ -1,4 +1,4 @@
-namespace Pelmeto.Mitemex.BL.Interfaces
+namespace Pelmeto.BL.Interfaces
 {
     /// <summary>
     /// Device version, id and store access.

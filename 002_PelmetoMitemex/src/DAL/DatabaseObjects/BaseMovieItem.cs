@@ -1,3 +1,4 @@
+using System;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using SQLite;
 

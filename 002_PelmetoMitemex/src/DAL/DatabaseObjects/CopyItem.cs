@@ -9,7 +9,7 @@ namespace Pelmeto.Mitemex.DAL.DatabaseObjects
     /// Preserve keeps all members from being stripped by the Android linker, since SQLite-net
     /// reaches them through reflection.
     /// </summary>
-    [Preserve(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     [Table("tblCopy")]
     public class CopyItem : BaseSystemItem, IDatabaseObject
     {

@@ -983,7 +983,7 @@ namespace Pelmeto.Mitemex.DAL.DatabaseObjects
     /// reflection, so without it they could be stripped away.
     /// </summary>
     [Table("tblUrls")]
-    [Preserve(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     public class DBUrl : BaseSystemItem, IDatabaseObject
     {
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using SQLite;
 using Pelmeto.Mitemex.BL.VO.Movie;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Pelmeto.BL.Interfaces;
 using Pelmeto.Mitemex.DAL.DatabaseObjects;
@@ -9,7 +10,7 @@ namespace Pelmeto.Mitemex.DAL.Repositories
     /// <summary>
     /// Copy repository class
     /// </summary>
-    [Preserve(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     public class CopyRepository : MitemexPelmetoDatabaseRepository
     {
         #region GetCopy

@@ -1,15 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Pelmeto.Mitemex.BL.Controllers;
-using Pelmeto.Mitemex.BL.Entities;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.MyMitemex;
 using Pelmeto.Mitemex.BL.VO.Settings;
-using Pelmeto.Mitemex.DAL.Databases;
-using Pelmeto.Mitemex.DAL.DataRepositories;
 using Pelmeto.Mitemex.DAL.DatabaseObjects;
 using Pelmeto.Mitemex.Utils;
 

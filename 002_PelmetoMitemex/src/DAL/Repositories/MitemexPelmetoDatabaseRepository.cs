@@ -3,15 +3,12 @@ using Pelmeto.BL.Interfaces;
 using Pelmeto.DAL;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Equality;
-using Pelmeto.Mitemex.BL.Filters;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.DAL.DatabaseObjects;
 using Pelmeto.Mitemex.DL;
-using Pelmeto.SAL.PelmetoServiceActions;
 using System.Collections.Generic;
 using System.Linq;
-using static Pelmeto.Mitemex.BL.Filters.SearchFilter;
 
 namespace Pelmeto.Mitemex.DAL.Repositories
 {

@@ -594,6 +594,34 @@ namespace Pelmeto.Mitemex.DAL.Repositories
         }
 
 
+        /// <summary>
+        /// Fetches the server's movie list and stores it, as the start-up sync does.
+        /// </summary>
+        public async System.Threading.Tasks.Task collectAllBaseMovies()
+        {
+            string result = await SAL.MitemexServiceAccess.Instance.GetAllMovies(string.Empty);
+            if (!result.StartsWith("error"))
+            {
+                int timestamp;
+                BL.VO.Marker.MovieMarkersVO movieMarkersVO;
+                SaveBaseMovie(MovieFactory.FormatBaseMovies(result, out timestamp, out movieMarkersVO));
+                AppController.Instance.SaveSystemValue("AllMoviesUpdatedTimestamp", timestamp.ToString());
+            }
+        }
+
+        public IEnumerable<BaseMovieVO> LoadAllBaseMovies()
+        {
+            return GetAllBaseMovies();
+        }
+
+        /// <summary>
+        /// The stored movies less those coming within eight weeks.
+        /// </summary>
+        public IEnumerable<BaseMovieVO> GetAllBaseMoviesNotComingInTime()
+        {
+            return GetAllBaseMovies().Where(x => !x.MovieComingInTime).ToList();
+        }
+
         public IEnumerable<BaseMovieVO> GetAllBaseForDiscoverTabMovies(string theaterId)
         {
             return getBaseMovies(() =>

@@ -5,7 +5,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Views.Animations;
 
-using PelmetoPCL.Classes;
 
 using Com.Lilarcor.Cheeseknife;
 

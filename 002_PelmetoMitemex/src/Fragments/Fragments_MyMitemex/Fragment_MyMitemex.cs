@@ -8,12 +8,12 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
-using Pelmeto.Mitemex.BL.VO.BaseVO.Deeplinks;
 using Pelmeto.Mitemex.Views.MyMitemex;
 using Com.Lilarcor.Cheeseknife;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -15,6 +15,7 @@ using Android.Widget;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Utils;
 using Android.Support.V4.Widget;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -20,9 +20,9 @@ using Android.Support.V4.App;
 using Android.Graphics.Drawables;
 using ZXing;
 using ZXing.Common;
-using Pelmeto.Mitemex.BL.VO.MyMitemex.Preferences;
 using static Android.Support.V4.Widget.SwipeRefreshLayout;
 using Android.Support.V4.Widget;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -15,9 +15,9 @@ using Pelmeto.Mitemex.Views.MyMitemex;
 
 using Com.Lilarcor.Cheeseknife;
 
-using Pelmeto.Mitemex.CustomMediaPlayer;
 
 using Mitemex.Droid.Pelmeto;
+using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex

@@ -31,6 +31,7 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
     using global::Mitemex.Droid;
     using global::Mitemex.Droid.Pelmeto;
     using Pelmeto.Mitemex.PicassoExtension;
+    using Constants = Pelmeto.Mitemex.Utils.Constants.CopyConstants;
 
     public abstract class Fragment_MovieDetail_Base
         : Fragment_Detail_Base, ITabbarListener

@@ -5,7 +5,6 @@ using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.Fragments.SplashScreen;
 using Pelmeto.Mitemex.Views.ScrollViews_Custom;
-using Pelmeto.Mitemex.Views.ScrollViews_Custom.Interfaces;
 using Pelmeto.Utils;
 
 namespace Pelmeto.Mitemex.Fragments.MovieDetail {

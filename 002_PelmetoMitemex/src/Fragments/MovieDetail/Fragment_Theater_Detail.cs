@@ -1,5 +1,6 @@
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -14,6 +15,7 @@ using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using System;
 using Math = System.Math;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.MovieDetail
 {

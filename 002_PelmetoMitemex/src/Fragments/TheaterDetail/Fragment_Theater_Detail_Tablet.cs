@@ -17,6 +17,7 @@ using Pelmeto.Mitemex.Fragments.MovieDetail;
 using Pelmeto.Mitemex.PicassoExtension;
 
 using Com.Lilarcor.Cheeseknife;
+using Mitemex.Droid;
 namespace Pelmeto.Mitemex.Fragments.TheaterDetail
 {
     /// <summary>

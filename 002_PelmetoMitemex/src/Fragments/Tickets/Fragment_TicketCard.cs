@@ -11,17 +11,14 @@ using Pelmeto.Mitemex.BL.VO.MyMitemex;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using Pelmeto.Mitemex.Delegates;
 using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex.Fragments_MyMitemex.Cards;
-using Pelmeto.Mitemex.Views.Base;
 using Pelmeto.Mitemex.Views.MyMitemex;
-using Pelmeto.Mitemex.Views.Other;
 using Pelmeto.Mitemex.Views.Tickets;
 using Pelmeto.Utils;
 
 using Newtonsoft.Json;
-using Pelmeto.Mitemex.Activities.Base;
-using PelmetoPCL.Classes;
 using Mitemex.Droid.Pelmeto;
 using Android.Content.Res;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Tickets
 {
@@ -179,7 +176,7 @@ namespace Pelmeto.Mitemex.Fragments.Tickets
             else
             {
                 TitleContainer = new View_Title_PlainText(Context);
-                TitleContainer.Orientation = Orientation.Vertical;
+                TitleContainer.Orientation = Android.Widget.Orientation.Vertical;
             }
             // Hides the first separator only for an empty title list; a null list leaves it as it
             // is.

@@ -14,7 +14,6 @@ using Pelmeto.Mitemex.Adapters.Base;
 using Pelmeto.Mitemex.Adapters.RecyclerViews;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Interfaces;
-using Pelmeto.Mitemex.BL.VO.Base.Tickets;
 using Pelmeto.Mitemex.BL.VO.Tickets;
 using Pelmeto.Mitemex.Delegates;
 using Pelmeto.Mitemex.Fragments.Base;
@@ -30,6 +29,7 @@ using HockeyApp;
 using Mitemex.Droid.Pelmeto;
 
 using ISelectionListController = Pelmeto.Mitemex.Interfaces.ISelectionListController;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Tickets
 {

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace Mitemex.Droid {
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "12.2.4.160")]
 	public partial class Resource {
 
 		public partial class Id {
@@ -1325,6 +1324,858 @@ namespace Mitemex.Droid {
 			public const int wrapper_messages_buttons = 2131231379;
 
 			public const int wrap_content = 2131231374;
+
+			public const int activity_mykinapolis_my_cards_tutorial_overlay = 2131231380;
+
+			public const int activity_mymitemex_my_cards_top_bar = 2131231381;
+
+			public const int activity_popup_fragment_id = 2131231382;
+
+			public const int additionalInfoLoader = 2131231383;
+
+			public const int aNotMyFavoriteTheater_Overlay_ButtonChooseMyMitemex = 2131231384;
+
+			public const int aNotMyFavoriteTheater_Overlay_ButtonFurther = 2131231385;
+
+			public const int aNotMyFavoriteTheater_Overlay_ButtonSetAsFavorite = 2131231386;
+
+			public const int aNotMyFavoriteTheater_Overlay_Description = 2131231387;
+
+			public const int aNotMyFavoriteTheater_Overlay_Icon = 2131231388;
+
+			public const int aNotMyFavoriteTheater_Overlay_Title = 2131231389;
+
+			public const int background_image = 2131231390;
+
+			public const int BackgroundImage = 2131231391;
+
+			public const int BackgroundImageBlur = 2131231392;
+
+			public const int BackgroundImageThumb = 2131231393;
+
+			public const int BadgeCount = 2131231394;
+
+			public const int btn_facebook_login = 2131231395;
+
+			public const int Btn_Play = 2131231396;
+
+			public const int btnMyMitemexProfile = 2131231397;
+
+			public const int BuyTickets = 2131231398;
+
+			public const int card_seperator_second = 2131231399;
+
+			public const int cast_rvItems = 2131231400;
+
+			public const int Cell_Alert_Button = 2131231401;
+
+			public const int Cell_Alert_Icon = 2131231402;
+
+			public const int Cell_Alert_Text = 2131231403;
+
+			public const int Cell_Collection = 2131231404;
+
+			public const int Cell_FirstName = 2131231405;
+
+			public const int Cell_Loader = 2131231406;
+
+			public const int Cell_More_Tag_Lock = 2131231407;
+
+			public const int Cell_More_TagCounter = 2131231408;
+
+			public const int Cell_More_Title = 2131231409;
+
+			public const int Cell_ParallaxBG = 2131231410;
+
+			public const int Cell_Search_Suggestion_Text = 2131231411;
+
+			public const int Cell_Seperator = 2131231412;
+
+			public const int Cell_Tag_Love = 2131231413;
+
+			public const int cell_tap_love_img_button = 2131231414;
+
+			public const int cell_tap_wanttosee_img_button = 2131231415;
+
+			public const int cell_theaterdetail_hall_information_line_available_seats = 2131231416;
+
+			public const int cell_theaterdetail_hall_information_line_disabled_seats = 2131231417;
+
+			public const int cell_theaterdetail_hall_information_line_screen = 2131231418;
+
+			public const int cell_theaterdetail_hall_information_line_screen_dimension = 2131231419;
+
+			public const int cell_theaterdetail_hall_information_line_utility_icons = 2131231420;
+
+			public const int cell_theaterdetail_pricing_line_detail = 2131231421;
+
+			public const int cell_theaterdetail_pricing_line_price = 2131231422;
+
+			public const int Cell_Title = 2131231423;
+
+			public const int CellBackground = 2131231424;
+
+			public const int CellContent = 2131231425;
+
+			public const int CellImage = 2131231426;
+
+			public const int CellOverlay = 2131231427;
+
+			public const int CellTime = 2131231428;
+
+			public const int CellTitle = 2131231429;
+
+			public const int clickInterceptor = 2131231430;
+
+			public const int code_scanner = 2131231431;
+
+			public const int confirmBigContent = 2131231432;
+
+			public const int confirmNextButton = 2131231433;
+
+			public const int confirmSkip = 2131231434;
+
+			public const int confirmSmallContent = 2131231435;
+
+			public const int content_container = 2131231436;
+
+			public const int content_frame = 2131231437;
+
+			public const int content_login = 2131231438;
+
+			public const int contentSplashScreen = 2131231439;
+
+			public const int context_title = 2131231440;
+
+			public const int copyright_symbol = 2131231441;
+
+			public const int countryNextButton = 2131231442;
+
+			public const int countrySelection = 2131231443;
+
+			public const int DarkGradient = 2131231444;
+
+			public const int DarkOverlay = 2131231445;
+
+			public const int default2 = 2131231446;
+
+			public const int detail_content = 2131231447;
+
+			public const int DetailScreen_Movie_Poster = 2131231448;
+
+			public const int DetailScreen_PosterMovie_Separator = 2131231449;
+
+			public const int dialogCellText = 2131231450;
+
+			public const int dialogCellTextContainer = 2131231451;
+
+			public const int DialogContainerTitle = 2131231452;
+
+			public const int dropdown_container_1 = 2131231453;
+
+			public const int dropdown_container_2 = 2131231454;
+
+			public const int Dropdown_DateTime_Spinner = 2131231455;
+
+			public const int Dropdown_Icon = 2131231456;
+
+			public const int dropdown_item_label = 2131231457;
+
+			public const int Dropdown_Item_Text = 2131231458;
+
+			public const int Dropdown_pickerArrow = 2131231459;
+
+			public const int Dropdown_PlaceHolder = 2131231460;
+
+			public const int Dropdown_Text1 = 2131231461;
+
+			public const int Dropdown_Text2 = 2131231462;
+
+			public const int Dropdown_UnderLine = 2131231463;
+
+			public const int dropdownItemSeperatorText = 2131231464;
+
+			public const int dropdownListItemTitle = 2131231465;
+
+			public const int dropdownPicker = 2131231466;
+
+			public const int editText_furtherIcon_login = 2131231467;
+
+			public const int editText_input_login = 2131231468;
+
+			public const int editText_inputlayout_login = 2131231469;
+
+			public const int editText_loader_login = 2131231470;
+
+			public const int edt_input = 2131231471;
+
+			public const int EmptyView = 2131231472;
+
+			public const int event_title = 2131231473;
+
+			public const int FBLoginButton = 2131231474;
+
+			public const int FBRegisterButton = 2131231475;
+
+			public const int final_view_titles_container = 2131231476;
+
+			public const int flowLayout1 = 2131231477;
+
+			public const int Fragment_Container = 2131231478;
+
+			public const int fragment_detail_comingsoon_title_bar_loader = 2131231479;
+
+			public const int fragment_list_replaceable_id = 2131231480;
+
+			public const int fragment_moviedetail_tablet_seperator = 2131231481;
+
+			public const int fragment_myinfo_login = 2131231482;
+
+			public const int fragment_theater_detail_button = 2131231483;
+
+			public const int fragment_theater_detail_hall_information_container = 2131231484;
+
+			public const int fragment_theater_detail_header_address_line2 = 2131231485;
+
+			public const int fragment_theater_detail_innerscrollview_container = 2131231486;
+
+			public const int fragment_theater_detail_location_container = 2131231487;
+
+			public const int fragment_theater_detail_prices_container = 2131231488;
+
+			public const int fragment_theater_detail_prices_lines = 2131231489;
+
+			public const int fragment_theater_detail_program_text = 2131231490;
+
+			public const int fragment_theatre_detail_prices_title = 2131231491;
+
+			public const int Fragment_TicketCard_Background = 2131231492;
+
+			public const int Fragment_TicketCard_Content_Container = 2131231493;
+
+			public const int Fragment_TicketCard_InnerContainer = 2131231494;
+
+			public const int Fragment_TicketCard_MovieCardInfo = 2131231495;
+
+			public const int Fragment_TicketCard_MovieHeader = 2131231496;
+
+			public const int Fragment_TicketCard_NoBarcodeText = 2131231497;
+
+			public const int Fragment_TicketCard_PosterImage = 2131231498;
+
+			public const int Fragment_TicketList_Loader = 2131231499;
+
+			public const int Fragment_Tickets_List_Background = 2131231500;
+
+			public const int Fragment_TicketsList_Dropdown_Container1 = 2131231501;
+
+			public const int Fragment_TicketsList_Dropdown_Container2 = 2131231502;
+
+			public const int FragmentTicketList_EmptyList_Container = 2131231503;
+
+			public const int FragmentTicketList_RecyclerView = 2131231504;
+
+			public const int FullscreenPager = 2131231505;
+
+			public const int fullscreenvideo_emptyview = 2131231506;
+
+			public const int fullscreenvideo_webview = 2131231507;
+
+			public const int FullScreenView_EmptyView = 2131231508;
+
+			public const int FullScreenView_Image = 2131231509;
+
+			public const int FullScreenView_Loader = 2131231510;
+
+			public const int FunctionName = 2131231511;
+
+			public const int GenreContainer = 2131231512;
+
+			public const int Genres_Title = 2131231513;
+
+			public const int GridView_ImageView = 2131231514;
+
+			public const int Header_Container = 2131231515;
+
+			public const int header_image = 2131231516;
+
+			public const int header_seperator = 2131231517;
+
+			public const int HorizontalScrollView_Images = 2131231518;
+
+			public const int ImageDarkGradient = 2131231519;
+
+			public const int imagesRecyclerView = 2131231520;
+
+			public const int Img_Deeplink = 2131231521;
+
+			public const int Img_Like = 2131231522;
+
+			public const int Img_Love = 2131231523;
+
+			public const int Img_Movie = 2131231524;
+
+			public const int img_search_content = 2131231525;
+
+			public const int Img_WantToSee = 2131231526;
+
+			public const int imgBackground = 2131231527;
+
+			public const int imgBarcode = 2131231528;
+
+			public const int imgGenre = 2131231529;
+
+			public const int imgMovieHeaderImage = 2131231530;
+
+			public const int imgPosterImage = 2131231531;
+
+			public const int indicator = 2131231532;
+
+			public const int info_line_data = 2131231533;
+
+			public const int info_line_label = 2131231534;
+
+			public const int InfoContainer = 2131231535;
+
+			public const int infographic = 2131231536;
+
+			public const int inputContainer = 2131231537;
+
+			public const int inputContainer_singleInput_login = 2131231538;
+
+			public const int itemText = 2131231539;
+
+			public const int iv_overlay_image = 2131231540;
+
+			public const int Layout_Film_Event_ListItem_ImageView_Separator = 2131231541;
+
+			public const int Layout_More_TextView_Titlebar = 2131231542;
+
+			public const int Layout_NotMyFavoriteTheater = 2131231543;
+
+			public const int layout_webview_fragment = 2131231544;
+
+			public const int left_button_imageview = 2131231545;
+
+			public const int List_Items = 2131231546;
+
+			public const int ll_overlay_image_button_container = 2131231547;
+
+			public const int Loader = 2131231548;
+
+			public const int loading_text = 2131231549;
+
+			public const int loading_view = 2131231550;
+
+			public const int LockIcon = 2131231551;
+
+			public const int loginButton_facebook_login = 2131231552;
+
+			public const int loginEmail = 2131231553;
+
+			public const int loginNewAccount = 2131231554;
+
+			public const int loginNextButton = 2131231555;
+
+			public const int lytCardInfoContainer = 2131231556;
+
+			public const int lytMyMitemexContainer = 2131231557;
+
+			public const int main_content = 2131231558;
+
+			public const int message_login = 2131231559;
+
+			public const int mInboxItem = 2131231560;
+
+			public const int movie_poster_image = 2131231561;
+
+			public const int movie_poster_title_bubble = 2131231562;
+
+			public const int movieCardHeader = 2131231563;
+
+			public const int movieDetail_genre_icon = 2131231564;
+
+			public const int movieDetail_genre_text = 2131231565;
+
+			public const int MovieDetail_Header_BackgroundBlur = 2131231566;
+
+			public const int movieDetail_moviePoster = 2131231567;
+
+			public const int movieDetail_ticket_dropdown_container1 = 2131231568;
+
+			public const int movieDetail_ticket_dropdown_container2 = 2131231569;
+
+			public const int movieDetail_tickets_background = 2131231570;
+
+			public const int movieDetail_tickets_text = 2131231571;
+
+			public const int movieDetail_tickets_touchzone = 2131231572;
+
+			public const int movieDetailAdditionalInfo_Container = 2131231573;
+
+			public const int movieDetailAdditionalInfo_image = 2131231574;
+
+			public const int movieDetailAdditionalInfo_text = 2131231575;
+
+			public const int movieDetailAdditionalInfo_Title = 2131231576;
+
+			public const int movieDetailContent = 2131231577;
+
+			public const int movieDetailInfo_icon = 2131231578;
+
+			public const int movieDetailInfo_text = 2131231579;
+
+			public const int movieDetailReviews_image = 2131231580;
+
+			public const int movieDetailReviews_pageIndicator = 2131231581;
+
+			public const int movieDetailReviews_subtitle = 2131231582;
+
+			public const int movieDetailReviews_text = 2131231583;
+
+			public const int movieDetailReviews_title = 2131231584;
+
+			public const int movieDetailReviews_viewPager = 2131231585;
+
+			public const int movieDetailScore_icon = 2131231586;
+
+			public const int movieDetailScore_text = 2131231587;
+
+			public const int movieDetailTitle = 2131231588;
+
+			public const int MovieSubtitle = 2131231589;
+
+			public const int MovieTitle = 2131231590;
+
+			public const int movieTitle = 2131231591;
+
+			public const int mSettingsItem = 2131231592;
+
+			public const int MyKinepoilis_Content_Layout = 2131231593;
+
+			public const int MyMitemex_Bar_Icon = 2131231594;
+
+			public const int MyMitemex_Bar_Text = 2131231595;
+
+			public const int MyMitemex_TitleBar = 2131231596;
+
+			public const int MyMitemexLoginLogoutBar = 2131231597;
+
+			public const int MyNotifications_Background_Top = 2131231598;
+
+			public const int MyNotifications_BottomBar_ButtonDelete = 2131231599;
+
+			public const int MyNotifications_BottomBar_ButtonSettings = 2131231600;
+
+			public const int MyNotifications_List = 2131231601;
+
+			public const int MyNotifications_NoNotifications_TextView = 2131231602;
+
+			public const int MyNotifications_SwipeRefresh = 2131231603;
+
+			public const int MyProfile_EmailInformation_UserInformationText = 2131231604;
+
+			public const int MyProfile_MyProfileOptions_Container = 2131231605;
+
+			public const int MyProfile_ProfileOptions_EmailInformation_EmailText = 2131231606;
+
+			public const int MyProgressBar = 2131231607;
+
+			public const int Next = 2131231608;
+
+			public const int no_internet_bar = 2131231609;
+
+			public const int nocards_tv = 2131231610;
+
+			public const int noData_Loader = 2131231611;
+
+			public const int noData_Text = 2131231612;
+
+			public const int NoInternetBar = 2131231613;
+
+			public const int overlay_base = 2131231614;
+
+			public const int Overlay_Button_CANCEL = 2131231615;
+
+			public const int Overlay_Button_OK = 2131231616;
+
+			public const int Overlay_Button_UPDATE = 2131231617;
+
+			public const int overlay_button_upsell_altenative = 2131231618;
+
+			public const int overlay_button_upsell_right = 2131231619;
+
+			public const int overlay_container = 2131231620;
+
+			public const int Overlay_Content = 2131231621;
+
+			public const int Overlay_Content_Detail = 2131231622;
+
+			public const int Overlay_Icon = 2131231623;
+
+			public const int Overlay_Stub = 2131231624;
+
+			public const int overlay_stub = 2131231625;
+
+			public const int Overlay_Title = 2131231626;
+
+			public const int OverlayRating_Title = 2131231627;
+
+			public const int OverlayRating_top_image = 2131231628;
+
+			public const int pb_progressBarCharging = 2131231629;
+
+			public const int play_icon_termsnconditions = 2131231630;
+
+			public const int PlayButtonContainer = 2131231631;
+
+			public const int Previous = 2131231632;
+
+			public const int Progress_Bar = 2131231633;
+
+			public const int progress_loader = 2131231634;
+
+			public const int progress_wheel = 2131231635;
+
+			public const int progressbar_loading = 2131231636;
+
+			public const int readyButton = 2131231637;
+
+			public const int RefreshLayout = 2131231638;
+
+			public const int registerEmail = 2131231639;
+
+			public const int registerNewAccount = 2131231640;
+
+			public const int registerNextButton = 2131231641;
+
+			public const int registerSkip = 2131231642;
+
+			public const int relativeLayout_TabsBar = 2131231643;
+
+			public const int RelativeLayout_Topbar = 2131231644;
+
+			public const int Report_Problem_EditText_Email = 2131231645;
+
+			public const int Report_Problem_EditText_FirstName = 2131231646;
+
+			public const int Report_Problem_EditText_PhoneNumber = 2131231647;
+
+			public const int Report_Problem_EditText_Place = 2131231648;
+
+			public const int Report_Problem_EditText_Problem = 2131231649;
+
+			public const int Report_Problem_EditText_Surname = 2131231650;
+
+			public const int Report_Problem_EditText_Theater = 2131231651;
+
+			public const int Report_Problem_TextView_Send = 2131231652;
+
+			public const int right_button_imageview = 2131231653;
+
+			public const int rlBackground = 2131231654;
+
+			public const int rlImageContainer = 2131231655;
+
+			public const int rowTextView = 2131231656;
+
+			public const int scanning_icon = 2131231657;
+
+			public const int ScoreContainer = 2131231658;
+
+			public const int scrollProfile = 2131231659;
+
+			public const int ScrollView = 2131231660;
+
+			public const int Scrollview = 2131231661;
+
+			public const int searchbar_emptycontent = 2131231662;
+
+			public const int searchbar_emptyholder = 2131231663;
+
+			public const int searchbar_emptytitle = 2131231664;
+
+			public const int searchBarButton = 2131231665;
+
+			public const int Seperator = 2131231666;
+
+			public const int seperator_aboveBarcode = 2131231667;
+
+			public const int seperator_firstBarcode = 2131231668;
+
+			public const int settings_item_cell_clicklistener = 2131231669;
+
+			public const int settings_item_cell_title = 2131231670;
+
+			public const int settings_item_cell_toggle = 2131231671;
+
+			public const int settings_item_cell_value = 2131231672;
+
+			public const int settings_item_text_cell_value = 2131231673;
+
+			public const int SettingsContainer = 2131231674;
+
+			public const int SplashScreen_AnimationContainer = 2131231675;
+
+			public const int SplashScreen_BlurredBackground = 2131231676;
+
+			public const int SplashScreen_PelmetoIcon = 2131231677;
+
+			public const int SplashScreen_ScreenshotView = 2131231678;
+
+			public const int subTitle_txt = 2131231679;
+
+			public const int swiperefresh = 2131231680;
+
+			public const int SwipeRefreshLayoutbase_List = 2131231681;
+
+			public const int tab_navigation = 2131231682;
+
+			public const int Tabbar_TabContainer = 2131231683;
+
+			public const int Tabbar_TabImage = 2131231684;
+
+			public const int Tabbar_TabText = 2131231685;
+
+			public const int Tabbar_Tag = 2131231686;
+
+			public const int tabbarv2 = 2131231687;
+
+			public const int TagCount = 2131231688;
+
+			public const int TagLock = 2131231689;
+
+			public const int textCalendarFilterDropDownArrow = 2131231690;
+
+			public const int textview_alreadyRegistered_login = 2131231691;
+
+			public const int textview_goToLogin_login = 2131231692;
+
+			public const int textview_goToRegister_login = 2131231693;
+
+			public const int textview_internetbar_text = 2131231694;
+
+			public const int TheaterRow_Information_HallNumber = 2131231695;
+
+			public const int TheaterRow_Information_Images = 2131231696;
+
+			public const int TheaterRow_Information_Places = 2131231697;
+
+			public const int TheaterRow_Information_Screensizes = 2131231698;
+
+			public const int TheaterRow_Information_UtilityPlaces = 2131231699;
+
+			public const int theaterSelectionContainer = 2131231700;
+
+			public const int theatreSelectorIcon = 2131231701;
+
+			public const int ticket_container = 2131231702;
+
+			public const int TicketCinemaContainer = 2131231703;
+
+			public const int ticketdetail_top_tv = 2131231704;
+
+			public const int tickets_container = 2131231705;
+
+			public const int Tickets_Content_Layout = 2131231706;
+
+			public const int tickets_room_number = 2131231707;
+
+			public const int tickets_room_room = 2131231708;
+
+			public const int Tickets_TitleBar = 2131231709;
+
+			public const int tickets_view = 2131231710;
+
+			public const int TicketsContainer = 2131231711;
+
+			public const int title_Container = 2131231712;
+
+			public const int title_login = 2131231713;
+
+			public const int title_text = 2131231714;
+
+			public const int title_txt = 2131231715;
+
+			public const int TitleBar = 2131231716;
+
+			public const int titlebar_instance = 2131231717;
+
+			public const int titlebar_instance_title = 2131231718;
+
+			public const int titlebar_text = 2131231719;
+
+			public const int TitleBar_Title = 2131231720;
+
+			public const int TitleBarLoader = 2131231721;
+
+			public const int titlebarLoader = 2131231722;
+
+			public const int titles_image = 2131231723;
+
+			public const int toolbar_no_back = 2131231724;
+
+			public const int Topbar_icon = 2131231725;
+
+			public const int TopBar_Title = 2131231726;
+
+			public const int Topbar_Title = 2131231727;
+
+			public const int Topbar_UserName = 2131231728;
+
+			public const int topbartext = 2131231729;
+
+			public const int TopTitle = 2131231730;
+
+			public const int Tutorial_Overlay_Stub = 2131231731;
+
+			public const int tutorialDescriptionText = 2131231732;
+
+			public const int tutorialIconText = 2131231733;
+
+			public const int tutorialLayout = 2131231734;
+
+			public const int tutorialOverlayContainer = 2131231735;
+
+			public const int tutorialScrollView = 2131231736;
+
+			public const int tutorialTitleText = 2131231737;
+
+			public const int TV_MOVIEDETAIL_PLAY = 2131231738;
+
+			public const int tv_overlay_close = 2131231739;
+
+			public const int tv_overlay_image_cancel = 2131231740;
+
+			public const int tv_overlay_image_content = 2131231741;
+
+			public const int tv_overlay_image_icon = 2131231742;
+
+			public const int tv_overlay_image_movietitle = 2131231743;
+
+			public const int tv_overlay_image_notagain = 2131231744;
+
+			public const int tv_overlay_image_ok = 2131231745;
+
+			public const int tv_overlay_image_title = 2131231746;
+
+			public const int txt_floatingmessage = 2131231747;
+
+			public const int txt_name = 2131231748;
+
+			public const int txt_name_origin = 2131231749;
+
+			public const int txtBarcode = 2131231750;
+
+			public const int txtCardTitle = 2131231751;
+
+			public const int txtMyMitemexSubTitle = 2131231752;
+
+			public const int txtMyMitemexTitle = 2131231753;
+
+			public const int txtNoBarcodeYet = 2131231754;
+
+			public const int txtPlaceHolder = 2131231755;
+
+			public const int upsell_overlay_image = 2131231756;
+
+			public const int upsell_progressbar = 2131231757;
+
+			public const int upsell_recyclerview = 2131231758;
+
+			public const int upsell_textview_container = 2131231759;
+
+			public const int URL = 2131231760;
+
+			public const int vDialogContainer = 2131231761;
+
+			public const int View_Actors = 2131231762;
+
+			public const int View_AdditionalInfo = 2131231763;
+
+			public const int view_Bar_NoInternetBar = 2131231764;
+
+			public const int View_BottomBar = 2131231765;
+
+			public const int View_Directors = 2131231766;
+
+			public const int view_moviedetail_movieposter = 2131231767;
+
+			public const int View_Overlay_InApp = 2131231768;
+
+			public const int View_Overlay_Login_LoginContainer = 2131231769;
+
+			public const int View_Overlay_OpenX_BackgroundImage = 2131231770;
+
+			public const int View_Overlay_OpenX_DidyouknowContainer = 2131231771;
+
+			public const int View_Overlay_OpenX_OpenXContainer = 2131231772;
+
+			public const int View_Overlay_Rating_starContainer = 2131231773;
+
+			public const int view_pager = 2131231774;
+
+			public const int View_Reviews = 2131231775;
+
+			public const int view_SearchBar = 2131231776;
+
+			public const int view_SearchBar_Button = 2131231777;
+
+			public const int View_SearchBar_Cancel_Button = 2131231778;
+
+			public const int View_SearchBar_Cancel_Icon = 2131231779;
+
+			public const int View_SearchBar_EditText = 2131231780;
+
+			public const int View_Seperator = 2131231781;
+
+			public const int view_seperator_movie = 2131231782;
+
+			public const int View_Shortcontent = 2131231783;
+
+			public const int view_Tabbar_item_1 = 2131231784;
+
+			public const int view_Tabbar_item_2 = 2131231785;
+
+			public const int view_Tabbar_item_3 = 2131231786;
+
+			public const int view_Tabbar_item_4 = 2131231787;
+
+			public const int view_Tabbar_item_5 = 2131231788;
+
+			public const int view_theater_detail_hall_container = 2131231789;
+
+			public const int view_theater_detail_hall_list = 2131231790;
+
+			public const int view_theater_detail_hall_title = 2131231791;
+
+			public const int view_theater_detail_location_container = 2131231792;
+
+			public const int view_theater_detail_location_directions = 2131231793;
+
+			public const int view_theater_detail_location_map_container = 2131231794;
+
+			public const int view_theater_detail_location_title = 2131231795;
+
+			public const int View_Tickets = 2131231796;
+
+			public const int view_TitleBar = 2131231797;
+
+			public const int view_Toolbar_CustomToolbar = 2131231798;
+
+			public const int view_tutorial_overlay = 2131231799;
+
+			public const int viewLogin_forgotPassword = 2131231800;
+
+			public const int viewLogin_register = 2131231801;
+
+			public const int viewLogin_title = 2131231802;
+
+			public const int ViewMessageRecruitmentListView = 2131231803;
+
+			public const int viewpager = 2131231804;
+
+			public const int Webview = 2131231805;
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1392,6 +2243,20 @@ namespace Mitemex.Droid {
 			public const int show_password_duration = 2131296282;
 
 			public const int status_bar_notification_info_maxnum = 2131296283;
+
+			public const int big_desc_text_size = 2131296284;
+
+			public const int items_not_animate = 2131296285;
+
+			public const int medium_desc_text_size = 2131296286;
+
+			public const int movieColumnNumber = 2131296287;
+
+			public const int normal_desc_text_size = 2131296288;
+
+			public const int numberOfColumns = 2131296289;
+
+			public const int ticket_titles_icon_size = 2131296290;
 			static Integer()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -736,6 +736,306 @@ namespace Mitemex.Droid
 			// aapt resource value: 0x7f0b00ef
 			public const int zxingscannerfragmentlayout = 2131427567;
 			
+			// aapt resource value: 0x7f0b00f0
+			public const int __Fragment__More = 2131427568;
+			
+			// aapt resource value: 0x7f0b00f1
+			public const int __Fragment__ProblemReport = 2131427569;
+			
+			// aapt resource value: 0x7f0b00f2
+			public const int Activity_Generic_Container = 2131427570;
+			
+			// aapt resource value: 0x7f0b00f3
+			public const int activity_mymitemex_mycardtickets = 2131427571;
+			
+			// aapt resource value: 0x7f0b00f4
+			public const int Activity_MyMovies_Array = 2131427572;
+			
+			// aapt resource value: 0x7f0b00f5
+			public const int Activity_MyPreferences = 2131427573;
+			
+			// aapt resource value: 0x7f0b00f6
+			public const int Activity_Notifications = 2131427574;
+			
+			// aapt resource value: 0x7f0b00f7
+			public const int activity_overlay_login = 2131427575;
+			
+			// aapt resource value: 0x7f0b00f8
+			public const int activity_popup_content = 2131427576;
+			
+			// aapt resource value: 0x7f0b00f9
+			public const int activity_problem_report = 2131427577;
+			
+			// aapt resource value: 0x7f0b00fa
+			public const int activity_SplashScreen = 2131427578;
+			
+			// aapt resource value: 0x7f0b00fb
+			public const int Activity_Tabbar_Scan = 2131427579;
+			
+			// aapt resource value: 0x7f0b00fc
+			public const int Activity_Theater_Overview = 2131427580;
+			
+			// aapt resource value: 0x7f0b00fd
+			public const int Activity_WebView = 2131427581;
+			
+			// aapt resource value: 0x7f0b00fe
+			public const int Button_CheckBox_GoldStar = 2131427582;
+			
+			// aapt resource value: 0x7f0b00ff
+			public const int Cell_Alert = 2131427583;
+			
+			// aapt resource value: 0x7f0b0100
+			public const int Cell_Programmation = 2131427584;
+			
+			// aapt resource value: 0x7f0b0101
+			public const int Cell_Programmation_Tablet = 2131427585;
+			
+			// aapt resource value: 0x7f0b0102
+			public const int Cell_RecyclerView_Events = 2131427586;
+			
+			// aapt resource value: 0x7f0b0103
+			public const int Cell_SearchSuggestion = 2131427587;
+			
+			// aapt resource value: 0x7f0b0104
+			public const int cell_settings_group = 2131427588;
+			
+			// aapt resource value: 0x7f0b0105
+			public const int cell_settings_item_bool = 2131427589;
+			
+			// aapt resource value: 0x7f0b0106
+			public const int cell_settings_item_text = 2131427590;
+			
+			// aapt resource value: 0x7f0b0107
+			public const int cell_settings_list = 2131427591;
+			
+			// aapt resource value: 0x7f0b0108
+			public const int cell_theaterdetail_hallinformation_line = 2131427592;
+			
+			// aapt resource value: 0x7f0b0109
+			public const int cell_theaterdetails_price_row = 2131427593;
+			
+			// aapt resource value: 0x7f0b010a
+			public const int collectionview_cell = 2131427594;
+			
+			// aapt resource value: 0x7f0b010b
+			public const int collectionview_cell_actors_director = 2131427595;
+			
+			// aapt resource value: 0x7f0b010c
+			public const int collectionview_cell_event = 2131427596;
+			
+			// aapt resource value: 0x7f0b010d
+			public const int collectionview_cell_genres = 2131427597;
+			
+			// aapt resource value: 0x7f0b010e
+			public const int collectionview_cell_my_mitemex = 2131427598;
+			
+			// aapt resource value: 0x7f0b010f
+			public const int collectionview_cell_search_suggestion = 2131427599;
+			
+			// aapt resource value: 0x7f0b0110
+			public const int Control_View_Fullscreen = 2131427600;
+			
+			// aapt resource value: 0x7f0b0111
+			public const int detail_preference_cell = 2131427601;
+			
+			// aapt resource value: 0x7f0b0112
+			public const int dropdown_item = 2131427602;
+			
+			// aapt resource value: 0x7f0b0113
+			public const int DropList_Autocomplete = 2131427603;
+			
+			// aapt resource value: 0x7f0b0114
+			public const int fragment_dialog_base = 2131427604;
+			
+			// aapt resource value: 0x7f0b0115
+			public const int Fragment_list = 2131427605;
+			
+			// aapt resource value: 0x7f0b0116
+			public const int Fragment_MyCards = 2131427606;
+			
+			// aapt resource value: 0x7f0b0117
+			public const int Fragment_MyKinepoilisOverview_CollectionLayout = 2131427607;
+			
+			// aapt resource value: 0x7f0b0118
+			public const int Fragment_MyNotifications_Preferences = 2131427608;
+			
+			// aapt resource value: 0x7f0b0119
+			public const int Fragment_MyPreferences = 2131427609;
+			
+			// aapt resource value: 0x7f0b011a
+			public const int fragment_overlay_notmyfavorite_layout = 2131427610;
+			
+			// aapt resource value: 0x7f0b011b
+			public const int fragment_theaterdetails = 2131427611;
+			
+			// aapt resource value: 0x7f0b011c
+			public const int fragment_theaters = 2131427612;
+			
+			// aapt resource value: 0x7f0b011d
+			public const int FragmentLayout_MovieDetail = 2131427613;
+			
+			// aapt resource value: 0x7f0b011e
+			public const int genres_active_cell = 2131427614;
+			
+			// aapt resource value: 0x7f0b011f
+			public const int header_layout = 2131427615;
+			
+			// aapt resource value: 0x7f0b0120
+			public const int Header_Movie_Ticket = 2131427616;
+			
+			// aapt resource value: 0x7f0b0121
+			public const int Header_Movie_Ticket_Seperator = 2131427617;
+			
+			// aapt resource value: 0x7f0b0122
+			public const int images_cell = 2131427618;
+			
+			// aapt resource value: 0x7f0b0123
+			public const int InfoLine = 2131427619;
+			
+			// aapt resource value: 0x7f0b0124
+			public const int InfoLineSeperator = 2131427620;
+			
+			// aapt resource value: 0x7f0b0125
+			public const int init_screen_1 = 2131427621;
+			
+			// aapt resource value: 0x7f0b0126
+			public const int Item_More_List = 2131427622;
+			
+			// aapt resource value: 0x7f0b0127
+			public const int Layout_Activity_Images_Fullscreen = 2131427623;
+			
+			// aapt resource value: 0x7f0b0128
+			public const int Layout_Activity_Overlay = 2131427624;
+			
+			// aapt resource value: 0x7f0b0129
+			public const int layout_confirmationAccountCreated = 2131427625;
+			
+			// aapt resource value: 0x7f0b012a
+			public const int layout_EditText_Login = 2131427626;
+			
+			// aapt resource value: 0x7f0b012b
+			public const int Layout_Genre_Detail = 2131427627;
+			
+			// aapt resource value: 0x7f0b012c
+			public const int layout_singleInput = 2131427628;
+			
+			// aapt resource value: 0x7f0b012d
+			public const int Layout_Tabbar_Scan_Overlay = 2131427629;
+			
+			// aapt resource value: 0x7f0b012e
+			public const int Layout_Theaters = 2131427630;
+			
+			// aapt resource value: 0x7f0b012f
+			public const int Main = 2131427631;
+			
+			// aapt resource value: 0x7f0b0130
+			public const int mygenres_cell = 2131427632;
+			
+			// aapt resource value: 0x7f0b0131
+			public const int MyMitemex_Activity_Main = 2131427633;
+			
+			// aapt resource value: 0x7f0b0132
+			public const int Overview_Container = 2131427634;
+			
+			// aapt resource value: 0x7f0b0133
+			public const int Overview_Container_Transparent = 2131427635;
+			
+			// aapt resource value: 0x7f0b0134
+			public const int RecyclerView_Theaters = 2131427636;
+			
+			// aapt resource value: 0x7f0b0135
+			public const int Row_Tabbar_Main = 2131427637;
+			
+			// aapt resource value: 0x7f0b0136
+			public const int Row_Tickets_Detail_cinema = 2131427638;
+			
+			// aapt resource value: 0x7f0b0137
+			public const int simple_spinner_item = 2131427639;
+			
+			// aapt resource value: 0x7f0b0138
+			public const int tabbar_moviedetail_bottom = 2131427640;
+			
+			// aapt resource value: 0x7f0b0139
+			public const int Tabbar_TabItem_MainMitemex = 2131427641;
+			
+			// aapt resource value: 0x7f0b013a
+			public const int Tabbar_TabItem_MyMitemex = 2131427642;
+			
+			// aapt resource value: 0x7f0b013b
+			public const int Tickets_Activity_Main = 2131427643;
+			
+			// aapt resource value: 0x7f0b013c
+			public const int view_carousel_cardtitle_textview = 2131427644;
+			
+			// aapt resource value: 0x7f0b013d
+			public const int View_DiffDropDown_item = 2131427645;
+			
+			// aapt resource value: 0x7f0b013e
+			public const int View_Dropdown_Ticket_ListItem = 2131427646;
+			
+			// aapt resource value: 0x7f0b013f
+			public const int View_Error_NoData = 2131427647;
+			
+			// aapt resource value: 0x7f0b0140
+			public const int view_item_dropdown_seperator = 2131427648;
+			
+			// aapt resource value: 0x7f0b0141
+			public const int View_Movie_Detail_Seperator = 2131427649;
+			
+			// aapt resource value: 0x7f0b0142
+			public const int view_movieDetail_additional_info = 2131427650;
+			
+			// aapt resource value: 0x7f0b0143
+			public const int View_MovieDetail_Info = 2131427651;
+			
+			// aapt resource value: 0x7f0b0144
+			public const int View_MovieDetail_TheatreTicketContainer_Linked = 2131427652;
+			
+			// aapt resource value: 0x7f0b0145
+			public const int View_MovieDetail_Ticket = 2131427653;
+			
+			// aapt resource value: 0x7f0b0146
+			public const int View_MovieDetail_Ticket_FindPosterTicket = 2131427654;
+			
+			// aapt resource value: 0x7f0b0147
+			public const int View_MovieDetail_TicketsDropDown = 2131427655;
+			
+			// aapt resource value: 0x7f0b0148
+			public const int view_mymitemex = 2131427656;
+			
+			// aapt resource value: 0x7f0b0149
+			public const int view_mymitemex_card = 2131427657;
+			
+			// aapt resource value: 0x7f0b014a
+			public const int View_MyMitemex_Function_Button = 2131427658;
+			
+			// aapt resource value: 0x7f0b014b
+			public const int view_mymitemex_profilebutton = 2131427659;
+			
+			// aapt resource value: 0x7f0b014c
+			public const int View_Overlay_DoubleButton = 2131427660;
+			
+			// aapt resource value: 0x7f0b014d
+			public const int view_overlay_ticket = 2131427661;
+			
+			// aapt resource value: 0x7f0b014e
+			public const int view_overlay_tickets = 2131427662;
+			
+			// aapt resource value: 0x7f0b014f
+			public const int view_progress = 2131427663;
+			
+			// aapt resource value: 0x7f0b0150
+			public const int view_theaterdetail_hall_information = 2131427664;
+			
+			// aapt resource value: 0x7f0b0151
+			public const int view_title_image = 2131427665;
+			
+			// aapt resource value: 0x7f0b0152
+			public const int view_title_plaintext = 2131427666;
+			
+			// aapt resource value: 0x7f0b0153
+			public const int view_tutorial_item = 2131427667;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -2,7 +2,6 @@
 
 namespace Mitemex.Droid
 {
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "12.2.4.160")]
 	public partial class Resource
 	{
 		public partial class Style

@@ -5,6 +5,318 @@ namespace Mitemex.Droid
 public partial class Resource {
   public partial class Styleable {
     
+    // aapt resource value: { 0x7F030034,0x7F030035,0x7F030036,0x7F0300AE,0x7F0300AF,0x7F0300B0,0x7F0300B1,0x7F0300B2,0x7F0300B3,0x7F0300C2,0x7F0300C8,0x7F0300C9,0x7F0300D4,0x7F030105,0x7F03010A,0x7F03010F,0x7F030110,0x7F030113,0x7F03011F,0x7F030129,0x7F03015B,0x7F030168,0x7F03017D,0x7F030181,0x7F030182,0x7F0301D2,0x7F0301D5,0x7F03021C,0x7F030227 }
+    public static int[] ActionBar;
+    
+    // aapt resource value: { 0x10100B3 }
+    public static int[] ActionBarLayout;
+    
+    // aapt resource value: { 0x101013F }
+    public static int[] ActionMenuItemView;
+    
+    // aapt resource value: { 0xFFFFFFFF }
+    public static int[] ActionMenuView;
+    
+    // aapt resource value: { 0x7F030034,0x7F030035,0x7F03008C,0x7F030105,0x7F0301D5,0x7F030227 }
+    public static int[] ActionMode;
+    
+    // aapt resource value: { 0x7F0300D9,0x7F030120 }
+    public static int[] ActivityChooserView;
+    
+    // aapt resource value: { 0x10100F2,0x7F030055,0x7F030056,0x7F030151,0x7F030152,0x7F030165,0x7F0301B9,0x7F0301BA }
+    public static int[] AlertDialog;
+    
+    // aapt resource value: { 0x101011C,0x1010194,0x1010195,0x1010196,0x101030C,0x101030D }
+    public static int[] AnimatedStateListDrawableCompat;
+    
+    // aapt resource value: { 0x10100D0,0x1010199 }
+    public static int[] AnimatedStateListDrawableItem;
+    
+    // aapt resource value: { 0x1010199,0x1010449,0x101044A,0x101044B }
+    public static int[] AnimatedStateListDrawableTransition;
+    
+    // aapt resource value: { 0x10100D4,0x101048F,0x1010540,0x7F0300D4,0x7F0300DA,0x7F03014C }
+    public static int[] AppBarLayout;
+    
+    // aapt resource value: { 0x7F0301C8,0x7F0301C9,0x7F0301CA,0x7F0301CB }
+    public static int[] AppBarLayoutStates;
+    
+    // aapt resource value: { 0x7F030149,0x7F03014A }
+    public static int[] AppBarLayout_Layout;
+    
+    // aapt resource value: { 0x1010119,0x7F0301C5,0x7F03021A,0x7F03021B }
+    public static int[] AppCompatImageView;
+    
+    // aapt resource value: { 0x1010142,0x7F030217,0x7F030218,0x7F030219 }
+    public static int[] AppCompatSeekBar;
+    
+    // aapt resource value: { 0x1010034,0x101016D,0x101016E,0x101016F,0x1010170,0x1010392,0x1010393 }
+    public static int[] AppCompatTextHelper;
+    
+    // aapt resource value: { 0x1010034,0x7F03002F,0x7F030030,0x7F030031,0x7F030032,0x7F030033,0x7F0300EE,0x7F0300F1,0x7F030131,0x7F03014D,0x7F0301F5 }
+    public static int[] AppCompatTextView;
+    
+    // aapt resource value: { 0x1010057,0x10100AE,0x7F030001,0x7F030002,0x7F030003,0x7F030004,0x7F030005,0x7F030006,0x7F030007,0x7F030008,0x7F030009,0x7F03000A,0x7F03000B,0x7F03000C,0x7F03000D,0x7F03000F,0x7F030010,0x7F030011,0x7F030012,0x7F030013,0x7F030014,0x7F030015,0x7F030016,0x7F030017,0x7F030018,0x7F030019,0x7F03001A,0x7F03001B,0x7F03001C,0x7F03001D,0x7F03001E,0x7F03001F,0x7F030022,0x7F030023,0x7F030024,0x7F030025,0x7F030026,0x7F03002E,0x7F030041,0x7F03004F,0x7F030050,0x7F030051,0x7F030052,0x7F030053,0x7F030058,0x7F030059,0x7F03006B,0x7F030070,0x7F030092,0x7F030093,0x7F030094,0x7F030095,0x7F030096,0x7F030097,0x7F030098,0x7F030099,0x7F03009A,0x7F03009D,0x7F0300BA,0x7F0300C5,0x7F0300C6,0x7F0300C7,0x7F0300CA,0x7F0300CC,0x7F0300CF,0x7F0300D0,0x7F0300D1,0x7F0300D2,0x7F0300D3,0x7F03010F,0x7F03011E,0x7F03014F,0x7F030150,0x7F030153,0x7F030154,0x7F030155,0x7F030156,0x7F030157,0x7F030158,0x7F030159,0x7F030173,0x7F030174,0x7F030175,0x7F03017C,0x7F03017E,0x7F030196,0x7F030198,0x7F030199,0x7F03019A,0x7F0301AF,0x7F0301B0,0x7F0301B1,0x7F0301B2,0x7F0301C2,0x7F0301C3,0x7F0301D9,0x7F030200,0x7F030201,0x7F030202,0x7F030203,0x7F030205,0x7F030206,0x7F030207,0x7F030208,0x7F03020C,0x7F03020D,0x7F030229,0x7F03022A,0x7F03022B,0x7F03022C,0x7F03023F,0x7F030245,0x7F030246,0x7F030247,0x7F030248,0x7F030249,0x7F03024A,0x7F03024B,0x7F03024C,0x7F03024D,0x7F03024E }
+    public static int[] AppCompatTheme;
+    
+    // aapt resource value: { 0x7F030037,0x7F0300E2,0x7F0300E3,0x7F0300E4,0x7F0300E5,0x7F03010B }
+    public static int[] BottomAppBar;
+    
+    // aapt resource value: { 0x7F0300D4,0x7F030123,0x7F030125,0x7F030127,0x7F030128,0x7F03012C,0x7F03012D,0x7F03012E,0x7F030130,0x7F030164 }
+    public static int[] BottomNavigationView;
+    
+    // aapt resource value: { 0x7F03003B,0x7F03003C,0x7F03003E,0x7F03003F }
+    public static int[] BottomSheetBehavior_Layout;
+    
+    // aapt resource value: { 0x7F030028 }
+    public static int[] ButtonBarLayout;
+    
+    // aapt resource value: { 0x101013F,0x1010140,0x7F030063,0x7F030064,0x7F030065,0x7F030066,0x7F030067,0x7F030068,0x7F0300B4,0x7F0300B5,0x7F0300B6,0x7F0300B7,0x7F0300B8 }
+    public static int[] CardView;
+    
+    // aapt resource value: { 0x1010034,0x10100AB,0x101011F,0x101014F,0x10101E5,0x7F03006D,0x7F03006E,0x7F03006F,0x7F030071,0x7F030072,0x7F030073,0x7F030075,0x7F030076,0x7F030077,0x7F030078,0x7F030079,0x7F03007A,0x7F03007F,0x7F030080,0x7F030081,0x7F030085,0x7F030086,0x7F030087,0x7F030088,0x7F030089,0x7F03008A,0x7F03008B,0x7F030109,0x7F030114,0x7F030118,0x7F03019C,0x7F0301B7,0x7F03020E,0x7F030211 }
+    public static int[] Chip;
+    
+    // aapt resource value: { 0x7F03006C,0x7F03007B,0x7F03007C,0x7F03007D,0x7F0301BB,0x7F0301BC }
+    public static int[] ChipGroup;
+    
+    // aapt resource value: { 0x7F030000,0x7F03006A,0x7F0300ED,0x7F030172,0x7F030197,0x7F0301BF,0x7F0301CE,0x7F0301CF }
+    public static int[] CirclePageIndicator;
+    
+    // aapt resource value: { 0x7F03008F,0x7F030090,0x7F0300B9,0x7F0300DB,0x7F0300DC,0x7F0300DD,0x7F0300DE,0x7F0300DF,0x7F0300E0,0x7F0300E1,0x7F0301AA,0x7F0301AC,0x7F0301CD,0x7F03021C,0x7F03021D,0x7F030228 }
+    public static int[] CollapsingToolbarLayout;
+    
+    // aapt resource value: { 0x7F03013B,0x7F03013C }
+    public static int[] CollapsingToolbarLayout_Layout;
+    
+    // aapt resource value: { 0x10101A5,0x101031F,0x7F030029 }
+    public static int[] ColorStateListItem;
+    
+    // aapt resource value: { 0x1010107,0x7F03005A,0x7F03005B }
+    public static int[] CompoundButton;
+    
+    // aapt resource value: { 0x7F0300A0,0x7F0300A2,0x7F0300A3,0x7F0300A7,0x7F0300A8,0x7F0300AA }
+    public static int[] com_facebook_like_view;
+    
+    // aapt resource value: { 0x7F0300A1,0x7F0300A5,0x7F0300A6,0x7F0300AB }
+    public static int[] com_facebook_login_view;
+    
+    // aapt resource value: { 0x7F0300A4,0x7F0300A9 }
+    public static int[] com_facebook_profile_picture_view;
+    
+    // aapt resource value: { 0x7F03012F,0x7F0301CC }
+    public static int[] CoordinatorLayout;
+    
+    // aapt resource value: { 0x10100B3,0x7F030138,0x7F030139,0x7F03013A,0x7F030140,0x7F030143,0x7F030144 }
+    public static int[] CoordinatorLayout_Layout;
+    
+    // aapt resource value: { 0x7F030044,0x7F030045 }
+    public static int[] DesignTheme;
+    
+    // aapt resource value: { 0x7F03002C,0x7F03002D,0x7F030039,0x7F030091,0x7F0300CD,0x7F030102,0x7F0301C1,0x7F030213 }
+    public static int[] DrawerArrowToggle;
+    
+    // aapt resource value: { 0x7F030037,0x7F030038,0x7F030040,0x7F0300D4,0x7F0300E6,0x7F0300E7,0x7F030109,0x7F030112,0x7F030162,0x7F030180,0x7F03019C,0x7F0301B7,0x7F03023B }
+    public static int[] FloatingActionButton;
+    
+    // aapt resource value: { 0x7F03003A }
+    public static int[] FloatingActionButton_Behavior_Layout;
+    
+    // aapt resource value: { 0x7F0300C3,0x7F030111,0x7F03012A,0x7F03014E,0x7F03016C,0x7F03023E }
+    public static int[] FlowLayout;
+    
+    // aapt resource value: 0
+    public const int FlowLayout_mfl_debug_draw = 0;
+    
+    // aapt resource value: 1
+    public const int FlowLayout_mfl_horizontal_spacing = 1;
+    
+    // aapt resource value: 4
+    public const int FlowLayout_android_orientation = 4;
+    
+    // aapt resource value: 5
+    public const int FlowLayout_mfl_vertical_spacing = 5;
+    
+    // aapt resource value: { 0x7F030142,0x7F030145,0x7F03014B }
+    public static int[] FlowLayout_LayoutParams;
+    
+    // aapt resource value: { 0x7F0300F2,0x7F0300F3,0x7F0300F4,0x7F0300F5,0x7F0300F6,0x7F0300F7 }
+    public static int[] FontFamily;
+    
+    // aapt resource value: { 0x1010532,0x1010533,0x101053F,0x101056F,0x1010570,0x7F0300F0,0x7F0300F8,0x7F0300F9,0x7F0300FA,0x7F030232 }
+    public static int[] FontFamilyFont;
+    
+    // aapt resource value: { 0x1010109,0x1010200,0x7F030101 }
+    public static int[] ForegroundLinearLayout;
+    
+    // aapt resource value: { 0x101019D,0x101019E,0x10101A1,0x10101A2,0x10101A3,0x10101A4,0x1010201,0x101020B,0x1010510,0x1010511,0x1010512,0x1010513 }
+    public static int[] GradientColor;
+    
+    // aapt resource value: { 0x10101A5,0x1010514 }
+    public static int[] GradientColorItem;
+    
+    // aapt resource value: { 0x7F030027,0x7F03009E,0x7F03009F,0x7F03016B,0x7F03019D,0x7F03019E,0x7F03023C }
+    public static int[] GridLayout;
+    
+    // aapt resource value: { 0x10100F4,0x10100F5,0x10100F6,0x10100F7,0x10100F8,0x10100F9,0x10100FA,0x7F03013D,0x7F03013E,0x7F03013F,0x7F030141,0x7F030146,0x7F030147,0x7F030148 }
+    public static int[] GridLayout_Layout;
+    
+    // aapt resource value: { 0x10100AF,0x10100C4,0x1010126,0x1010127,0x1010128,0x7F0300C9,0x7F0300CB,0x7F030163,0x7F0301B6 }
+    public static int[] LinearLayoutCompat;
+    
+    // aapt resource value: { 0x10100B3,0x10100F4,0x10100F5,0x1010181 }
+    public static int[] LinearLayoutCompat_Layout;
+    
+    // aapt resource value: { 0x10102AC,0x10102AD }
+    public static int[] ListPopupWindow;
+    
+    // aapt resource value: { 0x7F030083,0x7F03011C,0x7F03011D }
+    public static int[] LoadingImageView;
+    
+    // aapt resource value: { 0x7F03002B,0x7F03005C,0x7F03005D,0x7F03005E,0x7F03005F,0x7F030060,0x7F030061,0x7F030062,0x7F030132,0x7F030133,0x7F030134,0x7F030135,0x7F03015A,0x7F03015D,0x7F030233,0x7F030234,0x7F030235,0x7F030236,0x7F030237,0x7F030238,0x7F030239,0x7F03023A,0x7F03023D,0x7F03024F }
+    public static int[] MapAttrs;
+    
+    // aapt resource value: { 0x10101B7,0x10101B8,0x10101B9,0x10101BA,0x7F030037,0x7F030038,0x7F0300BC,0x7F030113,0x7F030115,0x7F030116,0x7F030117,0x7F030119,0x7F03011A,0x7F03019C,0x7F0301CE,0x7F0301CF }
+    public static int[] MaterialButton;
+    
+    // aapt resource value: { 0x7F0301CE,0x7F0301CF }
+    public static int[] MaterialCardView;
+    
+    // aapt resource value: { 0x7F030044,0x7F030045,0x7F030074,0x7F03007E,0x7F030082,0x7F030092,0x7F030093,0x7F030099,0x7F03009A,0x7F03009C,0x7F0300D3,0x7F0300EF,0x7F03015E,0x7F03015F,0x7F030169,0x7F0301AB,0x7F0301BD,0x7F0301F1,0x7F0301F6,0x7F0301F7,0x7F0301F8,0x7F0301F9,0x7F0301FA,0x7F0301FB,0x7F0301FC,0x7F0301FD,0x7F0301FE,0x7F0301FF,0x7F030204,0x7F030209,0x7F03020A,0x7F03020F }
+    public static int[] MaterialComponentsTheme;
+    
+    // aapt resource value: { 0x101000E,0x10100D0,0x1010194,0x10101DE,0x10101DF,0x10101E0 }
+    public static int[] MenuGroup;
+    
+    // aapt resource value: { 0x1010002,0x101000E,0x10100D0,0x1010106,0x1010194,0x10101DE,0x10101DF,0x10101E1,0x10101E2,0x10101E3,0x10101E4,0x10101E5,0x101026F,0x7F03000E,0x7F030020,0x7F030021,0x7F03002A,0x7F0300AD,0x7F030119,0x7F03011A,0x7F03016A,0x7F0301B5,0x7F03022D }
+    public static int[] MenuItem;
+    
+    // aapt resource value: { 0x10100AE,0x101012C,0x101012D,0x101012E,0x101012F,0x1010130,0x1010131,0x7F03017F,0x7F0301D0 }
+    public static int[] MenuView;
+    
+    // aapt resource value: { 0x10100D4,0x10100DD,0x101011F,0x7F0300D4,0x7F030104,0x7F030123,0x7F030124,0x7F030126,0x7F030128,0x7F03012B,0x7F03012E,0x7F030164 }
+    public static int[] NavigationView;
+    
+    // aapt resource value: { 0x7F030183,0x7F030184,0x7F030185,0x7F030186,0x7F030187,0x7F030188,0x7F030189,0x7F03018A,0x7F03018B,0x7F03018C,0x7F03018D,0x7F03018E,0x7F03018F,0x7F030190,0x7F030191,0x7F030192,0x7F030193 }
+    public static int[] PagerSlidingTabStrip;
+    
+    // aapt resource value: { 0x7F030176 }
+    public static int[] ParallaxImageView;
+    
+    // aapt resource value: 0
+    public const int ParallaxImageView_parallaxRatio = 0;
+    
+    // aapt resource value: { 0x1010176,0x10102C9,0x7F03016D }
+    public static int[] PopupWindow;
+    
+    // aapt resource value: { 0x7F0301C7 }
+    public static int[] PopupWindowBackgroundState;
+    
+    // aapt resource value: { 0x7F03016E,0x7F030171 }
+    public static int[] RecycleListView;
+    
+    // aapt resource value: { 0x10100C4,0x10100F1,0x7F0300E8,0x7F0300E9,0x7F0300EA,0x7F0300EB,0x7F0300EC,0x7F030137,0x7F03019B,0x7F0301C0,0x7F0301C6 }
+    public static int[] RecyclerView;
+    
+    // aapt resource value: { 0x7F03019F,0x7F0301A0,0x7F0301A1,0x7F0301A2,0x7F0301A3,0x7F0301A4,0x7F0301A5,0x7F0301A6,0x7F0301A7,0x7F0301A8 }
+    public static int[] RippleView;
+    
+    // aapt resource value: 0
+    public const int RippleView_rv_alpha = 0;
+    
+    // aapt resource value: 1
+    public const int RippleView_rv_centered = 1;
+    
+    // aapt resource value: 2
+    public const int RippleView_rv_color = 2;
+    
+    // aapt resource value: 3
+    public const int RippleView_rv_framerate = 3;
+    
+    // aapt resource value: 4
+    public const int RippleView_rv_hasToZoom = 4;
+    
+    // aapt resource value: 5
+    public const int RippleView_rv_rippleDuration = 5;
+    
+    // aapt resource value: 6
+    public const int RippleView_rv_ripplePadding = 6;
+    
+    // aapt resource value: 7
+    public const int RippleView_rv_type = 7;
+    
+    // aapt resource value: 8
+    public const int RippleView_rv_zoomDuration = 8;
+    
+    // aapt resource value: 9
+    public const int RippleView_rv_zoomScale = 9;
+    
+    // aapt resource value: { 0x7F0300BD }
+    public static int[] RoundedImageView;
+    
+    // aapt resource value: { 0x7F030121 }
+    public static int[] ScrimInsetsFrameLayout;
+    
+    // aapt resource value: { 0x7F03003D }
+    public static int[] ScrollingViewBehavior_Layout;
+    
+    // aapt resource value: { 0x10100DA,0x101011F,0x1010220,0x1010264,0x7F030085,0x7F0300AC,0x7F0300C4,0x7F030103,0x7F03011B,0x7F030136,0x7F030194,0x7F030195,0x7F0301AD,0x7F0301AE,0x7F0301D1,0x7F0301D6,0x7F030240 }
+    public static int[] SearchView;
+    
+    // aapt resource value: { 0x7F030057,0x7F03009B,0x7F0301A9 }
+    public static int[] SignInButton;
+    
+    // aapt resource value: { 0x7F0301BD,0x7F0301BE }
+    public static int[] Snackbar;
+    
+    // aapt resource value: { 0x101011F,0x7F0300D4,0x7F030160 }
+    public static int[] SnackbarLayout;
+    
+    // aapt resource value: { 0x10100B2,0x1010176,0x101017B,0x1010262,0x7F03017D }
+    public static int[] Spinner;
+    
+    // aapt resource value: { 0x101011C,0x1010194,0x1010195,0x1010196,0x101030C,0x101030D }
+    public static int[] StateListDrawable;
+    
+    // aapt resource value: { 0x1010199 }
+    public static int[] StateListDrawableItem;
+    
+    // aapt resource value: { 0x1010124,0x1010125,0x1010142,0x7F0301B8,0x7F0301C4,0x7F0301D7,0x7F0301D8,0x7F0301DA,0x7F030214,0x7F030215,0x7F030216,0x7F03022F,0x7F030230,0x7F030231 }
+    public static int[] SwitchCompat;
+    
+    // aapt resource value: { 0x1010002,0x10100F2,0x101014F }
+    public static int[] TabItem;
+    
+    // aapt resource value: { 0x7F0301DB,0x7F0301DC,0x7F0301DD,0x7F0301DE,0x7F0301DF,0x7F0301E0,0x7F0301E1,0x7F0301E2,0x7F0301E3,0x7F0301E4,0x7F0301E5,0x7F0301E6,0x7F0301E7,0x7F0301E8,0x7F0301E9,0x7F0301EA,0x7F0301EB,0x7F0301EC,0x7F0301ED,0x7F0301EE,0x7F0301EF,0x7F0301F0,0x7F0301F2,0x7F0301F3,0x7F0301F4 }
+    public static int[] TabLayout;
+    
+    // aapt resource value: { 0x1010095,0x1010096,0x1010097,0x1010098,0x101009A,0x101009B,0x1010161,0x1010162,0x1010163,0x1010164,0x10103AC,0x7F0300F1,0x7F0301F5 }
+    public static int[] TextAppearance;
+    
+    // aapt resource value: { 0x101009A,0x1010150,0x7F030046,0x7F030047,0x7F030048,0x7F030049,0x7F03004A,0x7F03004B,0x7F03004C,0x7F03004D,0x7F03004E,0x7F0300BE,0x7F0300BF,0x7F0300C0,0x7F0300C1,0x7F0300D7,0x7F0300D8,0x7F030106,0x7F030107,0x7F030108,0x7F03010C,0x7F03010D,0x7F03010E,0x7F030177,0x7F030178,0x7F030179,0x7F03017A,0x7F03017B }
+    public static int[] TextInputLayout;
+    
+    // aapt resource value: { 0x1010034,0x7F0300D5,0x7F0300D6 }
+    public static int[] ThemeEnforcement;
+    
+    // aapt resource value: { 0x7F030084,0x7F0300FB,0x7F0300FC,0x7F0300FD,0x7F0300FE,0x7F0300FF,0x7F030100,0x7F0301B3,0x7F0301B4,0x7F03020B,0x7F030210,0x7F030224,0x7F03022E }
+    public static int[] TitlePageIndicator;
+    
+    // aapt resource value: { 0x10100AF,0x1010140,0x7F030054,0x7F03008D,0x7F03008E,0x7F0300AE,0x7F0300AF,0x7F0300B0,0x7F0300B1,0x7F0300B2,0x7F0300B3,0x7F03015B,0x7F03015C,0x7F030161,0x7F030166,0x7F030167,0x7F03017D,0x7F0301D2,0x7F0301D3,0x7F0301D4,0x7F03021C,0x7F03021E,0x7F03021F,0x7F030220,0x7F030221,0x7F030222,0x7F030223,0x7F030225,0x7F030226 }
+    public static int[] Toolbar;
+    
+    // aapt resource value: { 0x1010000,0x10100DA,0x7F03016F,0x7F030170,0x7F030212 }
+    public static int[] View;
+    
+    // aapt resource value: { 0x10100D4,0x7F030037,0x7F030038 }
+    public static int[] ViewBackgroundHelper;
+    
+    // aapt resource value: { 0x7F030241,0x7F030242,0x7F030243,0x7F030244 }
+    public static int[] ViewPagerIndicator;
+    
+    // aapt resource value: { 0x10100D0,0x10100F2,0x10100F3 }
+    public static int[] ViewStubCompat;
+    
     static Styleable() {
         ActionBar = new int[] {
             2130903092,

@@ -1,4 +1,4 @@
-using Pelmeto.Mitemex.SAL.MitemexServiceAccess;
+using static Pelmeto.Mitemex.SAL.MitemexServiceAccess;
 
 namespace Pelmeto.Extensions
 {

@@ -9,7 +9,6 @@ using Android.Text.Style;
 using Android.Text.Util;
 using Android.Views;
 using Android.Widget;
-using PelmetoPCL.Localization;
 using Pelmeto.Mitemex.BL.VO.Alert;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Utils;

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Telephony;
 using Android.Views;
 using Android.Widget;
-using PelmetoPCL.Localization;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.Utils;
 using FFImageLoading.Views;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Android;
 using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
@@ -11,7 +10,6 @@ using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.Movie;
-using Pelmeto.Mitemex.Views.BaseViews;
 using Pelmeto.Mitemex.Views.MovieDetail;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;

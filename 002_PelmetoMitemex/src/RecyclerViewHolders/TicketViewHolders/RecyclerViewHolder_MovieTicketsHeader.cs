@@ -8,7 +8,6 @@ using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.Movie;
-using Pelmeto.Mitemex.Views.BaseViews;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Mitemex.Views.MovieDetail;
 using Pelmeto.Mitemex.Views.TextViews;

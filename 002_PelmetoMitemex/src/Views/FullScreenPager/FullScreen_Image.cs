@@ -6,10 +6,8 @@ using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
-using Pelmeto.Mitemex.DL.ContentfulDL;
 using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Mitemex.BL.VO.Media;
-using Pelmeto.Mitemex.DL.DataProviders;
 using Pelmeto.Mitemex.Views.ImageViews;
 
 

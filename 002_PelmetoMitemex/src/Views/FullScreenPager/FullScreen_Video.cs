@@ -16,7 +16,6 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Media;
 using Pelmeto.Mitemex.Views.MyMitemex;
 using Pelmeto.Mitemex.Views.MyWebview;
-using Pelmeto.Mitemex.Helpers;
 
 namespace Pelmeto.Mitemex.Views.FullScreenPager
 {

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Text.Style;
 using Android.Widget;
-using Pelmeto.Mitemex.Activities.Activities.Login;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.Login;

@@ -2,7 +2,6 @@ using System;
 using Android.Content;
 using Android.Runtime;
 using Android.Text.Style;
-using Pelmeto.Mitemex.Activities.Activities.Login;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.Login;

@@ -14,7 +14,6 @@ using Xamarin.Facebook;
 using Android.Runtime;
 using Xamarin.Facebook.Login;
 using Xamarin.Facebook.Login.Widget;
-using Pelmeto.Mitemex.Utils.Interfaces;
 using Pelmeto.Mitemex.Views.TextViews;
 using System;
 using static Android.Views.View;

@@ -10,7 +10,6 @@ using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.Utils.Constants;
-using Pelmeto.Mitemex.Utils.Routers;
 using Pelmeto.Mitemex.Views.TextViews;
 using Pelmeto.Utils;
 using FFImageLoading.Views;

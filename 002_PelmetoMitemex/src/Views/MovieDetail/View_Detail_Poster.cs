@@ -10,9 +10,7 @@ using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.Utils;
-using Pelmeto.Mitemex.Utils.ViewBindings;
 using Pelmeto.Utils;
-using BaseView = Pelmeto.Mitemex.Views.Base.BaseView;
 using ImageView = Pelmeto.Mitemex.Views.ImageViews.ImageView_Base;
 
 namespace Pelmeto.Mitemex.Views.MovieDetail {

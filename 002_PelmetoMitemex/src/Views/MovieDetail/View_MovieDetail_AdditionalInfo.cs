@@ -9,11 +9,9 @@ using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Movie;
-using Pelmeto.Mitemex.Helpers;
 using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Mitemex.Views.ImageViews;
 
-using PelmetoPCL.Helpers;
 
 using Mitemex.Droid;
 

@@ -9,11 +9,8 @@ using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.Activities;
 using Pelmeto.Mitemex.Activities.Activities.Detail;
-using Pelmeto.Mitemex.Activities.Activities.Main;
-using Pelmeto.Mitemex.Activities.Activities.Users;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO.Movie;
-using Pelmeto.Mitemex.Utils.ViewBindings;
 using Pelmeto.Utils;
 
 namespace Pelmeto.Mitemex.Views.MovieDetail {

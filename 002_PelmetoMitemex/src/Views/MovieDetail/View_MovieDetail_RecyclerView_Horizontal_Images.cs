@@ -13,8 +13,6 @@ using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.CustomRecyclerViews;
 using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
-using Pelmeto.Mitemex.CustomShorctcuts;
-using Pelmeto.Mitemex.Helpers;
 
 using static Android.Support.V7.Widget.RecyclerView;
 

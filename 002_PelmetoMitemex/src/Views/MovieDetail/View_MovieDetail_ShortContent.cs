@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using Pelmeto.Mitemex.BusinessExtentions;
 
 using SQLite;
 using FFImageLoading.Views;

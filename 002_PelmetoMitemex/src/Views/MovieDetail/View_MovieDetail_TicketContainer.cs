@@ -126,8 +126,8 @@ namespace Pelmeto.Mitemex.Views.MovieDetail
             RoomNR = FindViewById<TextView>(Resource.Id.tickets_room_number);
             TicketsHoursContainer = FindViewById<MyFlowLayout>(Resource.Id.tickets_container);
             
-            Room.SetTypeface(Utils.Constants_Android.TYPEFACE_HEAVY, TypefaceStyle.Normal);
-            RoomNR.SetTypeface(Utils.Constants_Android.TYPEFACE_HEAVY, TypefaceStyle.Normal);
+            Room.SetTypeface(Pelmeto.Utils.Constants_Android.TYPEFACE_HEAVY, TypefaceStyle.Normal);
+            RoomNR.SetTypeface(Pelmeto.Utils.Constants_Android.TYPEFACE_HEAVY, TypefaceStyle.Normal);
         }
 
         private void initialize()

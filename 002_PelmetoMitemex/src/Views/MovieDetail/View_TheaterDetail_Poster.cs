@@ -10,7 +10,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.Theater;
 using Pelmeto.Mitemex.Utils;
-using Pelmeto.Mitemex.Views.Base;
 using Pelmeto.Utils;
 
 namespace Pelmeto.Mitemex.Views.MovieDetail {

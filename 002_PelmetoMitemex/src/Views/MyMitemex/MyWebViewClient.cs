@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Webkit;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
-using Pelmeto.Mitemex.BL.BusinessLogics;
 using Pelmeto.Mitemex.BL.Enum;
 using Android.App;
 

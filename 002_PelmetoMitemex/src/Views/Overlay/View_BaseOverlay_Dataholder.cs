@@ -4,7 +4,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
-using Pelmeto.Mitemex.Services.Payloads;
 
 namespace Pelmeto.Mitemex.Views.Overlay
 {

@@ -141,7 +141,7 @@ namespace Pelmeto.Mitemex.Views.ScannerView
                     _lastScannedDate = DateTime.Now;
 
                     // Only the first detected code is reported when several are in view.
-                    var result = ((Barcode) items.ValueAt(0))?.RawValue;
+                    var result = ((Android.Gms.Vision.Barcodes.Barcode) items.ValueAt(0))?.RawValue;
 
                     BzLogging.Log($"Scanned result: {result}", "DEBUG");
 

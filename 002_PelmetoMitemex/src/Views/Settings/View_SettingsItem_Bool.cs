@@ -8,7 +8,7 @@ namespace Pelmeto.Mitemex.Views.Settings
     using BL.Controllers;
     using BL.VO.Settings;
     using System;
-    using Utils;
+    using Pelmeto.Utils;
 
     /// <summary>
     /// Settings row shown as a toggle switch; the toggle's click writes the new checked state

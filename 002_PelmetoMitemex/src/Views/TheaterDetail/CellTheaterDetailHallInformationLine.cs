@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
-using Pelmeto.Mitemex.DL.ContentfulDL;
 using Pelmeto.Mitemex.Views.CustomFlowLayout;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Utils;

@@ -1,3 +1,4 @@
+using System;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -12,7 +13,6 @@ using Pelmeto.Mitemex.BL.VO.Tutorial;
 using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
 using Pelmeto.Mitemex.Views.ImageViews;
 
-using PelmetoPCL.Views.CustomImageViews;
 
 using Mitemex.Droid;
 

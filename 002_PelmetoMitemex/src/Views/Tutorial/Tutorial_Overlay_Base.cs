@@ -10,17 +10,13 @@ using Pelmeto.Mitemex.BL;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.BL.VO.Tutorial;
-using Pelmeto.Mitemex.CustomShorctcuts;
-using Pelmeto.Mitemex.Views.Cinemas;
 using Pelmeto.Mitemex.Views.CustomButton;
 using Pelmeto.Mitemex.Views.ScrollViews_Custom;
-using Pelmeto.Mitemex.Views.Tickets.AddTicket;
 
 using Java.Lang;
 
 using Xamarin.Facebook;
 using Java.Net;
-using Pelmeto.Mitemex.BusinessExtentions;
 using Pelmeto.Mitemex.BL.Controllers;
 
 using Mitemex.Droid;

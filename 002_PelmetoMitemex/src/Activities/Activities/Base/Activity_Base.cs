@@ -9,7 +9,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Fragments.SplashScreen;
 using Pelmeto.Utils;
-using Pelmeto.Mitemex.PelmetoAnalytics;
 using Android.Runtime;
 using Android;
 using System.Collections.Generic;
@@ -137,7 +136,7 @@ namespace Pelmeto.Mitemex.Activities.Activities.Base
             }
             catch (Exception Ex)
             {
-                Pelmeto.Mitemex.System.BzLogging.SendException(Ex);
+                BzLogging.SendException(Ex);
             }
         }
 
@@ -155,7 +154,7 @@ namespace Pelmeto.Mitemex.Activities.Activities.Base
 
             } catch (Exception Ex)
             {
-                Pelmeto.Mitemex.System.BzLogging.SendException(Ex);
+                BzLogging.SendException(Ex);
             }
         }
 

@@ -2,11 +2,10 @@ using Android.App;
 using Android.OS;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
-using Pelmeto.Mitemex.BL.Controllers.Various;
-using Pelmeto.Mitemex.BL.VO.SubfilterVO;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Utils;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Base
 {

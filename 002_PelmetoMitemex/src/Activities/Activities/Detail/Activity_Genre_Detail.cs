@@ -10,21 +10,13 @@ using Pelmeto.Utils;
 using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
-using Pelmeto.Mitemex.BL.Common;
 using Pelmeto.Mitemex.BL.Enum;
-using Pelmeto.Mitemex.BL.VO.Base;
-using Pelmeto.Mitemex.BL.VO.EventVO;
-using Pelmeto.Mitemex.BL.VO.FilmVO;
-using Pelmeto.Mitemex.BL.VO.Localization;
-using Pelmeto.Mitemex.BL.VO.MovieEvent;
-using Pelmeto.Mitemex.BL.VO.MovieEvent.MovieEventVOs;
-using Pelmeto.Mitemex.BL.VO.TheaterVO;
-using Pelmeto.Mitemex.Fragments.FilmEventOverview;
 using Pelmeto.Mitemex.Fragments.MovieDetail;
 using Pelmeto.Mitemex.Fragments.TheaterDetail;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
 using Fragment_Card_Movie = Pelmeto.Mitemex.Fragments.Fragment_Card_Movie;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Detail
 {

@@ -14,10 +14,10 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.Controllers;
 using System.Linq;
-using Pelmeto.Mitemex.BL.VO.TheaterVO;
 using Android.Runtime;
 using Mitemex.Droid.Pelmeto;
 using Android.Content.Res;
+using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Detail
 {

@@ -14,6 +14,8 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
 		/// </summary>
 		public abstract IEnumerable<MyMitemexProfileEnum> EnumList { get; }
 
+		public override IEnumerable<BaseMediaVO> MediaList => null;
+
 		public delegate void GoToDetailDelegate(BaseDetailController controller);
 		public delegate void GoToUrlDelegate(string url);
 
@@ -139,7 +141,7 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
 				{
 					if (GoToSettingsEvent != null)
 					{
-						GoToSettingsEvent.Invoke(new AppSettingsController(mustGoToPopupSettings:true));
+						GoToSettingsEvent.Invoke(new AppSettingsController(isOnlyNotifications:true));
 					}
 				}
 			}

@@ -339,7 +339,7 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
 		/// <returns>The result matching enum.</returns>
 		/// <param name="enumVal">Enum value.</param>
 		/// <param name="discover">If set to <c>true</c> discover.</param>
-		protected abstract ICollection<BaseCollectionVO> filterResultMatchingEnum(Enum enumVal, bool discover);
+		protected abstract ICollection<BaseCollectionVO> filterResultMatchingEnum(System.Enum enumVal, bool discover);
 
 		/// <summary>
 		/// Collects all the items.

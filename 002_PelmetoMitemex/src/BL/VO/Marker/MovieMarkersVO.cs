@@ -2,6 +2,7 @@ using System;
 using Pelmeto.Mitemex.BL.SO;
 using Pelmeto.Mitemex.Utils.Constants;
 using Pelmeto.Utils;
+using Pelmeto.Mitemex.Utils;
 
 namespace Pelmeto.Mitemex.BL.VO.Marker
 {
@@ -29,7 +30,7 @@ namespace Pelmeto.Mitemex.BL.VO.Marker
             get
             {
                 // Timestamp is an int of Unix time, converted relative to the current local time.
-                return DateUtilities.GetDateTimeForUnixTimestamp(DateTime.Now, Timestamp);
+                return DateTimeExtension.GetDateTimeForUnixTimestamp(DateTime.Now, Timestamp);
             }
         }
 

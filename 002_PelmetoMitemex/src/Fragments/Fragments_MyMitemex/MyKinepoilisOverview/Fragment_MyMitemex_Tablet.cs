@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Views;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
-using Pelmeto.Mitemex.BL.Enum.Overviews;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.Views.MyMitemex;
 using Pelmeto.Utils;

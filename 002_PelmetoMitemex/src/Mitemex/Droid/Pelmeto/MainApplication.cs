@@ -8,7 +8,6 @@ using Android.Content.PM;
 using Plugin.CurrentActivity;
 using Pelmeto.Mitemex.CustomControls;
 using Pelmeto.Utils;
-using Pelmeto.Mitemex.Dialogs;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.Activities;
 using Pelmeto.Mitemex.BL.Enum;

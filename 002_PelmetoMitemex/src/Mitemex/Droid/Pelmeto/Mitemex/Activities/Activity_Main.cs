@@ -356,7 +356,7 @@ namespace Mitemex.Droid.Pelmeto.Mitemex.Activities
             float density = Resources.DisplayMetrics.Density;
             float dpHeight = displayMetrics.HeightPixels / density;
 
-            Constants_Android.ScreenSize = dpHeight < (int)ScreenSize.SMALL ? ScreenSize.XSMALL : ScreenSize.MEDIUM;
+            Constants_Android.ScreenSize = dpHeight < (int)ScreenSize.SMALL ? ScreenSize.SMALL : ScreenSize.NORMAL;
         }
 
         private void _appController_CameraPermissionEvent(object sender, EventArgs e)

@@ -1,0 +1,42 @@
+// Stand-in for Mono.Android's Android.Runtime: only the members the app calls.
+using System;
+
+namespace Android.Runtime
+{
+    public interface IJavaObject : IDisposable
+    {
+        IntPtr Handle { get; }
+    }
+
+    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2, DoNotRegister = 16 }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Enum, AllowMultiple = false)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name) { Name = name; }
+        public RegisterAttribute(string name, string signature, string connector) { Name = name; Signature = signature; Connector = connector; }
+        public string Name { get; }
+        public string Signature { get; set; }
+        public string Connector { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public sealed class PreserveAttribute : Attribute
+    {
+        public bool AllMembers;
+    }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+
+    public static class ResourceIdManager
+    {
+        public static bool Updated { get; private set; }
+        public static void UpdateIdValues() { Updated = true; }
+    }
+
+    public static class Extensions
+    {
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject => instance as TResult;
+    }
+}

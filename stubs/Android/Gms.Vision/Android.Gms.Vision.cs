@@ -1,0 +1,175 @@
+// Stand-in for Google Play services vision (Xamarin.GooglePlayServices.Vision: Android.Gms.Vision, Android.Gms.Vision.Barcodes): a camera that sees nothing, so no code is ever detected.
+using System;
+
+namespace Android.Gms.Vision
+{
+    using Android.Content;
+    using Android.Runtime;
+    using Android.Views;
+
+    public enum CameraFacing
+    {
+        Back = 0,
+        Front = 1
+    }
+
+    /// <summary>Finds things in camera frames and hands them to its processor.</summary>
+    public abstract class Detector : Java.Lang.Object
+    {
+        protected Detector() { }
+
+        public IProcessor Processor { get; private set; }
+
+        public bool IsReleased { get; private set; }
+
+        public void SetProcessor(IProcessor processor) { Processor = processor; }
+
+        /// <summary>Releases the detector and its processor.</summary>
+        public virtual void Release()
+        {
+            if (IsReleased) return;
+            IsReleased = true;
+            Processor?.Release();
+            Processor = null;
+        }
+
+        public interface IProcessor : IJavaObject
+        {
+            void ReceiveDetections(Detections detections);
+            void Release();
+        }
+
+        /// <summary>What one frame showed: the detected items by id.</summary>
+        public class Detections : Java.Lang.Object
+        {
+            public Detections(Android.Util.SparseArray detectedItems) { DetectedItems = detectedItems; }
+
+            public Android.Util.SparseArray DetectedItems { get; }
+        }
+    }
+
+    /// <summary>
+    /// The camera feeding a detector. The stand-in phone's camera delivers no frames, so the
+    /// detector never reports anything; start and stop only keep the state.
+    /// </summary>
+    public class CameraSource : Java.Lang.Object
+    {
+        CameraSource() { }
+
+        public Detector Detector { get; private set; }
+        public CameraFacing CameraFacing { get; private set; }
+        public int RequestedPreviewWidth { get; private set; }
+        public int RequestedPreviewHeight { get; private set; }
+        public bool AutoFocusEnabled { get; private set; }
+        public bool IsRunning { get; private set; }
+        bool released;
+
+        /// <summary>Starts the preview on the surface.</summary>
+        public CameraSource Start(ISurfaceHolder surfaceHolder)
+        {
+            if (released) throw new Java.Lang.IllegalStateException("CameraSource was released");
+            IsRunning = true;
+            return this;
+        }
+
+        public void Stop() { IsRunning = false; }
+
+        public void Release()
+        {
+            Stop();
+            released = true;
+        }
+
+        public class Builder : Java.Lang.Object
+        {
+            readonly CameraSource source = new CameraSource();
+
+            public Builder(Context context, Detector detector)
+            {
+                if (context == null) throw new ArgumentException("No context supplied.");
+                source.Detector = detector ?? throw new ArgumentException("No detector supplied.");
+            }
+
+            public Builder SetRequestedPreviewSize(int width, int height)
+            {
+                if (width <= 0 || width > 1000000 || height <= 0 || height > 1000000) throw new ArgumentException("Invalid preview size: " + width + "x" + height);
+                source.RequestedPreviewWidth = width;
+                source.RequestedPreviewHeight = height;
+                return this;
+            }
+
+            public Builder SetFacing(CameraFacing facing)
+            {
+                source.CameraFacing = facing;
+                return this;
+            }
+
+            public Builder SetAutoFocusEnabled(bool autoFocusEnabled)
+            {
+                source.AutoFocusEnabled = autoFocusEnabled;
+                return this;
+            }
+
+            public CameraSource Build() => source;
+        }
+    }
+}
+
+namespace Android.Gms.Vision.Barcodes
+{
+    using Android.Content;
+
+    [Flags]
+    public enum BarcodeFormat
+    {
+        AllFormats = 0,
+        Code128 = 1,
+        Code39 = 2,
+        Code93 = 4,
+        Codabar = 8,
+        DataMatrix = 16,
+        Ean13 = 32,
+        Ean8 = 64,
+        Itf = 128,
+        QrCode = 256,
+        UpcA = 512,
+        UpcE = 1024,
+        Pdf417 = 2048,
+        Aztec = 4096
+    }
+
+    /// <summary>A detected barcode.</summary>
+    public class Barcode : Java.Lang.Object
+    {
+        public Barcode(BarcodeFormat format, string rawValue) { Format = format; RawValue = rawValue; }
+
+        public BarcodeFormat Format { get; }
+        public string RawValue { get; }
+    }
+
+    /// <summary>Finds barcodes of the chosen formats.</summary>
+    public sealed class BarcodeDetector : Android.Gms.Vision.Detector
+    {
+        BarcodeDetector(BarcodeFormat formats) { Formats = formats; }
+
+        public BarcodeFormat Formats { get; }
+
+        public sealed class Builder : Java.Lang.Object
+        {
+            BarcodeFormat formats = BarcodeFormat.AllFormats;
+
+            public Builder(Context context)
+            {
+                if (context == null) throw new ArgumentNullException(nameof(context));
+            }
+
+            public Builder SetBarcodeFormats(BarcodeFormat format)
+            {
+                formats = format;
+                return this;
+            }
+
+            public BarcodeDetector Build() => new BarcodeDetector(formats);
+        }
+    }
+}

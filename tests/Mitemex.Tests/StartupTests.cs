@@ -1,0 +1,72 @@
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using Pelmeto.Mitemex.BL.Controllers;
+using Pelmeto.Mitemex.BL.Factory;
+using Pelmeto.Mitemex.BL.VO.Marker;
+using Pelmeto.Mitemex.DAL.Repositories;
+using Pelmeto.Mitemex.SAL;
+using Pelmeto.Mitemex.Utils.Constants;
+using Xunit;
+
+namespace Mitemex.Tests
+{
+    [Collection("app")]
+    public class StartupTests
+    {
+        static JArray ServerList(string path, string key)
+        {
+            using (var client = new HttpClient())
+                return (JArray)JObject.Parse(client.GetStringAsync(GeneralConstants.ServerUrl + "nl/services/content/1.3/open/" + path).Result)[key];
+        }
+
+        [Fact]
+        public void StartUpSyncStoresTheServersTheatersMoviesPeopleAndTerms()
+        {
+            AppFixture.EnsureStarted();
+
+            Assert.True(AppFixture.AllSyncedRaised);
+            Assert.True(AppController.Instance.IsSynced);
+            var serverTheaters = ServerList("theaters", "theatres").Select(t => (string)t["tid"]).OrderBy(x => x);
+            Assert.Equal(serverTheaters, AppController.Instance.Theaters.Select(t => t.TheaterId).OrderBy(x => x));
+            var serverTitles = ServerList("movies?progList=2", "movies").Select(m => (string)m["title"]).OrderBy(x => x);
+            Assert.Equal(serverTitles, new MovieRepository().GetAllBaseMovies().Select(m => m.Title).OrderBy(x => x));
+            Assert.NotEmpty(new MovieRepository().GetPeopleMatchingId(Enumerable.Range(0, 1000), 1));
+            Assert.NotEmpty(new MovieRepository().GetFullGenresMatchingId(Enumerable.Range(0, 1000)));
+        }
+
+        [Fact]
+        public void SecondStartOnTheSameDataFolderSyncsAgain()
+        {
+            AppFixture.EnsureStarted();
+            bool raised = false;
+            AppController.Instance.AllSyncedEvent += () => raised = true;
+
+            AppController.Instance.InitializeApp();
+
+            Assert.True(AppFixture.RunMainQueueUntil(() => raised));
+            Assert.True(AppController.Instance.IsSynced);
+            Assert.NotEmpty(AppController.Instance.Theaters);
+        }
+
+        [Fact]
+        public void ServerMovieListIsParsedSavedAndReadBackWithItsShowtimes()
+        {
+            AppFixture.EnsureStarted();
+            string theaterId = AppController.Instance.Theaters.First().TheaterId;
+            string json = MitemexServiceAccess.Instance.GetAllMovies(theaterId).Result;
+
+            int timestamp;
+            MovieMarkersVO markers;
+            var movies = MovieFactory.FormatBaseMovies(json, out timestamp, out markers).ToList();
+            var repository = new MovieRepository();
+            repository.SaveBaseMovie(movies);
+            var stored = repository.GetAllBaseMovies(theaterId).ToList();
+
+            Assert.True(timestamp > 0);
+            Assert.Equal(movies.Select(m => m.MovieId).OrderBy(x => x), stored.Select(m => m.MovieId).OrderBy(x => x));
+            Assert.Contains(stored, m => m.Dates != null && m.Dates.Any());
+            Assert.All(stored.Where(m => m.Dates != null).SelectMany(m => m.Dates).SelectMany(d => d.Performances), p => Assert.Equal(theaterId, p.tid));
+        }
+    }
+}
