@@ -14,10 +14,15 @@ namespace Mitemex.Tests
     [Collection("app")]
     public class StartupTests
     {
-        static JArray ServerList(string path, string key)
+        static JObject ServerObject(string path)
         {
             using (var client = new HttpClient())
-                return (JArray)JObject.Parse(client.GetStringAsync(GeneralConstants.ServerUrl + "nl/services/content/1.3/open/" + path).Result)[key];
+                return JObject.Parse(client.GetStringAsync(GeneralConstants.ServerUrl + "nl/services/content/1.3/open/" + path).Result);
+        }
+
+        static JArray ServerList(string path, string key)
+        {
+            return (JArray)ServerObject(path)[key];
         }
 
         [Fact]
@@ -31,8 +36,11 @@ namespace Mitemex.Tests
             Assert.Equal(serverTheaters, AppController.Instance.Theaters.Select(t => t.TheaterId).OrderBy(x => x));
             var serverTitles = ServerList("movies?progList=2", "movies").Select(m => (string)m["title"]).OrderBy(x => x);
             Assert.Equal(serverTitles, new MovieRepository().GetAllBaseMovies().Select(m => m.Title).OrderBy(x => x));
-            Assert.NotEmpty(new MovieRepository().GetPeopleMatchingId(Enumerable.Range(0, 1000), 1));
-            Assert.NotEmpty(new MovieRepository().GetFullGenresMatchingId(Enumerable.Range(0, 1000)));
+            var serverPeople = ServerList("persons?active=1", "persons").Select(p => (int)p["pid"]).ToList();
+            Assert.Equal(serverPeople.Count, new MovieRepository().GetPeopleMatchingId(serverPeople, 1).Count);
+            var serverGenres = (JArray)ServerObject("terms")["terms"]["genre"];
+            var storedGenres = new MovieRepository().GetFullGenresMatchingId(serverGenres.Select(g => (int)g["teid"]));
+            Assert.Equal(serverGenres.Select(g => (string)g["name"]).OrderBy(x => x), storedGenres.Select(g => g.Name).OrderBy(x => x));
         }
 
         [Fact]

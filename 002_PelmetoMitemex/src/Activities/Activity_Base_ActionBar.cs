@@ -19,7 +19,6 @@ using Android.Views;
 using Pelmeto.Mitemex.BL.VO.Tutorial;
 using Android.Util;
 using Pelmeto.Mitemex.Fragments.SplashScreen;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

@@ -10,7 +10,6 @@ using Pelmeto.Mitemex.Views.Overlay;
 using Pelmeto.Utils;
 using Java.IO;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

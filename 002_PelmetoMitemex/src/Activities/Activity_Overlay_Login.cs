@@ -21,7 +21,6 @@ using Pelmeto.Utils;
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login.Widget;
 using static Android.App.ActionBar;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

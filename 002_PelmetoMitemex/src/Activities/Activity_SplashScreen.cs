@@ -15,7 +15,6 @@ using Android.Views;
 using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Android.Support.V4.App;
 using Xamarin.Facebook;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities
 {

@@ -317,7 +317,7 @@ namespace Pelmeto.Mitemex.DL
 			{
 				lock (Connection)
 				{
-					var hasMedia = Connection.Query<object>("SELECT * FROM tblImageMedia WHERE MovieId = ? AND ImageUrl = ?", image.Id, image.ImageUrl);
+					var hasMedia = Connection.Query<DAL.DatabaseObjects.DBImageMedia>("SELECT * FROM tblImageMedia WHERE MovieId = ? AND ImageUrl = ?", image.Id, image.ImageUrl);
 					if (hasMedia.Count == 0)
 					{
 						Connection.Insert(image);
@@ -339,7 +339,7 @@ namespace Pelmeto.Mitemex.DL
 			{
 				lock (Connection)
 				{
-					var hasMedia = Connection.Query<object>("SELECT * FROM tblVideoMedia WHERE MovieId = ? AND Filename = ?", video.Id, video.FileName);
+					var hasMedia = Connection.Query<DAL.DatabaseObjects.DBVideoMedia>("SELECT * FROM tblVideoMedia WHERE MovieId = ? AND Filename = ?", video.Id, video.FileName);
 					if (hasMedia.Count == 0)
 					{
 						Connection.Insert(video);
@@ -1181,7 +1181,7 @@ namespace Pelmeto.Mitemex.DL
 		{
 			lock (Connection)
 			{
-				if (!Connection.Query<object>("SELECT CountryId FROM tblAppCountry WHERE CountryId = 6").Any())
+				if (!Connection.Query<DAL.DatabaseObjects.DBAppCountry>("SELECT CountryId FROM tblAppCountry WHERE CountryId = 6").Any())
 				{
 					Connection.Execute("INSERT INTO tblAppCountry(CountryId, Name, BaseUrl) VALUES(?,?,?)", "6", "Luxembourg", "https://cinema-lu.example/");
 					Connection.Execute("INSERT INTO tblLanguage(Id, Language) VALUES(?,?);", "6", "English");
@@ -1201,7 +1201,7 @@ namespace Pelmeto.Mitemex.DL
 		{
 			lock (Connection)
 			{
-				if (!Connection.Query<object>("SELECT * FROM tblCopy WHERE copyKey = 'MY_KINE_WALLET'").Any())
+				if (!Connection.Query<DAL.DatabaseObjects.CopyItem>("SELECT * FROM tblCopy WHERE copyKey = 'MY_KINE_WALLET'").Any())
 				{
 					Connection.Execute("insert into tblCopy(copyKey,nlNl,beNl,frFr,beFr,esEs,chDe,luFr,luEn) values(?,?,?,?,?,?,?,?,?);", "MY_KINE_WALLET", "Mijn portemonnee", "Mijn portemonnee", "Mon portefeuille", "Mon portefeuille", "Mi billetera", "Mein Geldbeutel", "Mon portefeuille", "My wallet");
 					Connection.Execute("insert into tblCopy(copyKey,nlNl,beNl,frFr,beFr,esEs,chDe,luFr,luEn) values(?,?,?,?,?,?,?,?,?);", "MY_KINE_PROFILE", "Mijn profiel", "Mijn profiel", "Mon profile", "Mon profile", "Mi perfil", "Mein profil", "Mon profile", "My profile");

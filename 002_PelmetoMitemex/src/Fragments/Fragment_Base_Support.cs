@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Mitemex.Views;
 using System;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

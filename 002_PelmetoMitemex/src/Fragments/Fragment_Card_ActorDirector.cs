@@ -13,7 +13,6 @@ using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

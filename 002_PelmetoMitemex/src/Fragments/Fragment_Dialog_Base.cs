@@ -7,7 +7,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.Views.Dialog;
 using System;
 using System.Collections.Generic;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

@@ -15,7 +15,6 @@ using Mitemex.Droid.Pelmeto;
 using HockeyApp;
 using Android.OS;
 using Android.Support.V7.Widget;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

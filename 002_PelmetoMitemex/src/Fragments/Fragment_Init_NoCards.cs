@@ -31,7 +31,6 @@ using Pelmeto.Mitemex.Views.Login;
 using Java.Lang;
 using Mitemex.Droid.Pelmeto;
 using static Android.Support.V7.Widget.RecyclerView;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

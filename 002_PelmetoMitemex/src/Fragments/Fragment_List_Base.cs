@@ -12,7 +12,6 @@ using Pelmeto.Mitemex.PicassoExtension;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

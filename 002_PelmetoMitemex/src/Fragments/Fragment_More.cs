@@ -13,7 +13,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.Delegates;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

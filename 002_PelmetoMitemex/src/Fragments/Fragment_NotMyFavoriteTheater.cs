@@ -10,7 +10,6 @@ using Pelmeto.Mitemex.TextViews;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using System;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

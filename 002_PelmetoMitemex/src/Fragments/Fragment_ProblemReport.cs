@@ -21,7 +21,6 @@ using Pelmeto.Mitemex.Delegates;
 using Pelmeto.Mitemex.Fragments.Base;
 
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

@@ -5,7 +5,6 @@ using Pelmeto.Mitemex.Adapters;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using System;
 using System.Linq;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments
 {

@@ -42,7 +42,7 @@ namespace Pelmeto.Mitemex.Fragments
         /// </summary>
         public void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)
         {
-            BzLogging.Log(string.Format("LOG: {0}, {1}, {2}", year, monthOfYear, dayOfMonth), LogLevel.DEBUG.ToString());
+            BzLogging.Log(string.Format("LOG: {0}, {1}, {2}", year, monthOfYear, dayOfMonth), BzLogLevel.DEBUG.ToString());
             DatePickerListener.OnTimeSet(year, monthOfYear, dayOfMonth);
         }
 

@@ -15,7 +15,6 @@ using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
 using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments {
 	/// <summary>

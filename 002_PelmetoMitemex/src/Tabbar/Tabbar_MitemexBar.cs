@@ -4,7 +4,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using System.Collections.Generic;
 using System.Linq;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

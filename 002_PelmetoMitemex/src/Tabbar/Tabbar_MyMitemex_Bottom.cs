@@ -8,7 +8,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
 using System;
 using System.Collections.Generic;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

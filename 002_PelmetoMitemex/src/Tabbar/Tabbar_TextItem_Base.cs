@@ -5,7 +5,6 @@ using Android.Widget;
 using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Utils;
 using System;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

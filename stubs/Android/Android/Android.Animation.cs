@@ -21,14 +21,11 @@ namespace Android.Animation
 
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
-        public event EventHandler AnimationCancel;
-        public event EventHandler AnimationRepeat;
 
         public virtual long Duration { get; set; } = 300;
         public virtual long StartDelay { get; set; }
         public virtual bool IsRunning { get; protected set; }
         public virtual bool IsStarted { get; protected set; }
-        public virtual void SetTarget(Java.Lang.Object target) { }
 
         bool pendingEnd;
         /// <summary>Starts: start listeners now, the end values and end listeners from the main queue (infinite repeats keep running).</summary>
@@ -129,7 +126,6 @@ namespace Android.Animation
     {
         public ObjectAnimator() { }
         public Java.Lang.Object Target { get; set; }
-        public override void SetTarget(Java.Lang.Object target) { Target = target; }
         public new ObjectAnimator SetDuration(long duration) { Duration = duration; return this; }
         public static ObjectAnimator OfPropertyValuesHolder(Java.Lang.Object target, params PropertyValuesHolder[] values) =>
             new ObjectAnimator { Target = target }.With(values);

@@ -179,7 +179,6 @@ namespace Android.App
             Navigator?.Finish(this);
         }
         public override void StartActivity(Intent intent) { Navigator?.StartActivity(this, intent, -1, null); }
-        public override void StartActivity(Intent intent, Bundle options) { Navigator?.StartActivity(this, intent, -1, options); }
 
         public void RequestPermissions(string[] permissions, int requestCode)
         {
@@ -223,15 +222,6 @@ namespace Android.App
     public class ActionBar : Java.Lang.Object
     {
         public ActionBar() { }
-
-        public class LayoutParams : ViewGroup.MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
-            public LayoutParams(GravityFlags gravity) : base(WrapContent, MatchParent) { Gravity = gravity; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public GravityFlags Gravity { get; set; }
-        }
     }
 
     public class Fragment : Java.Lang.Object
@@ -342,7 +332,6 @@ namespace Android.App
         protected virtual void OnStop() { }
         public virtual void SetContentView(View view) { Window.SetContentView(view); }
         public virtual View FindViewById(int id) => Window.FindViewById(id);
-        public virtual void SetTitle(int titleId) { }
         public virtual void SetTitle(string title) { }
         public void SetCancelable(bool flag) { Cancelable = flag; }
         IDialogInterfaceOnDismissListener dismissListener;
@@ -382,7 +371,6 @@ namespace Android.App
         public string MessageText { get; private set; }
         public View CustomView { get; private set; }
         public override void SetTitle(string title) { TitleText = title; }
-        public override void SetTitle(int titleId) { TitleText = Context?.GetString(titleId); }
         public void SetMessage(string message) { MessageText = message; }
         public void SetView(View view) { CustomView = view; }
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) { buttons[whichButton] = (text, handler); }

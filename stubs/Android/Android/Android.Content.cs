@@ -45,8 +45,6 @@ namespace Android.Content
         static Java.IO.File Dir(string path) { Directory.CreateDirectory(path); return new Java.IO.File(path); }
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
-
-        public string GetString(int resId) => Resources.GetString(resId);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
         public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs) => new TypedArray(set, attrs);
         public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(set, attrs);
@@ -75,7 +73,6 @@ namespace Android.Content
         }
 
         public virtual void StartActivity(Intent intent) { Android.App.Activity.Navigator?.StartActivity(this, intent, -1, null); }
-        public virtual void StartActivity(Intent intent, Bundle options) { Android.App.Activity.Navigator?.StartActivity(this, intent, -1, options); }
     }
 
     public class ContextWrapper : Context
@@ -347,11 +344,6 @@ namespace Android.Content.PM
     public abstract class PackageManager : Java.Lang.Object
     {
         internal static readonly PackageManager Shared = new StandInPackageManager();
-        public class NameNotFoundException : Java.Lang.Exception
-        {
-            public NameNotFoundException() { }
-            public NameNotFoundException(string message) : base(message) { }
-        }
         public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo { PackageName = packageName };
         public virtual PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
         sealed class StandInPackageManager : PackageManager { }

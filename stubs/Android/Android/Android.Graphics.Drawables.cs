@@ -14,8 +14,6 @@ namespace Android.Graphics.Drawables
         public Rect Bounds { get; private set; } = new Rect();
         public virtual int IntrinsicWidth => -1;
         public virtual int IntrinsicHeight => -1;
-        public virtual int Alpha { get; set; } = 255;
-        public virtual int Opacity => (int)Format.Translucent;
         public ICallback Callback { get; set; }
         public void SetBounds(int left, int top, int right, int bottom) { Bounds = new Rect(left, top, right, bottom); OnBoundsChange(Bounds); }
         protected virtual void OnBoundsChange(Rect bounds) { }
@@ -35,8 +33,6 @@ namespace Android.Graphics.Drawables
         public ColorDrawable() { }
         public ColorDrawable(Color color) { Color = color; }
         public Color Color { get; set; }
-        public override int Alpha { get => Color.A; set => Color = new Color(Color.R, Color.G, Color.B, value); }
-        public override int Opacity => Color.A == 255 ? (int)Format.Opaque : Color.A == 0 ? (int)Format.Transparent : (int)Format.Translucent;
         public override void Draw(Canvas canvas) { }
     }
 

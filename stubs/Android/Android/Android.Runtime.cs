@@ -10,16 +10,6 @@ namespace Android.Runtime
 
     public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2, DoNotRegister = 16 }
 
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Enum, AllowMultiple = false)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name) { Name = name; }
-        public RegisterAttribute(string name, string signature, string connector) { Name = name; Signature = signature; Connector = connector; }
-        public string Name { get; }
-        public string Signature { get; set; }
-        public string Connector { get; set; }
-    }
-
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
     public sealed class PreserveAttribute : Attribute
     {

@@ -309,7 +309,6 @@ namespace Android.Text.Style
 
     public abstract class ClickableSpan : CharacterStyle
     {
-        public abstract void OnClick(View widget);
         public override void UpdateDrawState(TextPaint ds) { ds.Color = ds.LinkColor; ds.UnderlineText = true; }
     }
 
@@ -317,11 +316,6 @@ namespace Android.Text.Style
     {
         public URLSpan(string url) { URL = url; }
         public string URL { get; }
-        public override void OnClick(View widget)
-        {
-            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(URL));
-            widget?.Context?.StartActivity(intent);
-        }
     }
 }
 

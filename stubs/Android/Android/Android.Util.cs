@@ -103,10 +103,4 @@ namespace Android.Util
         public int Size() => map.Count;
         public Java.Lang.Object ValueAt(int index) => map.Values[index];
     }
-
-    public class SparseArray<E> : SparseArray where E : Java.Lang.Object
-    {
-        public SparseArray() { }
-        public SparseArray(int initialCapacity) : base(initialCapacity) { }
-    }
 }

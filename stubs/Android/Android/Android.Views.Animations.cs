@@ -50,7 +50,6 @@ namespace Android.Views.Animations
 
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
 
         public virtual long Duration { get; set; }
         public virtual long StartOffset { get; set; }
@@ -110,11 +109,6 @@ namespace Android.Views.Animations
         public class AnimationEndEventArgs : EventArgs
         {
             public AnimationEndEventArgs(Animation animation) { Animation = animation; }
-            public Animation Animation { get; }
-        }
-        public class AnimationRepeatEventArgs : EventArgs
-        {
-            public AnimationRepeatEventArgs(Animation animation) { Animation = animation; }
             public Animation Animation { get; }
         }
     }

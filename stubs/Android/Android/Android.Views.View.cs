@@ -51,7 +51,6 @@ namespace Android.Views
         public virtual bool Focusable { get; set; }
         public virtual bool FocusableInTouchMode { get; set; }
         public bool IsFocused => focused;
-        public virtual bool HasFocus => focused;
         public bool IsInEditMode => false;
         public bool IsAttachedToWindow { get; private set; }
         public bool IsShown
@@ -95,7 +94,6 @@ namespace Android.Views
             ScrollChange?.Invoke(this, new ScrollChangeEventArgs(this, x, y, oldX, oldY));
         }
         public virtual OverScrollMode OverScrollMode { get; set; } = OverScrollMode.IfContentScrolls;
-        public virtual bool CanScrollVertically(int direction) => false;
         public virtual TextAlignment TextAlignment { get; set; } = TextAlignment.Gravity;
         public virtual bool DrawingCacheEnabled { get; set; }
         /// <summary>A bitmap of the view's size (nothing is rendered into it).</summary>
@@ -132,7 +130,6 @@ namespace Android.Views
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
         public event EventHandler<ScrollChangeEventArgs> ScrollChange;
         public event EventHandler<ViewAttachedToWindowEventArgs> ViewAttachedToWindow;
@@ -202,7 +199,6 @@ namespace Android.Views
         public View FindViewById(int id) => id == NoId ? null : FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
         protected internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
-        protected internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag.Equals(Tag) ? this : null;
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
         public virtual void BringToFront() { if (Parent is ViewGroup p) p.BringChildToFront(this); }
         public void GetLocationOnScreen(int[] location) => GetLocationInWindow(location);
@@ -341,13 +337,6 @@ namespace Android.Views
             public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
             public bool HasFocus { get; }
         }
-        public class KeyEventArgs : EventArgs
-        {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
-            public bool Handled { get; set; }
-            public Keycode KeyCode { get; }
-            public KeyEvent Event { get; }
-        }
         public class LayoutChangeEventArgs : EventArgs
         {
             public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
@@ -469,19 +458,12 @@ namespace Android.Views
             foreach (var c in children.ToArray()) { var v = c.FindViewTraversal(id); if (v != null) return v; }
             return null;
         }
-        protected internal override View FindViewWithTagTraversal(Java.Lang.Object tag)
-        {
-            if (tag.Equals(Tag)) return this;
-            foreach (var c in children.ToArray()) { var v = c.FindViewWithTagTraversal(tag); if (v != null) return v; }
-            return null;
-        }
         public override View FindFocus()
         {
             if (IsFocused) return this;
             foreach (var c in children) { var f = c.FindFocus(); if (f != null) return f; }
             return null;
         }
-        public override bool HasFocus => FindFocus() != null;
         public override void ClearFocus() { base.ClearFocus(); FindFocus()?.ClearFocus(); }
         public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
         {

@@ -170,8 +170,6 @@ namespace Android.Views
         readonly List<IOnGlobalLayoutListener> globalLayout = new List<IOnGlobalLayoutListener>();
 
         public event EventHandler GlobalLayout;
-        public event EventHandler<PreDrawEventArgs> PreDraw;
-        public event EventHandler ScrollChanged;
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) { globalLayout.Add(listener); }
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim) { globalLayout.Remove(victim); }
@@ -186,12 +184,6 @@ namespace Android.Views
         public interface IOnGlobalLayoutListener : IJavaObject { void OnGlobalLayout(); }
         public interface IOnPreDrawListener : IJavaObject { bool OnPreDraw(); }
         public interface IOnScrollChangedListener : IJavaObject { void OnScrollChanged(); }
-
-        public class PreDrawEventArgs : EventArgs
-        {
-            public PreDrawEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
     }
 
     public sealed class MotionEvent : InputEvent

@@ -45,14 +45,6 @@ namespace Android.Webkit
         public virtual void OnReceivedHttpAuthRequest(WebView view, HttpAuthHandler handler, string host, string realm) { handler?.Cancel(); }
     }
 
-    public class WebResourceResponse : Java.Lang.Object
-    {
-        public WebResourceResponse(string mimeType, string encoding, System.IO.Stream data) { MimeType = mimeType; Encoding = encoding; Data = data; }
-        public string MimeType { get; set; }
-        public string Encoding { get; set; }
-        public System.IO.Stream Data { get; set; }
-    }
-
     /// <summary>The answer to an HTTP authentication request: it keeps what the client chose.</summary>
     public class HttpAuthHandler : Java.Lang.Object
     {
@@ -69,12 +61,6 @@ namespace Android.Webkit
         public WebChromeClient() { }
         protected WebChromeClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
-    }
-
-    public class ConsoleMessage : Java.Lang.Object
-    {
-        public ConsoleMessage(string message) { Message = message; }
-        public string Message { get; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
@@ -203,12 +189,6 @@ namespace Android.Webkit
 
 namespace Android.Net.Http
 {
-    public class SslError : Java.Lang.Object
-    {
-        public SslError(int error, string url) { PrimaryError = error; Url = url; }
-        public int PrimaryError { get; }
-        public string Url { get; }
-    }
 }
 
 namespace Android.Widget

@@ -126,12 +126,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public void SmoothScrollTo(int x, int y) { ScrollTo(x, y); }
-        public override bool CanScrollVertically(int direction)
-        {
-            var c = GetChildAt(0);
-            int range = System.Math.Max(0, (c?.Height ?? 0) - Height);
-            return direction < 0 ? ScrollY > 0 : ScrollY < range;
-        }
     }
 
     public class HorizontalScrollView : FrameLayout

@@ -47,14 +47,6 @@ namespace Android.Widget
         }
     }
 
-    public class ImageButton : ImageView
-    {
-        public ImageButton(Context context) : base(context) { Clickable = true; Focusable = true; }
-        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; Focusable = true; }
-        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; Focusable = true; }
-        protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { Clickable = true; }
-    }
-
     public class ProgressBar : View
     {
         int progress, max = 100;
@@ -63,31 +55,6 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual bool Indeterminate { get; set; } = true;
-        internal virtual void OnProgressRefresh(int value) { }
-    }
-
-    public abstract class AbsSeekBar : ProgressBar
-    {
-        protected AbsSeekBar(Context context) : base(context) { Indeterminate = false; }
-        protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { Indeterminate = false; }
-        protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public class SeekBar : AbsSeekBar
-    {
-        public SeekBar(Context context) : base(context) { }
-        public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected SeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        internal override void OnProgressRefresh(int value) { ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, value, false)); }
-        public class ProgressChangedEventArgs : EventArgs
-        {
-            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
-            public SeekBar SeekBar { get; }
-            public int Progress { get; }
-            public bool FromUser { get; }
-        }
     }
 
     public enum ToastLength { Short = 0, Long = 1 }
@@ -215,12 +182,6 @@ namespace Android.Widget
 
     public interface IFilterable : IJavaObject { }
 
-    public abstract class Filter : Java.Lang.Object
-    {
-        protected Filter() { }
-        protected Filter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
     // Adapter views ----------------------------------------------------------------------------
 
     /// <summary>A view whose children come from an adapter: one child per item, rebuilt whenever the adapter is set or notified.</summary>
@@ -335,7 +296,6 @@ namespace Android.Widget
             readonly AdapterView owner;
             public AdapterObserver(AdapterView owner) { this.owner = owner; }
             public override void OnChanged() { owner.Populate(); }
-            public override void OnInvalidated() { owner.Populate(); }
         }
 
         public interface IOnItemClickListener : IJavaObject { void OnItemClick(AdapterView parent, View view, int position, long id); }
@@ -395,8 +355,6 @@ namespace Android.Widget
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public event EventHandler<ScrollEventArgs> Scroll;
-        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
         protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
@@ -409,28 +367,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public int ViewType { get; set; }
         }
-        public class ScrollEventArgs : EventArgs
-        {
-            public ScrollEventArgs(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount) { View = view; FirstVisibleItem = firstVisibleItem; VisibleItemCount = visibleItemCount; TotalItemCount = totalItemCount; }
-            public AbsListView View { get; }
-            public int FirstVisibleItem { get; }
-            public int VisibleItemCount { get; }
-            public int TotalItemCount { get; }
-        }
-        public class ScrollStateChangedEventArgs : EventArgs
-        {
-            public ScrollStateChangedEventArgs(AbsListView view, ScrollState scrollState) { View = view; ScrollState = scrollState; }
-            public AbsListView View { get; }
-            public ScrollState ScrollState { get; }
-        }
-    }
-
-    public class ListView : AbsListView
-    {
-        public ListView(Context context) : base(context) { }
-        public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
     public class GridView : AbsListView
@@ -510,9 +446,6 @@ namespace Android.Widget
         public VideoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public VideoView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected VideoView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public event EventHandler Prepared;
-        public event EventHandler Completion;
-        public event EventHandler<Android.Media.MediaPlayer.ErrorEventArgs> Error;
         public int BufferPercentage => 100;
         public int CurrentPosition { get; private set; }
         public int Duration => 0;
@@ -537,58 +470,6 @@ namespace Android.Widget
         public void SetMediaPlayer(IMediaPlayerControl player) { MediaPlayer = player; }
         public virtual void Show(int timeout) { IsShowing = true; }
     }
-
-    /// <summary>A popup window: it keeps its content view and whether it is showing.</summary>
-    public class PopupWindow : Java.Lang.Object
-    {
-        public PopupWindow() { }
-        public PopupWindow(Context context) { }
-        public PopupWindow(View contentView) { ContentView = contentView; }
-        public PopupWindow(View contentView, int width, int height) { ContentView = contentView; Width = width; Height = height; }
-        public PopupWindow(View contentView, int width, int height, bool focusable) : this(contentView, width, height) { Focusable = focusable; }
-        public View ContentView { get; set; }
-        public int Width { get; set; }
-        public int Height { get; set; }
-        public bool Focusable { get; set; }
-        public event EventHandler DismissEvent;
-    }
-
-    public class ListPopupWindow : Java.Lang.Object
-    {
-        public ListPopupWindow(Context context) { Context = context; }
-        public ListPopupWindow(Context context, IAttributeSet attrs) { Context = context; }
-        public Context Context { get; }
-        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-        public event EventHandler DismissEvent;
-    }
-
-    public class SearchView : LinearLayout
-    {
-        public SearchView(Context context) : base(context) { }
-        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected SearchView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
-        public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
-        public class QueryTextChangeEventArgs : EventArgs
-        {
-            public QueryTextChangeEventArgs(bool handled, string newText) { Handled = handled; NewText = newText; }
-            public bool Handled { get; set; }
-            public string NewText { get; }
-        }
-        public class QueryTextSubmitEventArgs : EventArgs
-        {
-            public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
-            public bool Handled { get; set; }
-            public string Query { get; }
-        }
-    }
-
-    public class GridLayout : ViewGroup
-    {
-        public GridLayout(Context context) : base(context) { }
-        public GridLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected GridLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
 }
 
 namespace Android.Database
@@ -597,6 +478,5 @@ namespace Android.Database
     {
         protected DataSetObserver() { }
         public virtual void OnChanged() { }
-        public virtual void OnInvalidated() { }
     }
 }

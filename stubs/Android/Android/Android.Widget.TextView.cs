@@ -87,6 +87,7 @@ namespace Android.Widget
 
         public virtual float TextSize { get; set; } = 14f;
         public virtual void SetTextSize([GeneratedEnum] ComplexUnitType unit, float size) { TextSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics); }
+        public ColorStateList TextColors => textColors;
         public virtual void SetTextColor(Color color) { textColors = ColorStateList.ValueOf(color); }
         public virtual Typeface Typeface { get; set; }
         public TypefaceStyle TypefaceStyle { get; private set; }
@@ -113,6 +114,8 @@ namespace Android.Widget
         public int MinHeight { get; private set; }
         public void SetMinHeight(int minPixels) { MinHeight = minPixels; }
         protected int selStart, selEnd;
+        /// <summary>Runs the editor (IME) action: the EditorAction handlers get it, as when the keyboard's action key is pressed.</summary>
+        public virtual void OnEditorAction([GeneratedEnum] ImeAction actionCode) { EditorAction?.Invoke(this, new EditorActionEventArgs(true, actionCode, null)); }
 
         public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
 

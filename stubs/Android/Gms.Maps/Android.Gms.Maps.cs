@@ -85,7 +85,6 @@ namespace Android.Gms.Maps
     /// <summary>The map of a map fragment: its type, camera, markers and UI settings (nothing is drawn).</summary>
     public sealed class GoogleMap : Java.Lang.Object
     {
-        public const int MapTypeNone = 0;
         public const int MapTypeNormal = 1;
 
         readonly List<Marker> markers = new List<Marker>();
@@ -118,8 +117,8 @@ namespace Android.Gms.Maps
     /// <summary>Options of a map fragment (gestures).</summary>
     public sealed class GoogleMapOptions : Java.Lang.Object
     {
-        public bool? ScrollGesturesEnabled { get; private set; }
-        public bool? ZoomGesturesEnabled { get; private set; }
+        internal bool? ScrollGesturesEnabled { get; private set; }
+        internal bool? ZoomGesturesEnabled { get; private set; }
 
         public GoogleMapOptions InvokeScrollGesturesEnabled(bool enabled) { ScrollGesturesEnabled = enabled; return this; }
         public GoogleMapOptions InvokeZoomGesturesEnabled(bool enabled) { ZoomGesturesEnabled = enabled; return this; }

@@ -18,19 +18,18 @@ namespace Android.Gms.Vision
     {
         protected Detector() { }
 
-        public IProcessor Processor { get; private set; }
+        IProcessor processor;
+        bool released;
 
-        public bool IsReleased { get; private set; }
-
-        public void SetProcessor(IProcessor processor) { Processor = processor; }
+        public void SetProcessor(IProcessor processor) { this.processor = processor; }
 
         /// <summary>Releases the detector and its processor.</summary>
         public virtual void Release()
         {
-            if (IsReleased) return;
-            IsReleased = true;
-            Processor?.Release();
-            Processor = null;
+            if (released) return;
+            released = true;
+            processor?.Release();
+            processor = null;
         }
 
         public interface IProcessor : IJavaObject
@@ -56,13 +55,13 @@ namespace Android.Gms.Vision
     {
         CameraSource() { }
 
-        public Detector Detector { get; private set; }
-        public CameraFacing CameraFacing { get; private set; }
-        public int RequestedPreviewWidth { get; private set; }
-        public int RequestedPreviewHeight { get; private set; }
-        public bool AutoFocusEnabled { get; private set; }
+        Detector detector;
+        CameraFacing facing;
+        int previewWidth, previewHeight;
+        bool autoFocus, released;
+
+        /// <summary>Whether the preview runs (between Start and Stop).</summary>
         public bool IsRunning { get; private set; }
-        bool released;
 
         /// <summary>Starts the preview on the surface.</summary>
         public CameraSource Start(ISurfaceHolder surfaceHolder)
@@ -87,26 +86,26 @@ namespace Android.Gms.Vision
             public Builder(Context context, Detector detector)
             {
                 if (context == null) throw new ArgumentException("No context supplied.");
-                source.Detector = detector ?? throw new ArgumentException("No detector supplied.");
+                source.detector = detector ?? throw new ArgumentException("No detector supplied.");
             }
 
             public Builder SetRequestedPreviewSize(int width, int height)
             {
                 if (width <= 0 || width > 1000000 || height <= 0 || height > 1000000) throw new ArgumentException("Invalid preview size: " + width + "x" + height);
-                source.RequestedPreviewWidth = width;
-                source.RequestedPreviewHeight = height;
+                source.previewWidth = width;
+                source.previewHeight = height;
                 return this;
             }
 
             public Builder SetFacing(CameraFacing facing)
             {
-                source.CameraFacing = facing;
+                source.facing = facing;
                 return this;
             }
 
             public Builder SetAutoFocusEnabled(bool autoFocusEnabled)
             {
-                source.AutoFocusEnabled = autoFocusEnabled;
+                source.autoFocus = autoFocusEnabled;
                 return this;
             }
 

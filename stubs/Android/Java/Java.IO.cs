@@ -8,18 +8,6 @@ namespace Java.IO
 {
     public interface ISerializable : IJavaObject { }
 
-    public class IOException : Java.Lang.Exception
-    {
-        public IOException() { }
-        public IOException(string message) : base(message) { }
-    }
-
-    public class FileNotFoundException : IOException
-    {
-        public FileNotFoundException() { }
-        public FileNotFoundException(string message) : base(message) { }
-    }
-
     public class File : Java.Lang.Object, ISerializable, Java.Lang.IComparable
     {
         readonly string path;

@@ -15,7 +15,6 @@ namespace Java.Lang
         public virtual Class Class => new Class(GetType());
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { IsDisposed = true; }
-        public virtual bool Equals(Object obj) => base.Equals(obj);
         public override bool Equals(object obj) => base.Equals(obj);
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => base.ToString();
@@ -57,24 +56,6 @@ namespace Java.Lang
         int CompareTo(Object another);
     }
     public interface IAppendable : IJavaObject { }
-
-    public class Runnable : Object, IRunnable
-    {
-        readonly Action handler;
-        public Runnable() { }
-        public Runnable(Action handler) { this.handler = handler; }
-        public virtual void Run() { handler?.Invoke(); }
-    }
-
-    public class Thread : Object, IRunnable
-    {
-        readonly Action handler;
-        readonly IRunnable runnable;
-        public Thread() { }
-        public Thread(Action handler) { this.handler = handler; }
-        public Thread(IRunnable runnable) { this.runnable = runnable; }
-        public virtual void Run() { if (handler != null) handler(); else runnable?.Run(); }
-    }
 
     public sealed class String : Object, ICharSequence
     {
@@ -244,24 +225,10 @@ namespace Java.Lang
 
 namespace Java.Lang.Ref
 {
-    public class Reference : Java.Lang.Object
-    {
-        protected Java.Lang.Object referent;
-        public Reference() { }
-        public virtual Java.Lang.Object Get() => referent;
-        public virtual void Clear() { referent = null; }
-    }
-
-    public class WeakReference : Reference
+    public class WeakReference : Java.Lang.Object
     {
         readonly System.WeakReference<Java.Lang.Object> weak;
         public WeakReference(Java.Lang.Object r) { weak = new System.WeakReference<Java.Lang.Object>(r); }
-        public override Java.Lang.Object Get() => weak.TryGetTarget(out var t) ? t : null;
-        public override void Clear() { weak.SetTarget(null); }
-    }
-
-    public class SoftReference : Reference
-    {
-        public SoftReference(Java.Lang.Object r) { referent = r; }
+        public Java.Lang.Object Get() => weak.TryGetTarget(out var t) ? t : null;
     }
 }

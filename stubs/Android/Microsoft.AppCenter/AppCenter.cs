@@ -12,15 +12,16 @@ namespace Microsoft.AppCenter
         static readonly object gate = new object();
         static readonly List<Type> started = new List<Type>();
 
+        static string appSecret;
+
         public static bool Configured { get; private set; }
-        public static string AppSecret { get; private set; }
         public static IReadOnlyList<Type> StartedServices { get { lock (gate) return started.ToList(); } }
 
         public static void Start(string appSecret, params Type[] services)
         {
             lock (gate)
             {
-                AppSecret = appSecret;
+                AppCenter.appSecret = appSecret;
                 Configured = true;
                 foreach (var service in services ?? new Type[0])
                     if (service != null && !started.Contains(service)) started.Add(service);
@@ -64,11 +65,6 @@ namespace Microsoft.AppCenter.Analytics
         {
             lock (gate) Analytics.enabled = enabled;
             return Task.CompletedTask;
-        }
-
-        public static Task<bool> IsEnabledAsync()
-        {
-            lock (gate) return Task.FromResult(enabled);
         }
     }
 }

@@ -58,6 +58,7 @@ namespace com.refractored
         {
             this.pager = pager ?? throw new ArgumentNullException(nameof(pager));
             if (pager.Adapter == null) throw new Java.Lang.IllegalStateException("ViewPager does not have adapter instance.");
+            pager.RemoveOnPageChangeListener(pageListener);
             pager.AddOnPageChangeListener(pageListener);
             NotifyDataSetChanged();
         }

@@ -9,7 +9,6 @@ namespace Plugin.CurrentActivity
     public interface ICurrentActivity
     {
         Activity Activity { get; set; }
-        Context AppContext { get; }
         void Init(Application application);
     }
 
@@ -25,15 +24,12 @@ namespace Plugin.CurrentActivity
             set { lock (gate) activity = value == null ? null : new WeakReference<Activity>(value); }
         }
 
-        public Context AppContext { get; private set; }
-
         /// <summary>Registers for the application's activity lifecycle, so the resumed activity becomes current.</summary>
         public void Init(Application application)
         {
             if (application == null) throw new ArgumentNullException(nameof(application));
             lock (gate)
             {
-                AppContext = application.ApplicationContext ?? application;
                 if (listener != null) return;
                 listener = new ActivityLifecycleContextListener(this);
             }

@@ -53,9 +53,10 @@ namespace Plugin.Geolocator.Abstractions
 namespace Plugin.Geolocator
 {
     /// <summary>
-    /// The device's location: a fixed position that the host sets (null: no fix). Listening reports
-    /// the position once at the start and again whenever the host moves it on the main looper (there is no stop). Addresses are looked up
-    /// in a table the host fills (none found otherwise, as a geocoder without a match answers).
+    /// The device's location: a fixed position that the host sets (null: no fix yet). Listening
+    /// reports the position on the main looper once at the start and again whenever the host moves
+    /// it. Addresses are looked up in a table the host fills; an unknown address finds nothing, as a
+    /// geocoder without a match answers.
     /// </summary>
     public class GeolocatorImplementation : IGeolocator
     {
@@ -98,8 +99,9 @@ namespace Plugin.Geolocator
         {
             token?.ThrowIfCancellationRequested();
             var current = Position;
+            // Without a fix the request times out, which cancels the task as the plugin does.
             if (current == null)
-                return Task.FromException<Position>(new TimeoutException("No position is available."));
+                return Task.FromCanceled<Position>(new CancellationToken(true));
             return Task.FromResult(current);
         }
 

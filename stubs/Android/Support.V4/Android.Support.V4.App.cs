@@ -37,11 +37,8 @@ namespace Android.Support.V4.App
         public int Id { get; internal set; }
         public bool IsAdded { get; internal set; }
         public bool IsHidden { get; internal set; }
-        public bool IsRemoving { get; internal set; }
-        public bool IsResumed { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible;
+        internal bool IsRemoving { get; set; }
         public virtual bool UserVisibleHint { get; set; } = true;
-        public bool RetainInstance { get; set; }
 
         /// <summary>The manager that holds this fragment; null until a transaction adds it.</summary>
         public FragmentManager FragmentManager { get; internal set; }
@@ -49,7 +46,7 @@ namespace Android.Support.V4.App
         /// <summary>The manager for fragments nested in this one.</summary>
         public FragmentManager ChildFragmentManager => childFragmentManager ?? (childFragmentManager = new FragmentManager(null, this));
 
-        public Fragment ParentFragment => FragmentManager?.ParentFragment;
+        internal Fragment ParentFragment => FragmentManager?.ParentFragment;
 
         public string GetString(int resId) => Resources.GetString(resId);
 
@@ -85,44 +82,36 @@ namespace Android.Support.V4.App
 
         /// <summary>The dialog made by OnCreateDialog once the fragment is created; null before.</summary>
         public Dialog Dialog { get; internal set; }
-        public bool Cancelable { get; set; } = true;
-        public bool ShowsDialog { get; set; } = true;
-        public int Theme { get; private set; }
-        public int Style { get; private set; }
-        public bool Dismissed { get; private set; } = true;
+        bool dismissed = true;
+        FragmentManager shownBy;
 
-        public void SetStyle(int style, int theme)
-        {
-            Style = style;
-            if (theme != 0) Theme = theme;
-        }
-
-        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity, Theme);
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
         public virtual void Show(FragmentManager manager, string tag)
         {
-            Dismissed = false;
+            dismissed = false;
+            shownBy = manager;
             manager.BeginTransaction().Add(this, tag).Commit();
         }
 
         public virtual int Show(FragmentTransaction transaction, string tag)
         {
-            Dismissed = false;
+            dismissed = false;
+            shownBy = transaction.Manager;
             transaction.Add(this, tag);
             return transaction.Commit();
         }
 
         public virtual void Dismiss() => DismissInternal(false);
 
-        public virtual void DismissAllowingStateLoss() => DismissInternal(true);
-
         void DismissInternal(bool allowStateLoss)
         {
-            if (Dismissed) return;
-            Dismissed = true;
+            if (dismissed) return;
+            dismissed = true;
             Dialog?.Dismiss();
-            if (FragmentManager == null) return;
-            var transaction = FragmentManager.BeginTransaction().Remove(this);
+            var manager = FragmentManager ?? shownBy;
+            if (manager == null) return;
+            var transaction = manager.BeginTransaction().Remove(this);
             if (allowStateLoss) transaction.CommitAllowingStateLoss(); else transaction.Commit();
         }
 
@@ -130,7 +119,7 @@ namespace Android.Support.V4.App
 
         public virtual void OnDismiss(IDialogInterface dialog)
         {
-            if (!Dismissed) DismissInternal(true);
+            if (!dismissed) DismissInternal(true);
         }
     }
 
@@ -171,14 +160,12 @@ namespace Android.Support.V4.App
         }
 
         /// <summary>The activity the fragments live in: the owner, or the parent fragment's activity.</summary>
-        public FragmentActivity HostActivity => activity ?? ParentFragment?.Activity;
+        internal FragmentActivity HostActivity => activity ?? ParentFragment?.Activity;
 
         /// <summary>The fragment whose child manager this is; null for an activity's manager.</summary>
-        public Fragment ParentFragment { get; }
+        internal Fragment ParentFragment { get; }
 
         public IList<Fragment> Fragments { get { lock (added) return added.ToList(); } }
-
-        public int BackStackEntryCount { get { lock (backStack) return backStack.Count; } }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
@@ -328,11 +315,13 @@ namespace Android.Support.V4.App
 
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
+        internal FragmentManager Manager => manager;
+
         internal List<Op> Ops { get; } = new List<Op>();
         internal bool AddedToBackStack { get; private set; }
-        public string BackStackName { get; private set; }
-        public int EnterAnimation { get; private set; }
-        public int ExitAnimation { get; private set; }
+        internal string BackStackName { get; private set; }
+        internal int EnterAnimation { get; private set; }
+        internal int ExitAnimation { get; private set; }
 
         FragmentTransaction Do(OpKind kind, Fragment fragment, int containerViewId, string tag)
         {

@@ -65,14 +65,11 @@ namespace Android.Support.V4.View
 
     /// <summary>
     /// Pages through its adapter's items: it keeps the current page and OffscreenPageLimit pages on
-    /// each side instantiated, and tells its listeners when another page is selected.
+    /// each side instantiated, and tells its listeners when another page is selected. As on Android,
+    /// the pages are first made in the first layout pass (on the main queue), afterwards at once.
     /// </summary>
     public class ViewPager : ViewGroup
     {
-        public const int ScrollStateIdle = 0;
-        public const int ScrollStateDragging = 1;
-        public const int ScrollStateSettling = 2;
-
         sealed class ItemInfo
         {
             public Java.Lang.Object Object;
@@ -85,6 +82,8 @@ namespace Android.Support.V4.View
         PagerAdapter adapter;
         int currentItem;
         int offscreenPageLimit = 1;
+        bool firstLayout = true;
+        bool layoutScheduled;
 
         public ViewPager(Context context) : base(context) { }
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -134,7 +133,7 @@ namespace Android.Support.V4.View
             currentItem = item;
             Populate();
             if (changed) DispatchOnPageSelected(item);
-            DispatchOnPageScrolled(item, 0f, 0);
+            if (!firstLayout) DispatchOnPageScrolled(item, 0f, 0);
         }
 
         /// <summary>Pages kept on each side of the current one (at least 1).</summary>
@@ -185,9 +184,27 @@ namespace Android.Support.V4.View
             foreach (var l in Listeners()) l.OnPageScrolled(position, offset, offsetPixels);
         }
 
-        /// <summary>Instantiates the pages within OffscreenPageLimit of the current one and destroys the rest.</summary>
+        public override void RequestLayout()
+        {
+            base.RequestLayout();
+            if (!firstLayout || layoutScheduled) return;
+            layoutScheduled = true;
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                layoutScheduled = false;
+                firstLayout = false;
+                Populate();
+            });
+        }
+
+        /// <summary>Instantiates the pages within OffscreenPageLimit of the current one and destroys the rest (before the first layout pass: schedules it).</summary>
         void Populate()
         {
+            if (firstLayout)
+            {
+                RequestLayout();
+                return;
+            }
             if (adapter == null) return;
             int count = adapter.Count;
             adapter.StartUpdate(this);

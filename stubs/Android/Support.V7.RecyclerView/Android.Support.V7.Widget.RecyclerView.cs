@@ -20,8 +20,6 @@ namespace Android.Support.V7.Widget
     public class RecyclerView : ViewGroup
     {
         public const int NoPosition = -1;
-        public const long NoId = -1;
-        public const int ScrollStateIdle = 0;
 
         readonly List<ItemDecoration> itemDecorations = new List<ItemDecoration>();
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
@@ -57,8 +55,6 @@ namespace Android.Support.V7.Widget
             }
             ScheduleLayout();
         }
-
-        public virtual LayoutManager GetLayoutManager() => layoutManager;
 
         public virtual void SetLayoutManager(LayoutManager layout)
         {
@@ -148,7 +144,6 @@ namespace Android.Support.V7.Widget
                 holder.Owner = this;
                 holder.Position = position;
                 holder.Invalid = false;
-                if (adapter.HasStableIds) holder.ItemId = adapter.GetItemId(position);
                 adapter.OnBindViewHolder(holder, position, new List<Java.Lang.Object>());
                 var view = holder.ItemView;
                 var lp = view.LayoutParameters as LayoutParams;
@@ -172,10 +167,8 @@ namespace Android.Support.V7.Widget
             readonly RecyclerView owner;
             public DataObserver(RecyclerView owner) { this.owner = owner; }
             public override void OnChanged() => owner.InvalidateHolders();
-            public override void OnItemRangeChanged(int positionStart, int itemCount) => owner.InvalidateHolders();
             public override void OnItemRangeInserted(int positionStart, int itemCount) => owner.InvalidateHolders();
             public override void OnItemRangeRemoved(int positionStart, int itemCount) => owner.InvalidateHolders();
-            public override void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) => owner.InvalidateHolders();
         }
 
         /// <summary>Makes a view holder per item, binds an item into it, and tells its observers about changes.</summary>
@@ -193,10 +186,6 @@ namespace Android.Support.V7.Widget
             public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
 
             public virtual int GetItemViewType(int position) => 0;
-
-            public virtual long GetItemId(int position) => NoId;
-
-            public bool HasStableIds { get; set; }
 
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
@@ -233,10 +222,8 @@ namespace Android.Support.V7.Widget
         {
             protected AdapterDataObserver() { }
             public virtual void OnChanged() { }
-            public virtual void OnItemRangeChanged(int positionStart, int itemCount) { }
             public virtual void OnItemRangeInserted(int positionStart, int itemCount) { }
             public virtual void OnItemRangeRemoved(int positionStart, int itemCount) { }
-            public virtual void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) { }
         }
 
         /// <summary>An item view and where it stands in the list.</summary>
@@ -252,8 +239,6 @@ namespace Android.Support.V7.Widget
             public View ItemView { get; set; }
 
             public int ItemViewType { get; internal set; }
-
-            public long ItemId { get; internal set; } = NoId;
 
             internal RecyclerView Owner { get; set; }
             internal int Position { get; set; } = NoPosition;

@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.Fragments;
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

@@ -9,7 +9,6 @@ using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Views.TextViews;
 using Pelmeto.Utils;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

@@ -14,7 +14,6 @@ using Pelmeto.Mitemex.BL.VO.Tutorial;
 using Pelmeto.Mitemex.Views.Tutorial;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex

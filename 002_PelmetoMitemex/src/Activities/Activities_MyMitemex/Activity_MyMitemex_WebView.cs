@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.BL.Controllers;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Pelmeto.Mitemex.Fragments;
-using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex

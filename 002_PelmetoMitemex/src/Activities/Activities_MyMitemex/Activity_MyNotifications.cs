@@ -14,7 +14,6 @@ using Android.Views;
 using Android.Content;
 using Android.Content.PM;
 using Pelmeto.Utils;
-using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex

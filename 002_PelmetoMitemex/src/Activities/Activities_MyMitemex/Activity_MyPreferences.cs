@@ -10,7 +10,6 @@ using Pelmeto.Mitemex.Utils;
 using Pelmeto.Mitemex.Views.TextViews;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

@@ -14,7 +14,6 @@ using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using Mitemex.Droid.Pelmeto;
 using Android.Content;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

@@ -15,7 +15,6 @@ using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

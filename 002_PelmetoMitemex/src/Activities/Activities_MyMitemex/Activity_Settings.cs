@@ -8,7 +8,6 @@ using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Pelmeto.Utils;
 using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

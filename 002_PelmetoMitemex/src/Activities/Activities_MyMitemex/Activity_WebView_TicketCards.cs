@@ -6,7 +6,6 @@ using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Interfaces;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
 {

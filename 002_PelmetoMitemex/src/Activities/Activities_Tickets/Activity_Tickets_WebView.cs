@@ -5,7 +5,6 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Fragments.Tickets;
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities_Tickets
 {

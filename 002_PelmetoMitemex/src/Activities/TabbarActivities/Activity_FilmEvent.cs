@@ -28,7 +28,6 @@ using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Utils;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

@@ -27,7 +27,6 @@ using Java.Lang;
 using Pelmeto.Mitemex.TextViews;
 using Plugin.Permissions;
 using Android.Gms.Common.Util;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

@@ -26,7 +26,6 @@ using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex;
 using Pelmeto.Mitemex.Fragments.Fragments_MyMitemex.MyKinepoilisOverview;
 using Pelmeto.Mitemex.Utils;
 using Pelmeto.Utils;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

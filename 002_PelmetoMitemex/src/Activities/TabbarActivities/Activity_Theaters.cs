@@ -12,7 +12,6 @@ using Pelmeto.Mitemex.Fragments;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
 using System;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

@@ -25,7 +25,6 @@ using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Fragments.Tickets;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Mitemex.Interfaces;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

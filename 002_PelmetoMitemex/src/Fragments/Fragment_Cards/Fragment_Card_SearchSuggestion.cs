@@ -15,7 +15,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.FilmEvent;
 using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragment_Cards
 {

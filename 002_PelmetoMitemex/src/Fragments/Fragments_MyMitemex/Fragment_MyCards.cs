@@ -16,7 +16,6 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.BL.VO.MyMitemex;
 using Pelmeto.Mitemex.CustomControls;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

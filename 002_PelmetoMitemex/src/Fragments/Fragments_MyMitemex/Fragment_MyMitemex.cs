@@ -13,7 +13,6 @@ using Com.Lilarcor.Cheeseknife;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -15,7 +15,6 @@ using Android.Widget;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Utils;
 using Android.Support.V4.Widget;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -16,7 +16,6 @@ using Pelmeto.Mitemex.Views.SplashScreen;
 using Pelmeto.Utils;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO.Settings;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -22,7 +22,6 @@ using ZXing;
 using ZXing.Common;
 using static Android.Support.V4.Widget.SwipeRefreshLayout;
 using Android.Support.V4.Widget;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

@@ -17,7 +17,6 @@ using Com.Lilarcor.Cheeseknife;
 
 
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex

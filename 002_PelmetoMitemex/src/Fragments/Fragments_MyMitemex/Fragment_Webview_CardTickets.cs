@@ -8,7 +8,6 @@ using Android.Views;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.Interfaces;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
 {

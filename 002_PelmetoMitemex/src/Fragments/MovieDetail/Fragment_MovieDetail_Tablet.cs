@@ -10,7 +10,6 @@ using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.Fragments.SplashScreen;
 using Pelmeto.Mitemex.Views.MovieDetail;
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.MovieDetail
 {

@@ -15,7 +15,6 @@ using Pelmeto.Utils;
 using Com.Lilarcor.Cheeseknife;
 using System;
 using Math = System.Math;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.MovieDetail
 {

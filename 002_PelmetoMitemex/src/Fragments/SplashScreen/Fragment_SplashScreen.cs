@@ -20,7 +20,6 @@ using HockeyApp;
 using HockeyApp.Android;
 using Android.Graphics;
 using Mitemex.Droid.Pelmeto;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.SplashScreen
 {

@@ -17,7 +17,6 @@ using Pelmeto.Mitemex.Fragments.MovieDetail;
 using Pelmeto.Mitemex.PicassoExtension;
 
 using Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 namespace Pelmeto.Mitemex.Fragments.TheaterDetail
 {
     /// <summary>

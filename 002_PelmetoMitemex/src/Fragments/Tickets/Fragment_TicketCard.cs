@@ -18,7 +18,6 @@ using Pelmeto.Utils;
 using Newtonsoft.Json;
 using Mitemex.Droid.Pelmeto;
 using Android.Content.Res;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Tickets
 {

@@ -29,7 +29,6 @@ using HockeyApp;
 using Mitemex.Droid.Pelmeto;
 
 using ISelectionListController = Pelmeto.Mitemex.Interfaces.ISelectionListController;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Fragments.Tickets
 {

@@ -12,7 +12,6 @@ using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.VO;
-using Mitemex.Droid;
 namespace Pelmeto.Mitemex.Tabbar.TabbarV2
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar.TabbarV2
 {

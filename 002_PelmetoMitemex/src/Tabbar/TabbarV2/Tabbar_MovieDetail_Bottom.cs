@@ -12,7 +12,6 @@ using Pelmeto.Mitemex.BL.VO;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Utils;
 using Button = Android.Widget.Button;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar.TabbarV2
 {

@@ -8,7 +8,6 @@ using Pelmeto.Mitemex.TextViews;
 using Android.Views;
 using Pelmeto.Utils;
 using Android.Graphics;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Tabbar.TabbarV2
 {

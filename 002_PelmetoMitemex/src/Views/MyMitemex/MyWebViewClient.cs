@@ -56,7 +56,7 @@ namespace Pelmeto.Mitemex.Views.MyMitemex
                 }
                 catch (Exception exception)
                 {
-                    BzLogging.Log("Can't close webview because of denied consent: " + exception.Message, BzLogLevel.DEBUG);
+                    BzLogging.Log("Can't close webview because of denied consent: " + exception.Message, BzLogLevel.DEBUG.ToString());
                 }
             }
 

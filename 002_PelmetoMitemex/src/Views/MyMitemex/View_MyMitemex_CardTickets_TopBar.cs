@@ -114,7 +114,7 @@ namespace Pelmeto.Mitemex.Views.MyMitemex
         {
             // ClickAction must be set before the first click, or Invoke throws.
             ClickAction.Invoke();
-            BzLogging.Log($"LOG: {"ACTION BUTTON IN MYCARDS OR MYTICKETS CLICKED"}", BzLogLevel.DEBUG);
+            BzLogging.Log($"LOG: {"ACTION BUTTON IN MYCARDS OR MYTICKETS CLICKED"}", BzLogLevel.DEBUG.ToString());
             AppController.Instance.AnalyticsManager.RegisterButtonClick(Context, "/app/GOOGLE_TAGMANAGER_BUTTON_TAG_MOVIEDETAIL_BUYTICKETS");
         }
 

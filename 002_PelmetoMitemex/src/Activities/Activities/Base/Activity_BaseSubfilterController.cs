@@ -5,7 +5,6 @@ using Pelmeto.Mitemex.BL.Controllers.BaseControllers;
 using Pelmeto.Mitemex.Views.NoInternetBar;
 using Pelmeto.Utils;
 using Cheeseknife = Com.Lilarcor.Cheeseknife;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Base
 {

@@ -16,7 +16,6 @@ using Pelmeto.Mitemex.Fragments.TheaterDetail;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
 using Fragment_Card_Movie = Pelmeto.Mitemex.Fragments.Fragment_Card_Movie;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Detail
 {

@@ -17,7 +17,6 @@ using System.Linq;
 using Android.Runtime;
 using Mitemex.Droid.Pelmeto;
 using Android.Content.Res;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Detail
 {

@@ -14,7 +14,6 @@ using Pelmeto.Mitemex.Views.TheaterDetail;
 using Pelmeto.Utils;
 using Mitemex.Droid.Pelmeto;
 using Mitemex.Droid.Pelmeto.Mitemex.Activities;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Detail
 {

@@ -7,7 +7,6 @@ using Pelmeto.Mitemex.BL.VO.PopupContent;
 using Pelmeto.Mitemex.Fragments;
 using Pelmeto.Mitemex.Interfaces;
 using Pelmeto.Utils;
-using Mitemex.Droid;
 
 namespace Pelmeto.Mitemex.Activities.Activities.Popups
 {
