@@ -186,19 +186,3 @@ namespace Android.Webkit
         public void Sync() { }
     }
 }
-
-namespace Android.Net.Http
-{
-}
-
-namespace Android.Widget
-{
-    public class AbsoluteLayout : Android.Views.ViewGroup
-    {
-        public AbsoluteLayout(Context context) : base(context) { }
-        public AbsoluteLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AbsoluteLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public AbsoluteLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-        protected AbsoluteLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-}

@@ -241,4 +241,13 @@ namespace Android.Widget
             public string TabId { get; }
         }
     }
+
+    public class AbsoluteLayout : Android.Views.ViewGroup
+    {
+        public AbsoluteLayout(Context context) : base(context) { }
+        public AbsoluteLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AbsoluteLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public AbsoluteLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        protected AbsoluteLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
 }
