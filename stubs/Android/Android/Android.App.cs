@@ -64,7 +64,8 @@ namespace Android.App
     {
         internal const string DefaultPackageName = "com.valrora.mitemex";
         static Context context;
-        readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+        // One application per process: the callbacks of every Application object are raised for every activity.
+        static readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
 
         public Application() { if (context == null) context = this; }
         protected Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { if (context == null) context = this; }
@@ -80,6 +81,12 @@ namespace Android.App
 
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add(callback); }
         public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Remove(callback); }
+        internal static void DispatchLifecycle(Action<IActivityLifecycleCallbacks> call)
+        {
+            IActivityLifecycleCallbacks[] all;
+            lock (lifecycleCallbacks) all = lifecycleCallbacks.ToArray();
+            foreach (var c in all) call(c);
+        }
 
         public interface IActivityLifecycleCallbacks : IJavaObject
         {
@@ -105,8 +112,12 @@ namespace Android.App
         /// <summary>The activity stack that starts and finishes activities; null until the host sets one.</summary>
         public static IActivityNavigator Navigator { get; set; }
 
+        /// <summary>Where an activity is in its lifecycle; Perform* set it, MoveTo walks to a target step by step.</summary>
+        internal enum LifeState { Destroyed = -1, Initial = 0, Created = 1, Started = 2, Resumed = 3 }
+
         View contentView;
         Window window;
+        bool stoppedOnce;
 
         public Activity() { }
         protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -124,6 +135,9 @@ namespace Android.App
         public Activity CallingActivity { get; set; }
         public int RequestCode { get; set; } = -1;
         public View ContentView => contentView;
+        internal LifeState State { get; private set; }
+        /// <summary>The activity group (tab host activity) this one runs in; null for activities of the stack.</summary>
+        internal Activity ParentActivity { get; set; }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) { OnCreate(savedInstanceState); }
@@ -143,19 +157,81 @@ namespace Android.App
         public virtual void OnBackPressed() { Finish(); }
         public virtual void OnContentChanged() { }
 
-        /// <summary>Lifecycle entry points for the host's activity stack.</summary>
-        public void PerformCreate(Bundle savedInstanceState) { OnCreate(savedInstanceState); OnPostCreate(savedInstanceState); }
-        public void PerformStart() => OnStart();
+        /// <summary>Lifecycle entry points for the host's activity stack; each raises the application's lifecycle callbacks, as the base call does.</summary>
+        public void PerformCreate(Bundle savedInstanceState)
+        {
+            State = LifeState.Created;
+            Application.DispatchLifecycle(c => c.OnActivityCreated(this, savedInstanceState));
+            OnCreate(savedInstanceState);
+            OnPostCreate(savedInstanceState);
+        }
+        public void PerformStart() { State = LifeState.Started; Application.DispatchLifecycle(c => c.OnActivityStarted(this)); OnStart(); }
         public void PerformRestart() => OnRestart();
-        public void PerformResume() { OnResume(); OnPostResume(); }
-        public void PerformPause() => OnPause();
-        public void PerformStop() => OnStop();
-        public void PerformDestroy() { IsDestroyed = true; OnDestroy(); }
+        public void PerformResume()
+        {
+            State = LifeState.Resumed;
+            Application.DispatchLifecycle(c => c.OnActivityResumed(this));
+            OnResume();
+            OnPostResume();
+            if (ParentActivity == null) Window.DecorView.AttachAsWindowRoot();
+        }
+        public void PerformPause() { State = LifeState.Started; Application.DispatchLifecycle(c => c.OnActivityPaused(this)); OnPause(); }
+        public void PerformStop() { State = LifeState.Created; stoppedOnce = true; Application.DispatchLifecycle(c => c.OnActivityStopped(this)); OnStop(); }
+        public void PerformDestroy()
+        {
+            State = LifeState.Destroyed;
+            IsDestroyed = true;
+            Application.DispatchLifecycle(c => c.OnActivityDestroyed(this));
+            OnDestroy();
+            if (ParentActivity == null) Window.DecorView.DetachAsWindowRoot();
+        }
         public void PerformNewIntent(Intent intent) => OnNewIntent(intent);
         public void PerformSaveInstanceState(Bundle outState) => OnSaveInstanceState(outState);
         public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
-        public virtual void SetContentView(int layoutResID) { SetContentView(LayoutInflater.Inflate(layoutResID, null)); }
+        /// <summary>Runs the lifecycle steps from the current state to the target (create, start, resume / pause, stop, destroy); finish() stops the way up.</summary>
+        internal void MoveTo(LifeState target)
+        {
+            while (State != target && State != LifeState.Destroyed)
+            {
+                if (target > State)
+                {
+                    if (IsFinishing && State != LifeState.Initial) return;
+                    if (State == LifeState.Initial) PerformCreate(null);
+                    else if (State == LifeState.Created) { if (stoppedOnce) PerformRestart(); PerformStart(); }
+                    else PerformResume();
+                }
+                else if (State == LifeState.Resumed) PerformPause();
+                else if (State == LifeState.Started) PerformStop();
+                else if (State == LifeState.Created) PerformDestroy();
+                else State = LifeState.Destroyed;
+            }
+        }
+
+        /// <summary>The activity type an intent names (its component's type, or its class name among the loaded assemblies); null if none.</summary>
+        internal static Type ActivityTypeFor(Intent intent)
+        {
+            var component = intent?.Component;
+            if (component == null) return null;
+            if (component.Type != null) return typeof(Activity).IsAssignableFrom(component.Type) ? component.Type : null;
+            if (string.IsNullOrEmpty(component.ClassName)) return null;
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t;
+                try { t = assembly.GetType(component.ClassName, false, true); } catch (System.Exception) { continue; }
+                if (t != null && typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract) return t;
+            }
+            return null;
+        }
+
+        public virtual void SetContentView(int layoutResID)
+        {
+            var decor = (ViewGroup)Window.DecorView;
+            decor.RemoveAllViews();
+            LayoutInflater.Inflate(layoutResID, decor, true);
+            contentView = decor.GetChildAt(0);
+            OnContentChanged();
+        }
         public virtual void SetContentView(View view)
         {
             contentView = view;
@@ -172,13 +248,18 @@ namespace Android.App
             else Looper.MainLooper.Enqueue(action, 0);
         }
 
+        /// <summary>Finishes the activity (an activity in a group finishes its group, as finishFromChild does).</summary>
         public virtual void Finish()
         {
+            if (ParentActivity != null) { ParentActivity.Finish(); return; }
             if (IsFinishing) return;
             IsFinishing = true;
             Navigator?.Finish(this);
         }
+        public void SetResult([GeneratedEnum] Result resultCode) => SetResult(resultCode, null);
+        public void SetResult([GeneratedEnum] Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public override void StartActivity(Intent intent) { Navigator?.StartActivity(this, intent, -1, null); }
+        public virtual void StartActivityForResult(Intent intent, int requestCode) { Navigator?.StartActivity(this, intent, requestCode, null); }
 
         public void RequestPermissions(string[] permissions, int requestCode)
         {
@@ -190,33 +271,85 @@ namespace Android.App
         public bool RequestWindowFeature([GeneratedEnum] WindowFeatures featureId) => Window.RequestFeature(featureId);
     }
 
+    /// <summary>An activity that runs other activities inside it (its LocalActivityManager follows its lifecycle).</summary>
     public class ActivityGroup : Activity
     {
-        public ActivityGroup() { }
-        public LocalActivityManager LocalActivityManager { get; } = new LocalActivityManager();
+        public ActivityGroup() { LocalActivityManager = new LocalActivityManager(this, true); }
+        public LocalActivityManager LocalActivityManager { get; }
+        protected override void OnCreate(Bundle savedInstanceState) { base.OnCreate(savedInstanceState); LocalActivityManager.DispatchCreate(savedInstanceState); }
+        protected override void OnResume() { base.OnResume(); LocalActivityManager.DispatchResume(); }
+        protected override void OnPause() { base.OnPause(); LocalActivityManager.DispatchPause(IsFinishing); }
+        protected override void OnStop() { base.OnStop(); LocalActivityManager.DispatchStop(); }
+        protected override void OnDestroy() { base.OnDestroy(); LocalActivityManager.DispatchDestroy(IsFinishing); }
     }
 
     public class TabActivity : ActivityGroup
     {
         TabHost tabHost;
         public TabActivity() { }
+        /// <summary>The tab host of the content (id android:id/tabhost); without one, a new tab host becomes the content.</summary>
         public TabHost TabHost
         {
             get
             {
                 if (tabHost == null)
                 {
-                    tabHost = FindViewById(Android.Resource.Id.TabHost) as TabHost;
-                    if (tabHost == null) { tabHost = new TabHost(this); }
-                    tabHost.Setup(LocalActivityManager);
+                    var host = FindViewById(Android.Resource.Id.TabHost) as TabHost;
+                    if (host == null) { host = new TabHost(this) { Id = Android.Resource.Id.TabHost }; SetContentView(host); }
+                    host.Setup(LocalActivityManager);
+                    tabHost = host;
                 }
                 return tabHost;
             }
         }
+        public override void OnContentChanged() { base.OnContentChanged(); tabHost = null; }
     }
 
+    /// <summary>Runs the activities of an activity group by id: the current one follows the group's state, the others are paused.</summary>
     public class LocalActivityManager : Java.Lang.Object
     {
+        readonly Activity parent;
+        readonly Dictionary<string, Activity> activities = new Dictionary<string, Activity>();
+        Activity.LifeState state = Activity.LifeState.Initial;
+
+        public LocalActivityManager(Activity parentActivity, bool singleMode) { parent = parentActivity; }
+        public Activity CurrentActivity { get; private set; }
+        public string CurrentId { get; private set; }
+        public Activity GetActivity(string id) => id != null && activities.TryGetValue(id, out var a) ? a : null;
+
+        /// <summary>Creates the activity for the id (once), makes it current (pausing the one before) and brings it to the group's state.</summary>
+        public Window StartActivity(string id, Intent intent)
+        {
+            if (state == Activity.LifeState.Initial) throw new Java.Lang.IllegalStateException("Activities can't be added until the containing group has been created.");
+            if (!activities.TryGetValue(id, out var a))
+            {
+                var type = Activity.ActivityTypeFor(intent) ?? throw new ActivityNotFoundException("No activity for " + intent?.Component?.ClassName);
+                a = (Activity)Activator.CreateInstance(type);
+                a.Intent = intent;
+                a.ParentActivity = parent;
+                activities[id] = a;
+            }
+            var old = CurrentActivity;
+            if (old != null && old != a && old.State == Activity.LifeState.Resumed) old.MoveTo(Activity.LifeState.Started);
+            CurrentActivity = a;
+            CurrentId = id;
+            a.MoveTo(state);
+            return a.Window;
+        }
+
+        List<Activity> All() => new List<Activity>(activities.Values);
+        public void DispatchCreate(Bundle state) { this.state = Activity.LifeState.Created; }
+        public void DispatchResume() { state = Activity.LifeState.Resumed; CurrentActivity?.MoveTo(state); }
+        public void DispatchPause(bool finishing) { state = Activity.LifeState.Started; foreach (var a in All()) if (a.State > state) a.MoveTo(state); }
+        public void DispatchStop() { state = Activity.LifeState.Created; foreach (var a in All()) if (a.State > state) a.MoveTo(state); }
+        public void DispatchDestroy(bool finishing)
+        {
+            state = Activity.LifeState.Destroyed;
+            foreach (var a in All()) a.MoveTo(state);
+            activities.Clear();
+            CurrentActivity = null;
+            CurrentId = null;
+        }
     }
 
     public class ActionBar : Java.Lang.Object
@@ -317,6 +450,8 @@ namespace Android.App
         protected Dialog(Context context, bool cancelable, IDialogInterfaceOnCancelListener cancelListener) { Context = context; Cancelable = cancelable; }
         protected Dialog(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         bool created;
+        /// <summary>The dialogs being shown, in the order they were shown.</summary>
+        internal static readonly List<Dialog> Shown = new List<Dialog>();
         public Context Context { get; }
         public int ThemeResId { get; }
         public Window Window => window ?? (window = new Window(Context));
@@ -342,14 +477,16 @@ namespace Android.App
             Create();
             if (IsShowing) return;
             IsShowing = true;
+            lock (Shown) Shown.Add(this);
             OnStart();
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
-        public virtual void Hide() { IsShowing = false; }
+        public virtual void Hide() { IsShowing = false; lock (Shown) Shown.Remove(this); }
         public virtual void Dismiss()
         {
             if (!IsShowing) return;
             IsShowing = false;
+            lock (Shown) Shown.Remove(this);
             OnStop();
             DismissEvent?.Invoke(this, EventArgs.Empty);
             dismissListener?.OnDismiss(this);

@@ -38,6 +38,10 @@ namespace Android.Content.Res
         public static Resources System { get; } = new Resources();
 
         readonly Dictionary<int, object> values = new Dictionary<int, object>();
+        /// <summary>Finds the value of an id the table lacks (the stand-in runtime reads the values files); null if there is none.</summary>
+        internal static Func<int, object> Lookup;
+        /// <summary>Told about an id that has no value of the kind asked for (the stand-in runtime warns).</summary>
+        internal static Action<int> Missing;
 
         public Resources() { }
         protected Resources(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -45,17 +49,19 @@ namespace Android.Content.Res
         public virtual DisplayMetrics DisplayMetrics { get; } = DisplayMetrics.Phone();
         public virtual Configuration Configuration { get; } = new Configuration();
 
-        /// <summary>Registers the value behind a resource id (the host fills the table).</summary>
+        /// <summary>Registers the value behind a resource id (it wins over the values files).</summary>
         public void SetValue(int id, object value) { lock (values) values[id] = value; }
-        T Value<T>(int id, T def) { lock (values) return values.TryGetValue(id, out var v) && v is T t ? t : def; }
-        object Raw(int id) { lock (values) return values.TryGetValue(id, out var v) ? v : null; }
+        object Raw(int id) { lock (values) if (values.TryGetValue(id, out var v)) return v; return Lookup?.Invoke(id); }
+        T Value<T>(int id, T def) { if (Raw(id) is T t) return t; Missing?.Invoke(id); return def; }
 
         public virtual string GetString(int id) => Value(id, "");
+        public virtual string GetText(int id) => GetString(id);
         public virtual bool GetBoolean(int id) => Value(id, false);
         public virtual int GetInteger(int id) => Value(id, 0);
-        public virtual float GetDimension(int id) { var v = Raw(id); return v is float f ? f : v is int i ? i : 0f; }
-        public virtual Color GetColor(int id) { var v = Raw(id); return v is Color c ? c : v is int i ? new Color(i) : Color.Transparent; }
-        public virtual Drawable GetDrawable(int id) => Raw(id) as Drawable ?? new ColorDrawable(GetColor(id)) { ResourceId = id };
+        public virtual float GetDimension(int id) { var v = Raw(id); if (v is float f) return f; if (v is int i) return i; Missing?.Invoke(id); return 0f; }
+        public virtual int GetDimensionPixelSize(int id) { float f = GetDimension(id); int px = (int)(f + 0.5f); return px == 0 && f > 0 ? 1 : px; }
+        public virtual Color GetColor(int id) { var v = Raw(id); if (v is Color c) return c; if (v is int i) return new Color(i); Missing?.Invoke(id); return Color.Transparent; }
+        public virtual Drawable GetDrawable(int id) { var v = Raw(id); return v as Drawable ?? new ColorDrawable(v is Color c ? c : Color.Transparent) { ResourceId = id }; }
         public virtual Stream OpenRawResource(int id) { var v = Raw(id); return v is byte[] b ? new MemoryStream(b) : v is string p && File.Exists(p) ? (Stream)File.OpenRead(p) : new MemoryStream(); }
         public Theme NewTheme() => new Theme(this);
 
@@ -68,19 +74,30 @@ namespace Android.Content.Res
         }
     }
 
-    /// <summary>Styled attribute values of one view (from its attribute set; defaults where absent).</summary>
+    /// <summary>Styled attribute values of one view: read from its attribute set by the attribute's name (defaults where absent).</summary>
     public class TypedArray : Java.Lang.Object
     {
+        /// <summary>Names an attribute id (the stand-in runtime reads the app's Resource.Attribute).</summary>
+        internal static Func<int, string> AttributeName;
+        /// <summary>Turns an attribute's text into a value of a kind ("bool", "int", "float", "dimension" in pixels, "color"); null if it can't.</summary>
+        internal static Func<string, string, object> Convert;
         readonly IAttributeSet set;
         readonly int[] attrs;
         public TypedArray(IAttributeSet set, int[] attrs) { this.set = set; this.attrs = attrs ?? new int[0]; }
-        public bool GetBoolean(int index, bool defValue) => defValue;
-        public int GetInt(int index, int defValue) => defValue;
-        public int GetInteger(int index, int defValue) => defValue;
-        public float GetFloat(int index, float defValue) => defValue;
-        public float GetDimension(int index, float defValue) => defValue;
-        public int GetDimensionPixelSize(int index, int defValue) => defValue;
-        public Color GetColor(int index, Color defValue) => defValue;
+        string Raw(int index)
+        {
+            if (set == null || index < 0 || index >= attrs.Length) return null;
+            var name = AttributeName?.Invoke(attrs[index]);
+            return name == null ? null : set.GetAttributeValue(null, name);
+        }
+        T Get<T>(int index, string kind, T defValue) { var raw = Raw(index); return raw != null && Convert?.Invoke(kind, raw) is T t ? t : defValue; }
+        public bool GetBoolean(int index, bool defValue) => Get(index, "bool", defValue);
+        public int GetInt(int index, int defValue) => Get(index, "int", defValue);
+        public int GetInteger(int index, int defValue) => Get(index, "int", defValue);
+        public float GetFloat(int index, float defValue) => Get(index, "float", defValue);
+        public float GetDimension(int index, float defValue) => Get(index, "dimension", defValue);
+        public int GetDimensionPixelSize(int index, int defValue) { var raw = Raw(index); return raw != null && Convert?.Invoke("dimension", raw) is float f ? (int)(f + 0.5f) : defValue; }
+        public Color GetColor(int index, Color defValue) => Get(index, "color", defValue);
         public void Recycle() { }
     }
 

@@ -46,6 +46,8 @@ namespace Android.Content
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
+        public string GetString(int resId) => Resources.GetString(resId);
+        public string GetText(int resId) => Resources.GetText(resId);
         public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs) => new TypedArray(set, attrs);
         public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(set, attrs);
 
@@ -128,6 +130,8 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
+        public Intent SetClass(Context packageContext, Type cls) { Component = new ComponentName(packageContext, cls); return this; }
+        public Intent SetComponent(ComponentName component) { Component = component; return this; }
 
         public string GetStringExtra(string name) => extras?.GetString(name);
 

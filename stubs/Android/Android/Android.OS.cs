@@ -87,6 +87,20 @@ namespace Android.OS
             lock (gate) { queue.Add((Now() + System.Math.Max(0, delayMillis), seq++, action)); System.Threading.Monitor.PulseAll(gate); }
         }
 
+        /// <summary>How many items were ever queued (the host watches it to see whether work still arrives).</summary>
+        internal long QueuedCount { get { lock (gate) return seq; } }
+
+        /// <summary>Waits until an item is due or one is queued, at most the given time.</summary>
+        internal void WaitForWork(int maxMillis)
+        {
+            lock (gate)
+            {
+                long wait = maxMillis, now = Now();
+                foreach (var e in queue) wait = System.Math.Min(wait, e.due - now);
+                if (wait > 0) System.Threading.Monitor.Wait(gate, (int)wait);
+            }
+        }
+
         public bool Remove(Action action)
         {
             lock (gate) { return queue.RemoveAll(e => e.action == action) > 0; }

@@ -200,6 +200,9 @@ namespace Android.Views
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
         protected internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
+        /// <summary>Posts an action to the main queue.</summary>
+        public bool Post(Action action) { Looper.MainLooper.Enqueue(action, 0); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { Looper.MainLooper.Enqueue(action, delayMillis); return true; }
         public virtual void BringToFront() { if (Parent is ViewGroup p) p.BringChildToFront(this); }
         public void GetLocationOnScreen(int[] location) => GetLocationInWindow(location);
         public void GetLocationInWindow(int[] location)

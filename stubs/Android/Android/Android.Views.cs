@@ -125,6 +125,8 @@ namespace Android.Views
             decor.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
         }
         public Context Context { get; }
+        /// <summary>The window's root view: the content view goes into it.</summary>
+        public View DecorView => decor;
         public View CurrentFocus => decor.FindFocus();
         public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
         public Drawable BackgroundDrawable { get; private set; }

@@ -106,13 +106,24 @@ namespace Android.Webkit
         }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { Content = data; PageLoaded(baseUrl ?? "about:blank", data); }
 
-        /// <summary>Records a finished load of a URL: history, page callbacks (started, visited, finished).</summary>
+        /// <summary>Records a finished load of a URL: page started, then history and page finished.</summary>
         public void PageLoaded(string url, string content)
         {
-            var client = WebViewClient;
+            PageStarted(url);
+            PageFinished(url, content);
+        }
+        /// <summary>A page (or a redirect hop) starts loading: Url is set and the client's OnPageStarted runs.</summary>
+        public void PageStarted(string url)
+        {
             Url = url; OriginalUrl = OriginalUrl ?? url; Progress = 0;
+            WebViewClient.OnPageStarted(this, url, null);
+        }
+        /// <summary>A page has arrived: its body is kept, history updated, the client's OnPageFinished runs.</summary>
+        public void PageFinished(string url, string content)
+        {
+            var client = WebViewClient;
+            Url = url;
             if (content != null) Content = content;
-            client.OnPageStarted(this, url, null);
             if (historyIndex < history.Count - 1) history.RemoveRange(historyIndex + 1, history.Count - historyIndex - 1);
             if (historyIndex < 0 || history[historyIndex] != url) { history.Add(url); historyIndex = history.Count - 1; }
             client.DoUpdateVisitedHistory(this, url, false);

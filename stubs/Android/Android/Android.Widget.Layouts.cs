@@ -148,9 +148,6 @@ namespace Android.Widget
     /// <summary>Tabs with indicators and content (a view, a factory, or an intent whose activity is shown in the tab).</summary>
     public class TabHost : FrameLayout
     {
-        /// <summary>Creates the view for an intent tab (the host's activity stack sets it); it gets the tab's activity manager, tag and intent.</summary>
-        public static Func<LocalActivityManager, string, Intent, View> IntentContentFactory { get; set; }
-
         readonly List<TabSpec> tabs = new List<TabSpec>();
         int currentTab = -1;
         LocalActivityManager activityManager;
@@ -222,12 +219,17 @@ namespace Android.Widget
             internal View Indicator { get; private set; }
             public TabSpec SetIndicator(View view) { Indicator = view; return this; }
             public TabSpec SetContent(Intent intent) { this.intent = intent; return this; }
+            /// <summary>The tab's content; an intent tab starts (or resumes) its activity through the activity manager each time it is shown.</summary>
             internal View GetContentView()
             {
+                if (intent != null)
+                {
+                    if (host.activityManager == null) throw new Java.Lang.IllegalStateException("Did you forget to call 'public void setup(LocalActivityManager activityGroup)'?");
+                    return contentView = host.activityManager.StartActivity(Tag, intent).DecorView;
+                }
                 if (contentView != null) return contentView;
                 if (contentId != 0) contentView = host.FindViewById(contentId);
                 else if (factory != null) contentView = factory.CreateTabContent(Tag);
-                else if (intent != null && IntentContentFactory != null) contentView = IntentContentFactory(host.activityManager, Tag, intent);
                 return contentView;
             }
         }

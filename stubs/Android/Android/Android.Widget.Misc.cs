@@ -47,6 +47,22 @@ namespace Android.Widget
         }
     }
 
+    public class ImageButton : ImageView
+    {
+        public ImageButton(Context context) : base(context) { Clickable = true; Focusable = true; }
+        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; Focusable = true; }
+        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; Focusable = true; }
+        protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    /// <summary>An empty view that only takes room.</summary>
+    public sealed class Space : View
+    {
+        public Space(Context context) : base(context) { }
+        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public Space(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+    }
+
     public class ProgressBar : View
     {
         int progress, max = 100;
@@ -367,6 +383,15 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public int ViewType { get; set; }
         }
+    }
+
+    /// <summary>A list: one child per adapter item (see AdapterView).</summary>
+    public class ListView : AbsListView
+    {
+        public ListView(Context context) : base(context) { }
+        public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
     public class GridView : AbsListView

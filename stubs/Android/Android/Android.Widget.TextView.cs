@@ -189,6 +189,22 @@ namespace Android.Widget
         }
     }
 
+    public class CheckBox : CompoundButton
+    {
+        public CheckBox(Context context) : base(context) { }
+        public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public CheckBox(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected CheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class Switch : CompoundButton
+    {
+        public Switch(Context context) : base(context) { }
+        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
     public class ToggleButton : CompoundButton
     {
         public ToggleButton(Context context) : base(context) { }

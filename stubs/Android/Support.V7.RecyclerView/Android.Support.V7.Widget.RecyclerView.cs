@@ -89,12 +89,6 @@ namespace Android.Support.V7.Widget
 
         public virtual int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
 
-        public override void RequestLayout()
-        {
-            base.RequestLayout();
-            ScheduleLayout();
-        }
-
         /// <summary>The item decorations draw under the items.</summary>
         protected override void OnDraw(Canvas c)
         {
