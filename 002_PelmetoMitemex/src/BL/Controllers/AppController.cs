@@ -1396,22 +1396,22 @@ namespace Pelmeto.Mitemex.BL.Controllers
             switch (Country)
             {
                 case CountryEnum.BELGIUM:
-                    assetsUrl = Language == LanguageEnum.DUTCH ? "https://be-nl-cdn.cinema.example/" : "https://be-fr-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
                 case CountryEnum.FRANCE:
-                    assetsUrl = "https://fr-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
                 case CountryEnum.LUXEMBOURG:
-                    assetsUrl = Language == LanguageEnum.ENGLISH ? "https://lu-en-cdn.cinema.example/" : "https://lu-fr-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
                 case CountryEnum.NETHERLANDS:
-                    assetsUrl = "https://nl-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
                 case CountryEnum.SPAIN:
-                    assetsUrl = "https://es-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
                 case CountryEnum.SWITZERLAND:
-                    assetsUrl = "https://ch-cdn.cinema.example/";
+                    assetsUrl = GeneralConstants.ServerUrl;
                     break;
             }
             string siteUrl = "";

@@ -3,6 +3,7 @@ using static System.BzLogging;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.Interfaces;
 using Pelmeto.Mitemex.SAL;
+using Pelmeto.Mitemex.Utils.Constants;
 
 namespace Pelmeto.Mitemex.BL.Controllers
 {
@@ -63,21 +64,21 @@ namespace Pelmeto.Mitemex.BL.Controllers
 				switch (zoneId.Value)
 				{
 					case OpenXZoneEnum.BE_NL:
-						return "https://app.cinema-be.example/nl";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-be.example/nl";
 					case OpenXZoneEnum.BE_FR:
-						return "https://app.cinema-be.example/fr";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-be.example/fr";
 					case OpenXZoneEnum.FR:
-						return "https://app.cinema-fr.example";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-fr.example";
 					case OpenXZoneEnum.ES:
-						return "https://app.cinema-es.example";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-es.example";
 					case OpenXZoneEnum.CH:
-						return "https://app.cinema-ch.example";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-ch.example";
 					case OpenXZoneEnum.NL:
-						return "https://app.cinema-nl.example";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-nl.example";
 					case OpenXZoneEnum.LU_FR:
-						return "https://app.cinema-lu.example/fr";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-lu.example/fr";
 					case OpenXZoneEnum.LU_EN:
-						return "https://app.cinema-lu.example/en";
+						return GeneralConstants.ServerUrl + "openx/page/app.cinema-lu.example/en";
 					default:
 						return null;
 				}
