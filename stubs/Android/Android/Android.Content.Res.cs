@@ -77,8 +77,8 @@ namespace Android.Content.Res
     /// <summary>Styled attribute values of one view: read from its attribute set by the attribute's name (defaults where absent).</summary>
     public class TypedArray : Java.Lang.Object
     {
-        /// <summary>Names an attribute id (the stand-in runtime reads the app's Resource.Attribute).</summary>
-        internal static Func<int, string> AttributeName;
+        /// <summary>Names the attribute at an index of a styleable array (the stand-in runtime reads the app's Resource class).</summary>
+        internal static Func<int[], int, string> AttributeName;
         /// <summary>Turns an attribute's text into a value of a kind ("bool", "int", "float", "dimension" in pixels, "color"); null if it can't.</summary>
         internal static Func<string, string, object> Convert;
         readonly IAttributeSet set;
@@ -87,7 +87,7 @@ namespace Android.Content.Res
         string Raw(int index)
         {
             if (set == null || index < 0 || index >= attrs.Length) return null;
-            var name = AttributeName?.Invoke(attrs[index]);
+            var name = AttributeName?.Invoke(attrs, index);
             return name == null ? null : set.GetAttributeValue(null, name);
         }
         T Get<T>(int index, string kind, T defValue) { var raw = Raw(index); return raw != null && Convert?.Invoke(kind, raw) is T t ? t : defValue; }

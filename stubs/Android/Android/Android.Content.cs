@@ -83,7 +83,10 @@ namespace Android.Content
         public ContextWrapper() { }
         public ContextWrapper(Context @base) { baseContext = @base; }
         protected ContextWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual Context BaseContext => baseContext;
+        /// <summary>The wrapped context; without one, the stand-in's plain context (as the system attaches one on a phone).</summary>
+        public virtual Context BaseContext => baseContext ?? PlainContext.Instance;
+
+        sealed class PlainContext : Context { internal static readonly PlainContext Instance = new PlainContext(); }
     }
 
     public sealed class ComponentName : Java.Lang.Object

@@ -124,7 +124,7 @@ namespace Android.Gms.Maps
         public GoogleMapOptions InvokeZoomGesturesEnabled(bool enabled) { ZoomGesturesEnabled = enabled; return this; }
     }
 
-    /// <summary>A support fragment that shows a map; GetMapAsync hands the map over on the main queue.</summary>
+    /// <summary>A support fragment that shows a map (an empty frame); GetMapAsync hands the map over on the main queue.</summary>
     public class SupportMapFragment : Android.Support.V4.App.Fragment
     {
         GoogleMap map;
@@ -134,6 +134,10 @@ namespace Android.Gms.Maps
         public GoogleMapOptions Options { get; private set; }
 
         public static SupportMapFragment NewInstance(GoogleMapOptions options) => new SupportMapFragment { Options = options };
+
+        /// <summary>The map's view: an empty frame (nothing is drawn).</summary>
+        public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState) =>
+            new Android.Widget.FrameLayout(inflater?.Context ?? Context);
 
         public void GetMapAsync(IOnMapReadyCallback callback)
         {

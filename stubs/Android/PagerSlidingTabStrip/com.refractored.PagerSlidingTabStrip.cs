@@ -20,7 +20,7 @@ namespace com.refractored
     /// <summary>
     /// A row of tabs for a ViewPager, one text tab per page with the adapter's page title. Tapping
     /// a tab shows its page (or reports a reselect when it already shows); the pager's page events
-    /// are passed on to OnPageChangeListener.
+    /// are passed on to OnPageChangeListener. The tabs are made again when the adapter is notified.
     /// </summary>
     public class PagerSlidingTabStrip : HorizontalScrollView
     {
@@ -56,8 +56,12 @@ namespace com.refractored
 
         public void SetViewPager(ViewPager pager)
         {
-            this.pager = pager ?? throw new ArgumentNullException(nameof(pager));
+            if (pager == null) throw new ArgumentNullException(nameof(pager));
             if (pager.Adapter == null) throw new Java.Lang.IllegalStateException("ViewPager does not have adapter instance.");
+            this.pager?.Adapter?.RemoveObserver(NotifyDataSetChanged);
+            this.pager = pager;
+            pager.Adapter.RemoveObserver(NotifyDataSetChanged);
+            pager.Adapter.AddObserver(NotifyDataSetChanged);
             pager.RemoveOnPageChangeListener(pageListener);
             pager.AddOnPageChangeListener(pageListener);
             NotifyDataSetChanged();

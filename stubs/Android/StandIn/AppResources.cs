@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Android.Content.Res;
 using Android.Graphics;
+using Path = System.IO.Path;
 using Android.Util;
 
 namespace Android.StandIn
@@ -24,6 +25,7 @@ namespace Android.StandIn
             ["Animation"] = "anim", ["Attribute"] = "attr", ["Boolean"] = "bool", ["Dimension"] = "dimen",
             ["Integer"] = "integer", ["Style"] = "style", ["Animator"] = "animator",
         };
+        static Type resourceClass;
         static Dictionary<string, Dictionary<string, int>> ids;           // kind -> name -> id
         static Dictionary<int, List<(string kind, string name)>> names;  // id -> kinds and names
         static readonly Dictionary<string, int> syntheticIds = new Dictionary<string, int>();
@@ -109,6 +111,7 @@ namespace Android.StandIn
                     list.Add((kind, f.Name));
                 }
             }
+            resourceClass = r;
             names = byId;
             ids = byKind;
             return true;
@@ -140,6 +143,26 @@ namespace Android.StandIn
                 }
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The name of the attribute at an index of a styleable array: from Resource.Attribute by its id, else from the
+        /// Resource.Styleable constant ARRAY_NAME = index (android_NAME for platform attributes); null if none.
+        /// </summary>
+        internal static string AttributeName(int[] styleable, int index)
+        {
+            if (styleable == null || index < 0 || index >= styleable.Length) return null;
+            var name = NameOf(styleable[index], "attr");
+            if (name != null) return name;
+            Type styleables;
+            lock (gate) { if (!EnsureIds()) return null; styleables = resourceClass.GetNestedType("Styleable"); }
+            var fields = styleables?.GetFields(BindingFlags.Public | BindingFlags.Static);
+            var array = fields?.FirstOrDefault(f => f.FieldType == typeof(int[]) && ReferenceEquals(f.GetValue(null), styleable));
+            if (array == null) return null;
+            var constant = fields.FirstOrDefault(f => f.FieldType == typeof(int) && f.Name.StartsWith(array.Name + "_", StringComparison.Ordinal) && (int)f.GetValue(null) == index);
+            if (constant == null) return null;
+            name = constant.Name.Substring(array.Name.Length + 1);
+            return name.StartsWith("android_", StringComparison.Ordinal) ? name.Substring(8) : name;
         }
 
         /// <summary>The view id a layout names: @+id/x and @id/x through Resource.Id, @android:id/x through Android.Resource.Id; ids the R class lacks get a made-up id.</summary>
@@ -282,12 +305,12 @@ namespace Android.StandIn
         /// <summary>The layout file for a layout id, parsed (null, with a warning, if the id or the file is unknown).</summary>
         internal static XDocument Layout(int layoutId, out string name)
         {
-            name = NameOf(layoutId, "layout");
-            if (name == null) { StandInRuntime.Warn("no layout with id 0x" + layoutId.ToString("x8") + " in the app's Resource.Layout; an empty FrameLayout is used"); return null; }
+            var layout = name = NameOf(layoutId, "layout");
+            if (layout == null) { StandInRuntime.Warn("no layout with id 0x" + layoutId.ToString("x8") + " in the app's Resource.Layout; an empty FrameLayout is used"); return null; }
             var dir = Path.Combine(ResourcesDir ?? "", "layout");
             string file = Path.Combine(dir, name + ".xml");
             if (!File.Exists(file) && Directory.Exists(dir))
-                file = Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) ?? file;
+                file = Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), layout, StringComparison.OrdinalIgnoreCase)) ?? file;
             lock (gate) if (layouts.TryGetValue(file, out var cached)) return cached;
             if (!File.Exists(file)) { StandInRuntime.Warn("no layout file " + file + "; an empty FrameLayout is used"); return null; }
             var doc = XDocument.Load(file, LoadOptions.SetLineInfo);

@@ -130,7 +130,7 @@ namespace Android.StandIn
             return view;
         }
 
-        /// <summary>The view class of a tag: a platform widget by its short name, or a full class name (Java or .NET spelling) among the loaded assemblies.</summary>
+        /// <summary>The view class of a tag: a platform widget by its short name, or a full class name (Java or .NET spelling, ignoring case) among the loaded assemblies.</summary>
         static Type ViewType(string tag)
         {
             if (tag.IndexOf('.') < 0)
@@ -153,7 +153,17 @@ namespace Android.StandIn
                     if (typeof(View).IsAssignableFrom(t) && !t.IsAbstract && t.FullName != null)
                         viewTypes[t.FullName.Replace('+', '.').ToLowerInvariant()] = t;
                 indexedAssemblies = assemblies.Count;
-                return viewTypes.TryGetValue(key, out found) ? found : null;
+                if (viewTypes.TryGetValue(key, out found)) return found;
+                // A Java package a binding renamed (com.facebook... is Xamarin.Facebook...): the one type ending in the same tail.
+                var parts = key.Split('.');
+                for (int skip = 1; skip <= parts.Length - 2; skip++)
+                {
+                    var tail = "." + string.Join(".", parts, skip, parts.Length - skip);
+                    var matches = viewTypes.Where(kv => kv.Key.EndsWith(tail, StringComparison.Ordinal)).Select(kv => kv.Value).Distinct().ToList();
+                    if (matches.Count == 1) return viewTypes[key] = matches[0];
+                    if (matches.Count > 1) break;
+                }
+                return null;
             }
         }
 

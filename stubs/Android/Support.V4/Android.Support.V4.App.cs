@@ -16,9 +16,12 @@ namespace Android.Support.V4.App
     using View = Android.Views.View;
     using ViewGroup = Android.Views.ViewGroup;
 
+    /// <summary>The steps of a fragment's lifecycle, in order; the manager moves each fragment step by step to its host's step.</summary>
+    internal enum FragmentState { Initializing = 0, Created = 1, ActivityCreated = 2, Started = 3, Resumed = 4 }
+
     /// <summary>
-    /// A support fragment. Its manager records it (host activity, container id, tag) when a
-    /// transaction adds it; the lifecycle methods are here for the runtime to call.
+    /// A support fragment. A transaction adds it to a manager, which runs its lifecycle as far as the
+    /// host (activity or parent fragment) has come and puts its view into the container view.
     /// </summary>
     public class Fragment : Java.Lang.Object
     {
@@ -37,20 +40,38 @@ namespace Android.Support.V4.App
         public int Id { get; internal set; }
         public bool IsAdded { get; internal set; }
         public bool IsHidden { get; internal set; }
+        /// <summary>Added, not hidden, and its view is there and visible.</summary>
+        public bool IsVisible => IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible;
         internal bool IsRemoving { get; set; }
         public virtual bool UserVisibleHint { get; set; } = true;
 
-        /// <summary>The manager that holds this fragment; null until a transaction adds it.</summary>
+        /// <summary>The manager that holds this fragment; null until a transaction adds it and after it is torn down.</summary>
         public FragmentManager FragmentManager { get; internal set; }
 
         /// <summary>The manager for fragments nested in this one.</summary>
         public FragmentManager ChildFragmentManager => childFragmentManager ?? (childFragmentManager = new FragmentManager(null, this));
 
-        internal Fragment ParentFragment => FragmentManager?.ParentFragment;
+        /// <summary>The fragment whose child manager holds this one; null for fragments of an activity.</summary>
+        public Fragment ParentFragment => FragmentManager?.ParentFragment;
+
+        // The manager's bookkeeping: the lifecycle step reached, how many back stack entries name the
+        // fragment, and the view a pager adapter gives as container.
+        internal FragmentState State { get; set; }
+        internal int BackStackNesting { get; set; }
+        internal ViewGroup ContainerHint { get; set; }
+        internal FragmentManager ChildManagerIfAny => childFragmentManager;
+
+        /// <summary>Runs just before OnCreateView (a dialog fragment makes its dialog here).</summary>
+        internal virtual void BeforeCreateView() { }
 
         public string GetString(int resId) => Resources.GetString(resId);
 
-        public virtual void OnAttach(Context context) { }
+        /// <summary>Called first when the manager attaches the fragment; the default calls OnAttach(Activity).</summary>
+        public virtual void OnAttach(Context context)
+        {
+            if (context is Android.App.Activity activity) OnAttach(activity);
+        }
+        public virtual void OnAttach(Android.App.Activity activity) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
@@ -72,17 +93,55 @@ namespace Android.Support.V4.App
             if (host == null) throw new IllegalStateException("Fragment " + this + " not attached to Activity");
             host.StartActivity(intent);
         }
+
+        public override string ToString() => GetType().Name + "{" + (Id != 0 ? "id=0x" + Id.ToString("x") : "") + (Tag != null ? " " + Tag : "") + "}";
     }
 
-    /// <summary>A fragment shown as a dialog: Show adds it to a manager, Dismiss dismisses the dialog and removes it.</summary>
+    /// <summary>
+    /// Shows a dialog over its activity, as the phone's window manager does: the dialog window's root view
+    /// goes on top of the activity's view tree (the whole screen's tree when the activity runs in a tab host),
+    /// and leaves it when the dialog is hidden or dismissed.
+    /// </summary>
+    internal static class DialogOverlay
+    {
+        internal static void Show(Dialog dialog, Context context)
+        {
+            var decor = dialog?.Window?.DecorView;
+            if (decor == null || decor.Parent != null) return;
+            var activity = ActivityOf(context) ?? ActivityOf(dialog.Context) ?? Android.StandIn.StandInRuntime.CurrentActivity;
+            var root = activity?.Window.DecorView;
+            ((root?.RootView ?? root) as ViewGroup)?.AddView(decor);
+        }
+
+        internal static void Hide(Dialog dialog)
+        {
+            var decor = dialog?.Window?.DecorView;
+            (decor?.Parent as ViewGroup)?.RemoveView(decor);
+        }
+
+        static Android.App.Activity ActivityOf(Context context)
+        {
+            while (context != null && !(context is Android.App.Activity)) context = (context as ContextWrapper)?.BaseContext;
+            return context as Android.App.Activity;
+        }
+    }
+
+    /// <summary>
+    /// A fragment shown as a dialog. Show adds it without a container; its lifecycle then makes the dialog
+    /// (OnCreateDialog), puts the fragment's view (OnCreateView) into it and, on OnStart, shows it over the
+    /// activity (DialogOverlay); Dismiss, or the dialog being dismissed, takes it away and removes the fragment.
+    /// </summary>
     public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener
     {
         public DialogFragment() { }
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        /// <summary>The dialog made by OnCreateDialog once the fragment is created; null before.</summary>
+        /// <summary>The dialog made by OnCreateDialog once the fragment's view is made; null before and after.</summary>
         public Dialog Dialog { get; internal set; }
+        /// <summary>True when the fragment was added without a container (Show), as Android decides in OnCreate.</summary>
+        internal bool ShowsDialog { get; set; } = true;
         bool dismissed = true;
+        bool viewDestroyed;
         FragmentManager shownBy;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
@@ -99,6 +158,7 @@ namespace Android.Support.V4.App
             dismissed = false;
             shownBy = transaction.Manager;
             transaction.Add(this, tag);
+            viewDestroyed = false;
             return transaction.Commit();
         }
 
@@ -115,15 +175,72 @@ namespace Android.Support.V4.App
             if (allowStateLoss) transaction.CommitAllowingStateLoss(); else transaction.Commit();
         }
 
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            ShowsDialog = Id == 0;
+        }
+
+        internal override void BeforeCreateView()
+        {
+            if (!ShowsDialog) return;
+            viewDestroyed = false;
+            Dialog = OnCreateDialog(null);
+        }
+
+        public override void OnActivityCreated(Bundle savedInstanceState)
+        {
+            base.OnActivityCreated(savedInstanceState);
+            if (!ShowsDialog || Dialog == null) return;
+            if (View != null)
+            {
+                if (View.Parent != null) throw new IllegalStateException("DialogFragment can not be attached to a container view");
+                Dialog.SetContentView(View);
+            }
+            Dialog.CancelEvent += (sender, e) => OnCancel((IDialogInterface)sender);
+            Dialog.DismissEvent += (sender, e) => { DialogOverlay.Hide((Dialog)sender); OnDismiss((IDialogInterface)sender); };
+        }
+
+        public override void OnStart()
+        {
+            base.OnStart();
+            if (Dialog == null) return;
+            viewDestroyed = false;
+            Dialog.Show();
+            DialogOverlay.Show(Dialog, Activity);
+        }
+
+        public override void OnStop()
+        {
+            base.OnStop();
+            Dialog?.Hide();
+            DialogOverlay.Hide(Dialog);
+        }
+
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            if (Dialog == null) return;
+            viewDestroyed = true;
+            Dialog.Dismiss();
+            DialogOverlay.Hide(Dialog);
+            Dialog = null;
+        }
+
         public virtual void OnCancel(IDialogInterface dialog) { }
 
+        /// <summary>The dialog was dismissed (a button, back, Dismiss): the fragment is removed too.</summary>
         public virtual void OnDismiss(IDialogInterface dialog)
         {
-            if (!dismissed) DismissInternal(true);
+            if (!viewDestroyed) DismissInternal(true);
         }
     }
 
-    /// <summary>An activity that hosts support fragments; back pops its fragment back stack first.</summary>
+    /// <summary>
+    /// An activity that hosts support fragments: its lifecycle steps take its fragments along (created in
+    /// OnCreate, views and start in OnStart, resume in OnPostResume, then pause, stop, destroy), and back
+    /// pops its fragment back stack first.
+    /// </summary>
     public class FragmentActivity : Activity
     {
         FragmentManager supportFragmentManager;
@@ -131,7 +248,48 @@ namespace Android.Support.V4.App
         public FragmentActivity() { }
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public virtual FragmentManager SupportFragmentManager => supportFragmentManager ?? (supportFragmentManager = new FragmentManager(this, null));
+        public virtual FragmentManager SupportFragmentManager => Fragments;
+
+        FragmentManager Fragments => supportFragmentManager ?? (supportFragmentManager = new FragmentManager(this, null));
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Fragments.DispatchState(FragmentState.Created);
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            Fragments.ExecutePendingTransactions();
+            Fragments.DispatchState(FragmentState.ActivityCreated);
+            Fragments.DispatchState(FragmentState.Started);
+        }
+
+        protected override void OnPostResume()
+        {
+            base.OnPostResume();
+            Fragments.ExecutePendingTransactions();
+            Fragments.DispatchState(FragmentState.Resumed);
+        }
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+            Fragments.DispatchState(FragmentState.Started);
+        }
+
+        protected override void OnStop()
+        {
+            base.OnStop();
+            Fragments.DispatchState(FragmentState.ActivityCreated);
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            Fragments.DispatchState(FragmentState.Initializing);
+        }
 
         public override void OnBackPressed()
         {
@@ -141,22 +299,30 @@ namespace Android.Support.V4.App
     }
 
     /// <summary>
-    /// Keeps the fragments of an activity (or of a parent fragment) by container id and tag.
-    /// Transactions run on the main queue after Commit, or at once in ExecutePendingTransactions;
-    /// transactions added to the back stack are undone by PopBackStack.
+    /// Keeps the fragments of an activity (or of a parent fragment) by container id and tag and runs their
+    /// lifecycle. Transactions run on the main queue after Commit, or at once in ExecutePendingTransactions;
+    /// each fragment is then moved step by step to its host's step: OnAttach, OnCreate, OnCreateView (the
+    /// view goes into the container view with the fragment's id), OnViewCreated, OnActivityCreated, OnStart,
+    /// OnResume on the way up; OnPause, OnStop, OnDestroyView (the view leaves its container), OnDestroy,
+    /// OnDetach on the way down. Transactions added to the back stack are undone by PopBackStackImmediate;
+    /// fragments they removed keep their instance (down to OnDestroyView) until then.
     /// </summary>
     public class FragmentManager : Java.Lang.Object
     {
         readonly FragmentActivity activity;
         readonly List<Fragment> added = new List<Fragment>();
+        readonly List<Fragment> active = new List<Fragment>();
         readonly List<FragmentTransaction> pending = new List<FragmentTransaction>();
         readonly List<FragmentTransaction> backStack = new List<FragmentTransaction>();
+        FragmentState hostState;
+        bool executing;
         int nextIndex;
 
         internal FragmentManager(FragmentActivity activity, Fragment parent)
         {
             this.activity = activity;
             ParentFragment = parent;
+            hostState = parent?.State ?? FragmentState.Initializing;
         }
 
         /// <summary>The activity the fragments live in: the owner, or the parent fragment's activity.</summary>
@@ -180,22 +346,28 @@ namespace Android.Support.V4.App
             lock (added) return added.LastOrDefault(f => f.Tag == tag);
         }
 
-        /// <summary>Runs every committed transaction now; true if there was any.</summary>
+        /// <summary>Runs every committed transaction now; true if there was any. A call from inside a running transaction leaves the new ones to the running loop.</summary>
         public bool ExecutePendingTransactions()
         {
-            bool any = false;
-            while (true)
+            if (executing) return false;
+            executing = true;
+            try
             {
-                FragmentTransaction next;
-                lock (pending)
+                bool any = false;
+                while (true)
                 {
-                    if (pending.Count == 0) return any;
-                    next = pending[0];
-                    pending.RemoveAt(0);
+                    FragmentTransaction next;
+                    lock (pending)
+                    {
+                        if (pending.Count == 0) return any;
+                        next = pending[0];
+                        pending.RemoveAt(0);
+                    }
+                    Run(next);
+                    any = true;
                 }
-                Run(next);
-                any = true;
             }
+            finally { executing = false; }
         }
 
         public bool PopBackStackImmediate()
@@ -219,37 +391,65 @@ namespace Android.Support.V4.App
             return transaction.AddedToBackStack ? System.Threading.Interlocked.Increment(ref nextIndex) - 1 : -1;
         }
 
+        /// <summary>The host reached a lifecycle step: every fragment of this manager follows it.</summary>
+        internal void DispatchState(FragmentState state)
+        {
+            hostState = state;
+            Fragment[] all;
+            lock (active) all = active.ToArray();
+            foreach (var f in all) MoveToState(f);
+        }
+
         void Run(FragmentTransaction transaction)
         {
+            var touched = new List<Fragment>();
             foreach (var op in transaction.Ops)
             {
                 switch (op.Kind)
                 {
                     case FragmentTransaction.OpKind.Add:
-                        Attach(op.Fragment, op.ContainerViewId, op.Tag);
+                        Attach(op.Fragment, op.ContainerViewId, op.Tag, op.Container);
+                        touched.Add(op.Fragment);
                         break;
                     case FragmentTransaction.OpKind.Replace:
                         lock (added) op.Removed.AddRange(added.Where(f => f.Id == op.ContainerViewId && f != op.Fragment));
                         foreach (var old in op.Removed) Detach(old);
-                        Attach(op.Fragment, op.ContainerViewId, op.Tag);
+                        Attach(op.Fragment, op.ContainerViewId, op.Tag, op.Container);
+                        touched.AddRange(op.Removed);
+                        touched.Add(op.Fragment);
                         break;
                     case FragmentTransaction.OpKind.Remove:
                         Detach(op.Fragment);
+                        touched.Add(op.Fragment);
                         break;
                     case FragmentTransaction.OpKind.Hide:
-                        op.Fragment.IsHidden = true;
+                        SetHidden(op.Fragment, true);
                         break;
                     case FragmentTransaction.OpKind.Show:
-                        op.Fragment.IsHidden = false;
+                        SetHidden(op.Fragment, false);
                         break;
                 }
             }
             if (transaction.AddedToBackStack)
+            {
                 lock (backStack) backStack.Add(transaction);
+                foreach (var op in transaction.Ops)
+                {
+                    op.Fragment.BackStackNesting++;
+                    foreach (var old in op.Removed) old.BackStackNesting++;
+                }
+            }
+            foreach (var f in touched.Distinct().ToList()) MoveToState(f);
         }
 
         void Undo(FragmentTransaction transaction)
         {
+            var touched = new List<Fragment>();
+            foreach (var op in transaction.Ops)
+            {
+                op.Fragment.BackStackNesting--;
+                foreach (var old in op.Removed) old.BackStackNesting--;
+            }
             for (int i = transaction.Ops.Count - 1; i >= 0; i--)
             {
                 var op = transaction.Ops[i];
@@ -257,42 +457,148 @@ namespace Android.Support.V4.App
                 {
                     case FragmentTransaction.OpKind.Add:
                         Detach(op.Fragment);
+                        touched.Add(op.Fragment);
                         break;
                     case FragmentTransaction.OpKind.Replace:
                         Detach(op.Fragment);
-                        foreach (var old in op.Removed) Attach(old, old.Id, old.Tag);
+                        touched.Add(op.Fragment);
+                        foreach (var old in op.Removed) { Attach(old, old.Id, old.Tag, old.ContainerHint); touched.Add(old); }
                         op.Removed.Clear();
                         break;
                     case FragmentTransaction.OpKind.Remove:
-                        Attach(op.Fragment, op.ContainerViewId, op.Tag);
+                        Attach(op.Fragment, op.ContainerViewId, op.Tag, op.Container);
+                        touched.Add(op.Fragment);
                         break;
                     case FragmentTransaction.OpKind.Hide:
-                        op.Fragment.IsHidden = false;
+                        SetHidden(op.Fragment, false);
                         break;
                     case FragmentTransaction.OpKind.Show:
-                        op.Fragment.IsHidden = true;
+                        SetHidden(op.Fragment, true);
                         break;
                 }
             }
+            foreach (var f in touched.Distinct().ToList()) MoveToState(f);
         }
 
-        void Attach(Fragment fragment, int containerViewId, string tag)
+        void Attach(Fragment fragment, int containerViewId, string tag, ViewGroup container)
         {
             if (fragment.FragmentManager != null && fragment.FragmentManager != this && fragment.IsAdded)
                 throw new IllegalStateException("Fragment already added: " + fragment);
             fragment.FragmentManager = this;
             fragment.Id = containerViewId;
             if (tag != null) fragment.Tag = tag;
+            if (container != null) fragment.ContainerHint = container;
             fragment.IsAdded = true;
             fragment.IsRemoving = false;
             lock (added) if (!added.Contains(fragment)) added.Add(fragment);
+            lock (active) if (!active.Contains(fragment)) active.Add(fragment);
         }
 
         void Detach(Fragment fragment)
         {
+            if (fragment.FragmentManager != this) return;
             fragment.IsRemoving = true;
             fragment.IsAdded = false;
             lock (added) added.Remove(fragment);
+        }
+
+        static void SetHidden(Fragment fragment, bool hidden)
+        {
+            fragment.IsHidden = hidden;
+            if (fragment.View != null) fragment.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
+        }
+
+        /// <summary>
+        /// Moves a fragment step by step to where it belongs: its host's step while added, no further than
+        /// created (view destroyed) while only a back stack entry keeps it, torn down otherwise.
+        /// </summary>
+        void MoveToState(Fragment f)
+        {
+            if (f.FragmentManager != this) return;
+            while (true)
+            {
+                var target = f.IsAdded ? hostState
+                    : f.BackStackNesting > 0 ? (FragmentState)System.Math.Min((int)hostState, (int)FragmentState.Created)
+                    : FragmentState.Initializing;
+                if (f.State == target) break;
+                if (f.State < target) StepUp(f); else StepDown(f);
+            }
+            if (f.State == FragmentState.Initializing && !f.IsAdded && f.BackStackNesting <= 0)
+            {
+                lock (active) active.Remove(f);
+                if (f.FragmentManager == this) f.FragmentManager = null;
+            }
+        }
+
+        void StepUp(Fragment f)
+        {
+            switch (f.State)
+            {
+                case FragmentState.Initializing:
+                    f.OnAttach(HostActivity);
+                    f.OnCreate(null);
+                    f.State = FragmentState.Created;
+                    break;
+                case FragmentState.Created:
+                    CreateView(f);
+                    f.OnActivityCreated(null);
+                    f.State = FragmentState.ActivityCreated;
+                    break;
+                case FragmentState.ActivityCreated:
+                    f.OnStart();
+                    f.State = FragmentState.Started;
+                    break;
+                default:
+                    f.OnResume();
+                    f.State = FragmentState.Resumed;
+                    break;
+            }
+            f.ChildManagerIfAny?.DispatchState(f.State);
+        }
+
+        void StepDown(Fragment f)
+        {
+            var next = f.State - 1;
+            f.ChildManagerIfAny?.DispatchState(next);
+            switch (f.State)
+            {
+                case FragmentState.Resumed:
+                    f.OnPause();
+                    break;
+                case FragmentState.Started:
+                    f.OnStop();
+                    break;
+                case FragmentState.ActivityCreated:
+                    f.OnDestroyView();
+                    (f.View?.Parent as ViewGroup)?.RemoveView(f.View);
+                    f.View = null;
+                    break;
+                default:
+                    f.OnDestroy();
+                    f.OnDetach();
+                    break;
+            }
+            f.State = next;
+        }
+
+        /// <summary>OnCreateView with the container view of the fragment's id (in the parent fragment's view or the activity's); the view goes into it.</summary>
+        void CreateView(Fragment f)
+        {
+            f.BeforeCreateView();
+            ViewGroup container = null;
+            if (!(f is DialogFragment dialog && dialog.ShowsDialog) && (f.ContainerHint != null || (f.Id != 0 && f.Id != View.NoId)))
+            {
+                var found = f.ContainerHint ?? (ParentFragment != null ? ParentFragment.View?.FindViewById(f.Id) : HostActivity?.FindViewById(f.Id));
+                container = found as ViewGroup;
+                if (container == null)
+                    Console.Error.WriteLine("stand-in: warning: no container view 0x" + f.Id.ToString("x") + " for fragment " + f + "; its view is made but not shown");
+            }
+            var view = f.OnCreateView(LayoutInflater.From(HostActivity), container, null);
+            f.View = view;
+            if (view == null) return;
+            if (container != null && view != container && view.Parent == null) container.AddView(view);
+            if (f.IsHidden) view.Visibility = ViewStates.Gone;
+            f.OnViewCreated(view, null);
         }
     }
 
@@ -307,6 +613,7 @@ namespace Android.Support.V4.App
             public Fragment Fragment;
             public int ContainerViewId;
             public string Tag;
+            public ViewGroup Container;
             public readonly List<Fragment> Removed = new List<Fragment>();
         }
 
@@ -331,6 +638,13 @@ namespace Android.Support.V4.App
         }
 
         public FragmentTransaction Add(Fragment fragment, string tag) => Do(OpKind.Add, fragment, 0, tag);
+        /// <summary>Adds a page fragment whose view goes into the given view (the pager), wherever that view is.</summary>
+        internal FragmentTransaction AddInto(ViewGroup container, Fragment fragment, string tag)
+        {
+            Do(OpKind.Add, fragment, container.Id, tag);
+            Ops[Ops.Count - 1].Container = container;
+            return this;
+        }
         public FragmentTransaction Add(int containerViewId, Fragment fragment) => Do(OpKind.Add, fragment, containerViewId, null);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Do(OpKind.Add, fragment, containerViewId, tag);
 
@@ -370,7 +684,7 @@ namespace Android.Support.V4.App
         public int CommitAllowingStateLoss() => Commit();
     }
 
-    /// <summary>Pages backed by fragments that stay in the manager (detached, not destroyed) when they leave the window.</summary>
+    /// <summary>Pages backed by fragments that stay in the manager (hidden, not destroyed) when they leave the window.</summary>
     public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
     {
         readonly FragmentManager fragmentManager;
@@ -404,7 +718,7 @@ namespace Android.Support.V4.App
             else
             {
                 fragment = GetItem(position);
-                current.Add(container.Id, fragment, name);
+                current.AddInto(container, fragment, name);
             }
             if (fragment != primary) fragment.UserVisibleHint = false;
             return fragment;
@@ -466,7 +780,7 @@ namespace Android.Support.V4.App
             {
                 if (fragment != primary) fragment.UserVisibleHint = false;
                 fragments[position] = fragment;
-                current.Add(container.Id, fragment);
+                current.AddInto(container, fragment, null);
             }
             return fragment;
         }

@@ -164,6 +164,15 @@ namespace Android.Support.V4.View
 
         public void SetOnPageChangeListener(IOnPageChangeListener listener) { onPageChangeListener = listener; }
 
+        /// <summary>Raised with the listeners' OnPageSelected when another page becomes the current one.</summary>
+        public event EventHandler<PageSelectedEventArgs> PageSelected;
+
+        public class PageSelectedEventArgs : EventArgs
+        {
+            public PageSelectedEventArgs(int position) { Position = position; }
+            public int Position { get; }
+        }
+
         IOnPageChangeListener[] Listeners()
         {
             lock (pageChangeListeners)
@@ -177,6 +186,7 @@ namespace Android.Support.V4.View
         void DispatchOnPageSelected(int position)
         {
             foreach (var l in Listeners()) l.OnPageSelected(position);
+            PageSelected?.Invoke(this, new PageSelectedEventArgs(position));
         }
 
         void DispatchOnPageScrolled(int position, float offset, int offsetPixels)

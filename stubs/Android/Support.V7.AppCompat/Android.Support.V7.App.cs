@@ -67,11 +67,19 @@ namespace Android.Support.V7.App
 
     /// <summary>
     /// The AppCompat alert dialog: a title, a message or custom view and up to three buttons.
-    /// PressButton is the user tapping one: its handler runs and the dialog closes.
+    /// When first shown its window gets views for them, as AppCompat's layout does: a TextView
+    /// android:id/title, a TextView android:id/message, the custom view, and a Button per button
+    /// (android:id/button2 negative, android:id/button1 positive). Show puts the window's
+    /// root view on top of the activity's view tree; Hide and Dismiss take it away. Tapping a
+    /// button, or PressButton, runs its handler and dismisses the dialog.
     /// </summary>
     public class AlertDialog : Dialog
     {
+        // android.R.id.title, message, button1 (positive), button2 (negative).
+        const int TitleId = 16908310, MessageId = 16908299, Button1Id = 16908313, Button2Id = 16908314;
+
         readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
+        bool contentSet;
 
         protected AlertDialog(Context context) : base(context) { }
         protected AlertDialog(Context context, int themeResId) : base(context, themeResId) { }
@@ -94,6 +102,55 @@ namespace Android.Support.V7.App
                 foreach (var b in buttons) texts[b.Key] = b.Value.text;
                 return texts;
             }
+        }
+
+        public override void SetContentView(View view)
+        {
+            contentSet = true;
+            base.SetContentView(view);
+        }
+
+        /// <summary>Made once, before the first show: the window's views, unless the app set its own content.</summary>
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (contentSet) return;
+            var panel = new LinearLayout(Context) { Orientation = Orientation.Vertical };
+            if (!string.IsNullOrEmpty(TitleText)) panel.AddView(new TextView(Context) { Id = TitleId, Text = TitleText });
+            if (!string.IsNullOrEmpty(MessageText)) panel.AddView(new TextView(Context) { Id = MessageId, Text = MessageText });
+            if (CustomView != null)
+            {
+                (CustomView.Parent as ViewGroup)?.RemoveView(CustomView);
+                panel.AddView(CustomView);
+            }
+            var bar = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
+            foreach (var (which, id) in new[] { (DialogInterface.ButtonNegative, Button2Id), (DialogInterface.ButtonPositive, Button1Id) })
+            {
+                if (!buttons.TryGetValue(which, out var b)) continue;
+                var button = new Button(Context) { Id = id, Text = b.text ?? "" };
+                button.Click += (sender, e) => PressButton(which);
+                bar.AddView(button);
+            }
+            if (bar.ChildCount > 0) panel.AddView(bar);
+            base.SetContentView(panel);
+        }
+
+        public override void Show()
+        {
+            base.Show();
+            DialogOverlay.Show(this, Context);
+        }
+
+        public override void Hide()
+        {
+            base.Hide();
+            DialogOverlay.Hide(this);
+        }
+
+        public override void Dismiss()
+        {
+            base.Dismiss();
+            DialogOverlay.Hide(this);
         }
 
         /// <summary>The user taps a button (DialogInterface.ButtonPositive etc.): its handler runs, then the dialog is dismissed.</summary>
@@ -127,11 +184,7 @@ namespace Android.Support.V7.App
                 var dialog = new AlertDialog(context, themeResId);
                 dialog.SetTitle(title);
                 dialog.SetMessage(message);
-                if (view != null)
-                {
-                    dialog.SetView(view);
-                    dialog.SetContentView(view);
-                }
+                if (view != null) dialog.SetView(view);
                 foreach (var b in buttons) dialog.SetButton(b.which, b.text, b.handler);
                 return dialog;
             }

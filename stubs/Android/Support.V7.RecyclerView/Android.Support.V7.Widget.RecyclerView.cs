@@ -161,6 +161,7 @@ namespace Android.Support.V7.Widget
             readonly RecyclerView owner;
             public DataObserver(RecyclerView owner) { this.owner = owner; }
             public override void OnChanged() => owner.InvalidateHolders();
+            public override void OnItemRangeChanged(int positionStart, int itemCount) => owner.InvalidateHolders();
             public override void OnItemRangeInserted(int positionStart, int itemCount) => owner.InvalidateHolders();
             public override void OnItemRangeRemoved(int positionStart, int itemCount) => owner.InvalidateHolders();
         }
@@ -207,6 +208,8 @@ namespace Android.Support.V7.Widget
             AdapterDataObserver[] Observers() { lock (observers) return observers.ToArray(); }
 
             public void NotifyDataSetChanged() { foreach (var o in Observers()) o.OnChanged(); }
+            public void NotifyItemChanged(int position) => NotifyItemRangeChanged(position, 1);
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) { foreach (var o in Observers()) o.OnItemRangeChanged(positionStart, itemCount); }
             public void NotifyItemInserted(int position) { foreach (var o in Observers()) o.OnItemRangeInserted(position, 1); }
             public void NotifyItemRemoved(int position) { foreach (var o in Observers()) o.OnItemRangeRemoved(position, 1); }
         }
@@ -216,6 +219,7 @@ namespace Android.Support.V7.Widget
         {
             protected AdapterDataObserver() { }
             public virtual void OnChanged() { }
+            public virtual void OnItemRangeChanged(int positionStart, int itemCount) { }
             public virtual void OnItemRangeInserted(int positionStart, int itemCount) { }
             public virtual void OnItemRangeRemoved(int positionStart, int itemCount) { }
         }
