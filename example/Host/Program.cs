@@ -29,6 +29,7 @@ namespace Mitemex.Host
                 catch (Exception ex)
                 {
                     Console.WriteLine("error: " + ex.Message);
+                    Console.Error.WriteLine(ex);
                 }
                 StandInRuntime.RunUntilIdle(Quiet);
             }
@@ -48,7 +49,7 @@ namespace Mitemex.Host
             Android.App.Application.Context = app;
             app.OnCreate();
             StandInRuntime.StartActivity(new Intent(app, StandInRuntime.LauncherActivityType()));
-            StandInRuntime.RunUntilIdle(Quiet);
+            StandInRuntime.RunUntilIdle(TimeSpan.FromSeconds(2));
         }
 
         /// <summary>

@@ -1,12 +1,10 @@
 using System;
 using System.IO;
 using System.Threading;
-using Android.Content;
-using Android.OS;
+using Android.StandIn;
 using Microsoft.AspNetCore.Builder;
 using Mitemex.StubServer;
 using Pelmeto.Mitemex.BL.Controllers;
-using Pelmeto.Mitemex.BL.Enum;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,8 +12,8 @@ using Xunit;
 namespace Mitemex.Tests
 {
     /// <summary>
-    /// One app per test run, as on a phone: a fresh app-data folder, the application context,
-    /// and the stand-in server on the app's server address.
+    /// One app per test run, started as the host starts it on a fresh app-data folder, with the
+    /// stand-in server on the app's server address.
     /// </summary>
     public sealed class AppFixture : IDisposable
     {
@@ -25,29 +23,10 @@ namespace Mitemex.Tests
         public AppFixture()
         {
             AppData = Path.Combine(Path.GetTempPath(), "mitemex-tests-" + Guid.NewGuid().ToString("N"));
-            Context.AppDataFolder = AppData;
-            Android.App.Application.Context = new Android.App.Application();
-            Looper.PrepareMainLooper();
             Server = StubServerApp.Build(Pelmeto.Mitemex.Utils.Constants.GeneralConstants.ServerUrl.TrimEnd('/'));
             Server.StartAsync().Wait();
-        }
-
-        static bool _started;
-        public static bool AllSyncedRaised { get; private set; }
-
-        /// <summary>
-        /// The start-up as MainApplication.OnCreate calls it, once per run, waiting for the sync.
-        /// </summary>
-        public static void EnsureStarted()
-        {
-            if (_started)
-                return;
-            _started = true;
-            var app = AppController.Instance;
-            app.AllSyncedEvent += () => AllSyncedRaised = true;
-            app.SetProjectConfiguration(ProjectConfigurationEnum.RELEASE);
-            app.InitializeApp();
-            RunMainQueueUntil(() => AllSyncedRaised);
+            Mitemex.Host.Program.Start(AppData);
+            RunMainQueueUntil(() => AppController.Instance.IsSynced);
         }
 
         /// <summary>
@@ -57,15 +36,13 @@ namespace Mitemex.Tests
         {
             var end = DateTime.Now.AddSeconds(seconds);
             while (!condition() && DateTime.Now < end)
-            {
-                Looper.MainLooper.RunPending();
-                Thread.Sleep(20);
-            }
+                StandInRuntime.RunFor(TimeSpan.FromMilliseconds(50));
             return condition();
         }
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
             Server.StopAsync().Wait();
         }
     }

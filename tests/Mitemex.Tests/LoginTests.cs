@@ -36,7 +36,6 @@ namespace Mitemex.Tests
         [Fact]
         public void IdentityServerSignInStoresTheTokensAndGivesTheUsersInfo()
         {
-            AppFixture.EnsureStarted();
             string resultUrl = SignIn("demo@mitemex.example", "Demo1234!");
             Assert.Contains("cinema.example/loggedin", resultUrl);
 
@@ -52,7 +51,6 @@ namespace Mitemex.Tests
         [Fact]
         public void WrongPasswordGetsNoCodeAndAnUnknownCodeNoToken()
         {
-            AppFixture.EnsureStarted();
             Assert.Null(SignIn("demo@mitemex.example", "wrong"));
             Assert.Null(IdentityServer.RetrieveAccessTokenAsync(IdentityServer.RedirectUrl + "?code=unknown").Result);
         }
@@ -60,7 +58,6 @@ namespace Mitemex.Tests
         [Fact]
         public void FirstRunCardsGoFromCountryToTheaterToTheSkippableLoginCard()
         {
-            AppFixture.EnsureStarted();
             var controller = new LoginController();
             controller.StartLogin();
             var country = (DefaultLoginStepVO)controller.CurrentStep;

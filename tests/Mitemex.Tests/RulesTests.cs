@@ -33,7 +33,6 @@ namespace Mitemex.Tests
         [Fact]
         public void CampaignTagsStartTheQueryOrExtendIt()
         {
-            AppFixture.EnsureStarted();
             Assert.StartsWith("http://a/b?application=CELL&", AppController.Instance.AddUtmTags("http://a/b"));
             Assert.StartsWith("http://a/b?c=1&application=CELL&", AppController.Instance.AddUtmTags("http://a/b?c=1"));
         }
@@ -41,7 +40,6 @@ namespace Mitemex.Tests
         [Fact]
         public void BelgiumAndLuxembourgAddTheirLanguageToTheCountrysBaseUrl()
         {
-            AppFixture.EnsureStarted();
             var app = AppController.Instance;
             try
             {

@@ -28,9 +28,7 @@ namespace Mitemex.Tests
         [Fact]
         public void StartUpSyncStoresTheServersTheatersMoviesPeopleAndTerms()
         {
-            AppFixture.EnsureStarted();
 
-            Assert.True(AppFixture.AllSyncedRaised);
             Assert.True(AppController.Instance.IsSynced);
             var serverTheaters = ServerList("theaters", "theatres").Select(t => (string)t["tid"]).OrderBy(x => x);
             Assert.Equal(serverTheaters, AppController.Instance.Theaters.Select(t => t.TheaterId).OrderBy(x => x));
@@ -46,7 +44,6 @@ namespace Mitemex.Tests
         [Fact]
         public void SecondStartOnTheSameDataFolderSyncsAgain()
         {
-            AppFixture.EnsureStarted();
             bool raised = false;
             AppController.Instance.AllSyncedEvent += () => raised = true;
 
@@ -60,7 +57,6 @@ namespace Mitemex.Tests
         [Fact]
         public void ServerMovieListIsParsedSavedAndReadBackWithItsShowtimes()
         {
-            AppFixture.EnsureStarted();
             string theaterId = AppController.Instance.Theaters.First().TheaterId;
             string json = MitemexServiceAccess.Instance.GetAllMovies(theaterId).Result;
 

@@ -478,6 +478,7 @@ namespace Android.App
             if (IsShowing) return;
             IsShowing = true;
             lock (Shown) Shown.Add(this);
+            Window.DecorView.AttachAsWindowRoot();
             OnStart();
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
@@ -487,6 +488,7 @@ namespace Android.App
             if (!IsShowing) return;
             IsShowing = false;
             lock (Shown) Shown.Remove(this);
+            Window.DecorView.DetachAsWindowRoot();
             OnStop();
             DismissEvent?.Invoke(this, EventArgs.Empty);
             dismissListener?.OnDismiss(this);

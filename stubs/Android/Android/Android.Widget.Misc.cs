@@ -259,7 +259,8 @@ namespace Android.Widget
             bool changed = position != selectedPosition;
             selectedPosition = position;
             for (int i = 0; i < ChildCount; i++) GetChildAt(i).Selected = i + FirstVisiblePosition == position;
-            if (changed) FireSelected();
+            // Android tells a selection change in layout, so a spinner that is not shown tells nothing.
+            if (changed && IsShown) FireSelected();
         }
         void FireSelected()
         {

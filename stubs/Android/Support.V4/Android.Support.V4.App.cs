@@ -535,7 +535,7 @@ namespace Android.Support.V4.App
             switch (f.State)
             {
                 case FragmentState.Initializing:
-                    f.OnAttach(HostActivity);
+                    f.OnAttach((Android.Content.Context)HostActivity);
                     f.OnCreate(null);
                     f.State = FragmentState.Created;
                     break;

@@ -81,6 +81,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 				_movieRepository = new MovieRepository();
 				collectAllItems();
+				ReloadMovies();
 			}
 		}
 
@@ -158,7 +159,10 @@ namespace Pelmeto.Mitemex.BL.Controllers
 		{
 			SelectedFilterType = enumVal;
 
-			collectCollectionMatchingEnum(enumVal);
+			if (IsDiscoverType())
+				collectCollectionMatchingEnum(enumVal);
+			else
+				collectMoviesMatchingEnum(enumVal);
 		}
 
 		public ICollection<BaseCollectionVO> BaseCollectionList { get; private set; }

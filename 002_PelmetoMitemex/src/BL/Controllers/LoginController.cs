@@ -273,7 +273,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
             {
                 _userController.SaveFavoriteTheater(option.Id);
             }
-            recheckCanContinue();
+            dispatchUpdateCurrentStepEvent();
         }
 
         /// <summary>

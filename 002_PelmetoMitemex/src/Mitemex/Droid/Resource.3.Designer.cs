@@ -1624,6 +1624,9 @@ namespace Mitemex.Droid
 			// aapt resource value: 0x7f0e00b5
 			public const int vuforia_license_key = 2131624117;
 			
+			// aapt resource value: 0x7f0e00b6
+			public const int icon_close = 2131624118;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
