@@ -5,7 +5,6 @@ using Android.Content;
 using Android.OS;
 using Android.Support.V4.View.Animation;
 using Android.Support.V7.Widget;
-using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using Pelmeto.Mitemex.BL.VO.BaseVO;
 using Pelmeto.Mitemex.BL.VO.MyMitemex;

@@ -7,7 +7,6 @@ using Android.Views;
 using Pelmeto.Mitemex.TextViews;
 using Pelmeto.Utils;
 using Android.Graphics;
-using Android.Support.V7.Widget.Helper;
 
 namespace Pelmeto.Mitemex.Tabbar
 {

@@ -1,4 +1,4 @@
-// Stand-in for Google Play services base (Xamarin.GooglePlayServices.Basement: Android.Gms.Common, Android.Gms.Common.Util): only the members the app calls.
+// Stand-in for Google Play services base (Xamarin.GooglePlayServices.Basement: Android.Gms.Common): only the members the app calls.
 namespace Android.Gms.Common
 {
     using Android.Content;
@@ -18,14 +18,5 @@ namespace Android.Gms.Common
         public static GoogleApiAvailability Instance => instance;
 
         public virtual int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
-    }
-}
-
-namespace Android.Gms.Common.Util
-{
-    /// <summary>Platform version checks of Play services; the app names the namespace and calls none of them.</summary>
-    public sealed class PlatformVersion : Java.Lang.Object
-    {
-        PlatformVersion() { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Android support library's RecyclerView (Xamarin.Android.Support.v7.RecyclerView: android.support.v7.widget, .helper): only the members the app calls.
+// Stand-in for the Android support library's RecyclerView (Xamarin.Android.Support.v7.RecyclerView: android.support.v7.widget): only the members the app calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -349,16 +349,5 @@ namespace Android.Support.V7.Widget
             Orientation == Horizontal
                 ? new RecyclerView.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.MatchParent)
                 : new RecyclerView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
-    }
-}
-
-namespace Android.Support.V7.Widget.Helper
-{
-    using Android.Support.V7.Widget;
-
-    /// <summary>Swipe and drag support for RecyclerView; the app names the namespace and creates none.</summary>
-    public class ItemTouchHelper : RecyclerView.ItemDecoration
-    {
-        ItemTouchHelper() { }
     }
 }

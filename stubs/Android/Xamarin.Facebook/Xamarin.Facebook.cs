@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Android SDK binding (Xamarin.Facebook, .Login, .Login.Widget, .AppEvents, .Share.Model; Com.Facebook.Login): sign-in answers with a made-up token that the stub server accepts.
+// Stand-in for the Facebook Android SDK binding (Xamarin.Facebook, .Login, .Login.Widget, .AppEvents): sign-in answers with a made-up token that the stub server accepts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -242,29 +242,5 @@ namespace Xamarin.Facebook.AppEvents
         public static void ActivateApp(Application application) { IsAppActive = true; }
 
         public static void DeactivateApp(Context context) { IsAppActive = false; }
-    }
-}
-
-namespace Xamarin.Facebook.Share.Model
-{
-    /// <summary>Content of a link share; the app names the namespace and shares nothing.</summary>
-    public sealed class ShareLinkContent : Java.Lang.Object
-    {
-        ShareLinkContent() { }
-    }
-}
-
-namespace Com.Facebook.Login
-{
-    /// <summary>The audience of what the app posts; the app names the namespace and uses none.</summary>
-    public sealed class DefaultAudience : Java.Lang.Object
-    {
-        DefaultAudience(string name) { Name = name; }
-
-        public string Name { get; }
-
-        public static readonly DefaultAudience Friends = new DefaultAudience("FRIENDS");
-
-        public override string ToString() => Name;
     }
 }

@@ -26,7 +26,6 @@ using Android.Content.PM;
 using Java.Lang;
 using Pelmeto.Mitemex.TextViews;
 using Plugin.Permissions;
-using Android.Gms.Common.Util;
 
 namespace Pelmeto.Mitemex.Activities.TabbarActivities
 {

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.VO.Movie;
 using Pelmeto.Mitemex.Utils;
-using FFImageLoading.Views;
 using Pelmeto.Mitemex.RecyclerViewHolders;
 using Com.Lilarcor.Cheeseknife;
 

@@ -9,8 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using FFImageLoading;
-using FFImageLoading.Views;
 
 namespace Pelmeto.Mitemex.Views.ImageViews
 {

@@ -11,7 +11,6 @@ using Pelmeto.Mitemex.Activities.Activities.Base;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.BL.VO.Login;
-using FFImageLoading.Views;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Content.Res;

@@ -12,7 +12,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.Utils.Constants;
 using Pelmeto.Mitemex.Views.TextViews;
 using Pelmeto.Utils;
-using FFImageLoading.Views;
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login;
 using Xamarin.Facebook.Login.Widget;

@@ -17,7 +17,6 @@ using Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator;
 using static Android.Support.V7.Widget.RecyclerView;
 
 using System.Linq;
-using FFImageLoading.Views;
 
 using Com.Bumptech.Glide;
 

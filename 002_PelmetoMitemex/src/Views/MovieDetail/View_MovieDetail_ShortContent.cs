@@ -8,7 +8,6 @@ using Android.Widget;
 
 
 using SQLite;
-using FFImageLoading.Views;
 using Pelmeto.Mitemex.PicassoExtension;
 
 using Mitemex.Droid;

@@ -11,7 +11,6 @@ using Pelmeto.Mitemex.BL.Enum;
 using Pelmeto.Mitemex.TextViews;
 using Pelmeto.Mitemex.Views;
 using Pelmeto.Mitemex.Views.TextViews;
-using Com.Facebook.Login;
 
 namespace Pelmeto.Mitemex.Views.MyMitemex
 {

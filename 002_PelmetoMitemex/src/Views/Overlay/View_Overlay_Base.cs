@@ -12,11 +12,9 @@ using Pelmeto.Mitemex.Views.Tickets;
 using Pelmeto.Utils;
 using System;
 using Xamarin.Facebook;
-using Xamarin.Facebook.Share.Model;
 using Android.Graphics;
 using Android.Support.V7.App;
 using Android.Support.V4.App;
-using FFImageLoading.Extensions;
 using Pelmeto.Mitemex.Views.ImageViews;
 using Pelmeto.Extensions;
 

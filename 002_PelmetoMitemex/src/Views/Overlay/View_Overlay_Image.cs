@@ -11,9 +11,6 @@ using Pelmeto.Mitemex.Views.TextViews;
 using Pelmeto.Utils;
 using System;
 using Android.Views.Animations;
-using FFImageLoading.Work;
-using FFImageLoading;
-using FFImageLoading.Views;
 using Java.Net;
 using System.Net.Http;
 

@@ -12,7 +12,6 @@ using Pelmeto.Mitemex.BL.VO.Login;
 using Xamarin.Facebook.Login.Widget;
 using Pelmeto.Mitemex.Views.TextViews;
 using Android.Support.V4.Content;
-using Android.Support.V4.Hardware.Display;
 using System.IO;
 using Pelmeto.Mitemex.Utils;
 using Felipecsl.GifImageViewLibrary;

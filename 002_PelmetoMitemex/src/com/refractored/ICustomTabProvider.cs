@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Math = System.Math;
-using Refractored.Controls;
 using Java.Lang.Ref;
 using Android.Graphics;
 using Android.OS;

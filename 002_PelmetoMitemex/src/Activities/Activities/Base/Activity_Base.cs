@@ -13,8 +13,6 @@ using Android.Runtime;
 using Android;
 using System.Collections.Generic;
 using Android.Content.Res;
-using FFImageLoading;
-using FFImageLoading.Drawables;
 using Android.Views;
 using Android.Graphics;
 using Xamarin.Facebook;

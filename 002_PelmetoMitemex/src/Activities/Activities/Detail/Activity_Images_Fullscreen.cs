@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Support.V4.View.Animation;
 using Android.Views;
 using Android.Widget;
-using Refractored.Controls;
 using Com.Lilarcor.Cheeseknife;
 using Android.Support.V4.View;
 using Pelmeto.Mitemex.Adapters;
