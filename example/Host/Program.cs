@@ -18,20 +18,28 @@ namespace Mitemex.Host
         public static int Main(string[] args)
         {
             string data = args.SkipWhile(a => a != "--data").Skip(1).FirstOrDefault() ?? Path.Combine(System.Environment.CurrentDirectory, "appdata");
+            // What the app writes to the console goes to the phone's log (stderr here); standard
+            // output carries the commands' answers, each followed by the prompt "> ".
+            var answers = Console.Out;
+            Console.SetOut(Console.Error);
             Start(data);
             string line;
+            answers.Write("> ");
+            answers.Flush();
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             {
                 try
                 {
-                    Console.Write(Run(line.Trim()));
+                    answers.Write(Run(line.Trim()));
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine("error: " + ex.Message);
+                    answers.WriteLine("error: " + ex.Message);
                     Console.Error.WriteLine(ex);
                 }
                 StandInRuntime.RunUntilIdle(Quiet);
+                answers.Write("> ");
+                answers.Flush();
             }
             return 0;
         }
@@ -65,13 +73,13 @@ namespace Mitemex.Host
                 case "screen":
                     return StandInRuntime.DescribeScreen();
                 case "tap":
-                    Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 1).PerformClick();
+                    StandInRuntime.Tap(parts.Length > 2 ? Find(parts[1] + "@" + parts[2]) : Find(parts[1]));
                     return "";
                 case "type":
-                    ((TextView)Find(parts[1], 1)).Text = parts.Length > 2 ? parts[2] : "";
+                    ((TextView)Find(parts[1])).Text = parts.Length > 2 ? parts[2] : "";
                     return "";
                 case "pick":
-                    return StandInRuntime.Pick(Find(parts[1], 1), int.Parse(parts[2])) ? "" : "no item " + parts[2] + "\n";
+                    return StandInRuntime.Pick(Find(parts[1]), int.Parse(parts[2])) ? "" : "no item " + parts[2] + "\n";
                 case "web":
                     StandInRuntime.FollowLink((WebView)StandInRuntime.ShownViews().First(v => v is WebView), parts[1]);
                     return "";
@@ -86,8 +94,14 @@ namespace Mitemex.Host
             }
         }
 
-        static Android.Views.View Find(string idName, int n)
+        /// <summary>
+        /// The shown view that "ID" (the first with that id name) or "ID@N" (the Nth, from 1) names.
+        /// </summary>
+        static Android.Views.View Find(string reference)
         {
+            int at = reference.LastIndexOf('@');
+            string idName = at < 0 ? reference : reference.Substring(0, at);
+            int n = at < 0 ? 1 : int.Parse(reference.Substring(at + 1));
             return StandInRuntime.FindShownViews(idName).Skip(n - 1).FirstOrDefault() ?? throw new InvalidOperationException("no shown view #" + idName + " " + n);
         }
     }

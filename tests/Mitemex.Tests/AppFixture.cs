@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Threading;
 using Android.StandIn;
-using Microsoft.AspNetCore.Builder;
-using Mitemex.StubServer;
 using Pelmeto.Mitemex.BL.Controllers;
 using Xunit;
 
@@ -17,14 +15,12 @@ namespace Mitemex.Tests
     /// </summary>
     public sealed class AppFixture : IDisposable
     {
-        public WebApplication Server { get; }
         public string AppData { get; }
 
         public AppFixture()
         {
             AppData = Path.Combine(Path.GetTempPath(), "mitemex-tests-" + Guid.NewGuid().ToString("N"));
-            Server = StubServerApp.Build(Pelmeto.Mitemex.Utils.Constants.GeneralConstants.ServerUrl.TrimEnd('/'));
-            Server.StartAsync().Wait();
+            TestServer.EnsureStarted();
             Mitemex.Host.Program.Start(AppData);
             RunMainQueueUntil(() => AppController.Instance.IsSynced);
         }
@@ -43,7 +39,6 @@ namespace Mitemex.Tests
         public void Dispose()
         {
             SynchronizationContext.SetSynchronizationContext(null);
-            Server.StopAsync().Wait();
         }
     }
 

@@ -20,6 +20,11 @@ namespace Pelmeto.Mitemex.DL
 			// databases gain the tables, columns and texts the queries below expect. Each step
 			// checks first and changes nothing when already up to date.
 			checkIfNeedsUpdates();
+			// Every country's site is found at the one server setting.
+			lock (Connection)
+			{
+				Connection.Execute("UPDATE tblAppCountry SET BaseUrl = ?", Mitemex.Utils.Constants.GeneralConstants.ServerUrl);
+			}
 		}
 
 		public override string BaseFolder

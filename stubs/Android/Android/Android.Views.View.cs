@@ -126,7 +126,17 @@ namespace Android.Views
         public void RefreshDrawableState() { DrawableStateChanged(); }
 
         // Events and listeners
-        public event EventHandler Click;
+        /// <summary>Xamarin's form of the one click listener: handlers added here share the slot that SetOnClickListener sets, and the last one set wins.</summary>
+        public event EventHandler Click
+        {
+            add { if (!(clickListener is ClickHandlers)) SetOnClickListener(new ClickHandlers()); ((ClickHandlers)clickListener).Handlers += value; }
+            remove { if (clickListener is ClickHandlers c) c.Handlers -= value; }
+        }
+        sealed class ClickHandlers : Java.Lang.Object, IOnClickListener
+        {
+            public EventHandler Handlers;
+            public void OnClick(View v) => Handlers?.Invoke(v, EventArgs.Empty);
+        }
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
@@ -140,18 +150,18 @@ namespace Android.Views
         public void AddOnLayoutChangeListener(IOnLayoutChangeListener l) { layoutChangeListeners.Add(l); }
         public void RemoveOnLayoutChangeListener(IOnLayoutChangeListener l) { layoutChangeListeners.Remove(l); }
 
-        /// <summary>Runs the click listener and Click handlers; true if there was any.</summary>
+        /// <summary>Runs the click listener; true if there was one.</summary>
         public virtual bool PerformClick()
         {
-            bool handled = false;
-            if (clickListener != null) { clickListener.OnClick(this); handled = true; }
-            var h = Click;
-            if (h != null) { h(this, EventArgs.Empty); handled = true; }
-            return handled;
+            if (clickListener == null) return false;
+            clickListener.OnClick(this);
+            return true;
         }
         public bool CallOnClick() => PerformClick();
 
-        public virtual bool DispatchTouchEvent(MotionEvent e)
+        public virtual bool DispatchTouchEvent(MotionEvent e) => DispatchToSelf(e);
+        /// <summary>View's own part of DispatchTouchEvent (a view group's, after its children).</summary>
+        internal bool DispatchToSelf(MotionEvent e)
         {
             if (!enabled) return OnTouchEvent(e);
             if (touchListener != null && touchListener.OnTouch(this, e)) return true;

@@ -202,6 +202,26 @@ namespace Android.StandIn
             return true;
         }
 
+        /// <summary>
+        /// The user's finger on the view: the down and up touch go from the window down to it, each view group on the
+        /// way may intercept them, and where the view doesn't take them its parents get them in turn, as on a phone (a
+        /// clickable view clicks on the up touch).
+        /// </summary>
+        public static void Tap(View view)
+        {
+            var path = new List<View>();
+            for (var v = view; v != null; v = v.Parent as View) path.Insert(0, v);
+            bool Deliver(MotionEvent e, int i)
+            {
+                var v = path[i];
+                if (i + 1 < path.Count && !(v is ViewGroup g && g.OnInterceptTouchEvent(e)) && Deliver(e, i + 1)) return true;
+                return v.DispatchToSelf(e);
+            }
+            long now = SystemClock.UptimeMillis();
+            Deliver(MotionEvent.Obtain(now, now, MotionEventActions.Down, 0, 0, 0), 0);
+            Deliver(MotionEvent.Obtain(now, now, MotionEventActions.Up, 0, 0, 0), 0);
+        }
+
         /// <summary>The user follows a link in the page: the web view goes to the URL (its client may take it over).</summary>
         public static void FollowLink(WebView view, string url) => WebLoader.Load(view, url, null, true, null);
 
