@@ -428,6 +428,19 @@ INSERT INTO tblLanguage (Id, Language) VALUES (6, 'English');
 INSERT INTO tblSystem (systemKey, systemValue) VALUES ('AppCountry', '1');
 INSERT INTO tblSystem (systemKey, systemValue) VALUES ('AppLanguage', '1');
 
+-- DBSetting rows read by GeneralRepository.GetAllAdjustableSettings: groups have Parent 0 (3 is the
+-- notifications group, left out of the settings screen); settingType = SettingsTypeEnum (BOOL 0,
+-- TEXT 1, LIST 2); settingsKey = the tblSystem key the row shows and writes.
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (1, 'SETTINGS_GROUP_APP', -1, 0, NULL);
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (2, 'SETTINGS_GROUP_POPUPS', -1, 0, NULL);
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (3, 'NOTIFICATION_SETTINGS_TITLE', -1, 0, NULL);
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (4, 'SETTINGS_COUNTRY', 2, 1, 'AppCountry');
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (5, 'SETTINGS_LANGUAGE', 2, 1, 'AppLanguage');
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (6, 'SETTINGS_APP_VERSION', 1, 1, 'AppVersion');
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (7, 'SETTINGS_HIDE_LIKED_POPUP', 0, 2, 'HideLikedPopup');
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (8, 'SETTINGS_HIDE_WATCHED_POPUP', 0, 2, 'HideWatchedPopup');
+INSERT INTO tblSettingsToChange (settingId, copyTag, settingType, Parent, settingsKey) VALUES (9, 'SETTINGS_HIDE_LIKED_THEATER_POPUP', 0, 2, 'HideLikedTheaterPopup');
+
 ------------------------------------------------------------------------------------------
 -- Copy (keys from Utils/Constants/CopyConstants.cs and the keys the code builds).
 -- BaseSystemItem.Value picks: Dutch -> beNl (Belgium) / nlNl; French -> beFr (Belgium),
@@ -519,6 +532,14 @@ INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VA
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SOLDOUT_AT_HOUR', 'Uitverkocht', 'Uitverkocht', 'Complet', 'Complet', 'Complet', 'Sold out', 'Sold out', 'Sold out');
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('APPLIATION_SETTINGS_TITLE', 'Instellingen', 'Instellingen', 'Paramètres', 'Paramètres', 'Paramètres', 'Settings', 'Settings', 'Settings');
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('NOTIFICATION_SETTINGS_TITLE', 'Meldingen', 'Meldingen', 'Notifications', 'Notifications', 'Notifications', 'Notifications', 'Notifications', 'Notifications');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_GROUP_APP', 'Applicatie', 'Applicatie', 'Application', 'Application', 'Application', 'App', 'App', 'App');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_GROUP_POPUPS', 'Pop-ups', 'Pop-ups', 'Pop-ups', 'Pop-ups', 'Pop-ups', 'Pop-ups', 'Pop-ups', 'Pop-ups');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_COUNTRY', 'Land', 'Land', 'Pays', 'Pays', 'Pays', 'Country', 'Country', 'Country');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_LANGUAGE', 'Taal', 'Taal', 'Langue', 'Langue', 'Langue', 'Language', 'Language', 'Language');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_APP_VERSION', 'Versie', 'Versie', 'Version', 'Version', 'Version', 'Version', 'Version', 'Version');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_HIDE_LIKED_POPUP', 'Verberg de pop-up bij vind ik leuk', 'Verberg de pop-up bij vind ik leuk', 'Masquer la pop-up « J''aime »', 'Masquer la pop-up « J''aime »', 'Masquer la pop-up « J''aime »', 'Hide the "like" pop-up', 'Hide the "like" pop-up', 'Hide the "like" pop-up');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_HIDE_WATCHED_POPUP', 'Verberg de pop-up bij gezien', 'Verberg de pop-up bij gezien', 'Masquer la pop-up « Vu »', 'Masquer la pop-up « Vu »', 'Masquer la pop-up « Vu »', 'Hide the "watched" pop-up', 'Hide the "watched" pop-up', 'Hide the "watched" pop-up');
+INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('SETTINGS_HIDE_LIKED_THEATER_POPUP', 'Verberg de pop-up bij favoriete bioscoop', 'Verberg de pop-up bij favoriete bioscoop', 'Masquer la pop-up « Cinéma favori »', 'Masquer la pop-up « Cinéma favori »', 'Masquer la pop-up « Cinéma favori »', 'Hide the "favourite theater" pop-up', 'Hide the "favourite theater" pop-up', 'Hide the "favourite theater" pop-up');
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('TO_WATCH_MOVIES_TITLE', 'Wil ik zien', 'Wil ik zien', 'À voir', 'À voir', 'À voir', 'To watch', 'To watch', 'To watch');
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('WATCHED_MOVIES_TITLE', 'Gezien', 'Gezien', 'Vus', 'Vus', 'Vus', 'Watched', 'Watched', 'Watched');
 INSERT INTO tblCopy (copyKey, beNl, nlNl, beFr, frFr, luFr, luEn, esEs, chDe) VALUES ('GENRES_TITLE', 'Genres', 'Genres', 'Genres', 'Genres', 'Genres', 'Genres', 'Genres', 'Genres');

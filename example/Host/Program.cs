@@ -80,8 +80,32 @@ namespace Mitemex.Host
                     return "";
                 case "pick":
                     return StandInRuntime.Pick(Find(parts[1]), int.Parse(parts[2])) ? "" : "no item " + parts[2] + "\n";
+                case "form":
+                    var values = (parts.Length > 1 ? string.Join(" ", parts.Skip(1)) : "").Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                        .ToDictionary(f => f.Split('=')[0], f => Uri.UnescapeDataString(f.Substring(f.IndexOf('=') + 1)));
+                    return StandInRuntime.SubmitShownForm(ShownWebView(), values) ? "" : "no form with " + string.Join(", ", values.Keys) + "\n";
+                case "action":
+                    ((TextView)Find(parts[1])).OnEditorAction(parts.Length > 2 ? Enum.Parse<Android.Views.InputMethods.ImeAction>(parts[2], true) : Android.Views.InputMethods.ImeAction.Search);
+                    return "";
+                case "refresh":
+                    ((Android.Support.V4.Widget.SwipeRefreshLayout)(parts.Length > 1 ? Find(parts[1]) : StandInRuntime.ShownViews().First(v => v is Android.Support.V4.Widget.SwipeRefreshLayout))).Pull();
+                    return "";
+                case "location":
+                    Plugin.Geolocator.CrossGeolocator.Device.Position = new Plugin.Geolocator.Abstractions.Position(
+                        double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), double.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture));
+                    return "";
                 case "web":
-                    StandInRuntime.FollowLink((WebView)StandInRuntime.ShownViews().First(v => v is WebView), parts[1]);
+                    StandInRuntime.FollowLink(ShownWebView(), parts[1]);
+                    return "";
+                case "scan":
+                    var seen = Android.Gms.Vision.CameraSource.ShowQrCode(command.Substring(4).Trim());
+                    if (seen == null) return "no camera running\n";
+                    while (!seen.IsCompleted) StandInRuntime.RunFor(TimeSpan.FromMilliseconds(50));
+                    return "";
+                case "link":
+                    var link = Android.Net.Uri.Parse(parts[1]);
+                    var taker = LinkTaker(parts[1].Split(':')[0]) ?? throw new InvalidOperationException("no activity of the app takes " + parts[1]);
+                    StandInRuntime.StartActivity(new Intent(Intent.ActionView, link, Android.App.Application.Context, taker).AddFlags(ActivityFlags.NewTask));
                     return "";
                 case "back":
                     StandInRuntime.Back();
@@ -93,6 +117,14 @@ namespace Mitemex.Host
                     return "unknown command: " + parts[0] + "\n";
             }
         }
+
+        /// <summary>The activity whose intent filter takes a link the user opens (action VIEW, browsable, the link's scheme), as the phone resolves it.</summary>
+        static Type LinkTaker(string scheme) =>
+            AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract && t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>()
+                    .Any(f => f.Actions.Contains(Intent.ActionView) && (f.Categories ?? new string[0]).Contains(Intent.CategoryBrowsable) && f.DataScheme == scheme));
+
+        static WebView ShownWebView() => (WebView)StandInRuntime.ShownViews().LastOrDefault(v => v is WebView) ?? throw new InvalidOperationException("no web view is shown");
 
         /// <summary>
         /// The shown view that "ID" (the first with that id name) or "ID@N" (the Nth, from 1) names.

@@ -47,9 +47,9 @@ namespace Mitemex.StubServer
                 if (returnUrl.Contains("connect/authorize"))
                 {
                     var q = QueryHelpers.ParseQuery(returnUrl.Contains('?') ? returnUrl[returnUrl.IndexOf('?')..] : "");
-                    if (string.IsNullOrEmpty(q["client_id"]) || string.IsNullOrEmpty(q["redirect_uri"]))
+                    if (string.IsNullOrEmpty(q.GetValueOrDefault("client_id")) || string.IsNullOrEmpty(q.GetValueOrDefault("redirect_uri")))
                         return Html("Sign-in error", "<p>client_id and redirect_uri are required.</p>", 400);
-                    return Results.Redirect(CodeRedirect(st, user, q["client_id"], q["redirect_uri"], q["state"]));
+                    return Results.Redirect(CodeRedirect(st, user, q["client_id"], q["redirect_uri"], q.GetValueOrDefault("state")));
                 }
                 if (returnUrl.StartsWith("/") && !returnUrl.StartsWith("//")) return Results.Redirect(returnUrl);
                 return Html("Logged in", $"<p>Welcome, {H(user.Name)}.</p><p><a href=\"/account/profile\">Your profile</a></p>");
@@ -75,6 +75,10 @@ namespace Mitemex.StubServer
                     user.Verified = true;
                     if (st.Theater(theater) != null) user.Theater = theater;
                     else if (string.IsNullOrEmpty(user.Theater)) user.Theater = Str(st.Arr("theaters")[0]?["tid"]);
+                    // The new account is signed in (the login cookie), so a sign-in request as returnUrl answers with a code.
+                    var sid = NewToken();
+                    st.WebSessions[sid] = user;
+                    ctx.Response.Cookies.Append(WebCookie, sid, new CookieOptions { HttpOnly = true, Path = "/" });
                 }
                 return Results.Redirect(returnUrl.Contains("connect/authorize") ? returnUrl : "/account/login" + (returnUrl.Length > 0 ? "?returnUrl=" + U(returnUrl) : ""));
             });
@@ -249,12 +253,13 @@ namespace Mitemex.StubServer
                 string what = $"<p id=\"performance\">{H(Str(movie?["title"]))}, {H(Str(theater?["name"]))}, screen {show.Screen}, {show.Date} {show.Time}</p>";
                 if (!show.Saleable) return Html("Tickets", what + $"<p>{(show.Soldout ? "Sold out." : "This performance can no longer be booked.")}</p>");
                 if (HttpMethods.IsGet(ctx.Request.Method))
-                    return Html("Tickets", what + $"<form method=\"post\" action=\"{H(ctx.Request.Path)}\"><label>Tickets <input type=\"number\" name=\"amount\" value=\"2\" min=\"1\" max=\"10\"></label><button type=\"submit\">Buy</button></form>");
-                var user = WebUser(st, ctx.Request) ?? TokenUser(st, ctx.Request);
-                if (user == null) return Html("Tickets", what + $"<p>Please <a href=\"/account/login?returnUrl={U(ctx.Request.Path)}\">log in</a> first.</p>", 401);
+                    return Html("Tickets", what + $"<form method=\"post\" action=\"{H(ctx.Request.Path)}\"><label>Tickets <input type=\"number\" name=\"amount\" value=\"2\" min=\"1\" max=\"10\"></label><button type=\"submit\" name=\"action\" value=\"pay\">Pay</button><button type=\"submit\" name=\"action\" value=\"cancel\">Cancel</button></form>");
                 var p = await Params(ctx.Request);
+                // As the real payment does, a cancelled order ends on ".../paymentcancel" and a paid one on ".../confirmation".
+                if (p.Get("action") == "cancel") return Results.Redirect(ctx.Request.Path + "/paymentcancel");
+                var user = WebUser(st, ctx.Request) ?? TokenUser(st, ctx.Request) ?? UserApi.SessionUser(st, ctx.Request);
                 int amount = Math.Clamp(int.TryParse(p.Get("amount"), out var a) ? a : 1, 1, 10);
-                lock (st.Lock)
+                if (user != null) lock (st.Lock)
                 {
                     int taken = st.Users.Values.SelectMany(x => x.Tickets).Count(t => Str(t["prid"]) == prid);
                     int id = st.NextId();
@@ -270,10 +275,12 @@ namespace Mitemex.StubServer
                             { ["row"] = ((char)('A' + (taken * 3 + i) / 12 % 26)).ToString(), ["seat"] = ((taken * 3 + i) % 12 + 1).ToString() }).ToArray()),
                     });
                 }
-                return Html("Thank you", what + $"<p id=\"bought\">{amount} ticket(s) bought. You find them in your wallet.</p>");
+                return Results.Redirect(ctx.Request.Path + "/confirmation");
             }
             app.MapGet("program/buy/{a}/{prid}/{b}/{c}", (HttpContext ctx, string prid) => Buy(ctx, prid));
             app.MapPost("program/buy/{a}/{prid}/{b}/{c}", (HttpContext ctx, string prid) => Buy(ctx, prid));
+            app.MapGet("program/buy/{a}/{prid}/{b}/{c}/confirmation", () => Html("Thank you", "<p id=\"bought\">Your order is paid. Signed-in buyers find their tickets in their wallet.</p>"));
+            app.MapGet("program/buy/{a}/{prid}/{b}/{c}/paymentcancel", () => Html("Tickets", "<p id=\"cancelled\">Your order is cancelled.</p>"));
         }
 
         /// <summary>The user of the identity server's login cookie, or null.</summary>
@@ -315,7 +322,8 @@ namespace Mitemex.StubServer
 
         static string TermNames(Store st, string group, JsonNode ids) => string.Join(" / ", Ints(ids).Select(i => Str(st.Term(group, i)?["name"])).Where(n => n != null));
 
-        static IResult LoginPage(string returnUrl, string error = null, string username = null) => Html("Log in to Mitemex",
+        // A page with an error names it in its title too (what a browser tab, and the host's screen, shows).
+        static IResult LoginPage(string returnUrl, string error = null, string username = null) => Html((error == null ? "" : error + " | ") + "Log in to Mitemex",
             (error == null ? "" : $"<p id=\"error\">{H(error)}</p>") +
             "<form method=\"post\" action=\"/account/login\">" +
             $"<label>E-mail <input type=\"email\" name=\"username\" value=\"{H(username)}\"></label> " +
@@ -323,7 +331,7 @@ namespace Mitemex.StubServer
             $"<input type=\"hidden\" name=\"returnUrl\" value=\"{H(returnUrl)}\"> <button type=\"submit\">Log in</button></form>" +
             $"<p><a id=\"register\" href=\"/account/register?returnUrl={U(returnUrl)}\">Create an account</a></p>");
 
-        static IResult RegisterPage(Store st, string returnUrl, string error = null, string email = null, string name = null) => Html("Create a Mitemex account",
+        static IResult RegisterPage(Store st, string returnUrl, string error = null, string email = null, string name = null) => Html((error == null ? "" : error + " | ") + "Create a Mitemex account",
             (error == null ? "" : $"<p id=\"error\">{H(error)}</p>") +
             "<form method=\"post\" action=\"/account/register\">" +
             $"<label>E-mail <input type=\"email\" name=\"email\" value=\"{H(email)}\"></label> " +

@@ -353,12 +353,12 @@ namespace Pelmeto.Mitemex.Fragments
 
         /// <summary>
         /// Every listed filter type returns true; any other type returns false. This reads the
-        /// controller's selected type, not this page's own filter.
+        /// page's own filter, so a page keeps the event it subscribed to.
         /// </summary>
         private bool IsDiscover()
         {
             bool isDiscover = false;
-            switch ((Controller as FilmEventOverviewController).SelectedFilterType)
+            switch (selectedFilmEventFilter)
             {
                 case FilmEventFilterTypeEnum.GENRES:
                     isDiscover = true;

@@ -111,19 +111,18 @@ namespace Pelmeto.Mitemex.SAL
 
 
 		/// <summary>
-		/// Refreshes the token when the stored expiry is missing, cannot be parsed, or lies in the
-		/// past, then always returns whatever access token is stored at that point. A failed
-		/// TryParse leaves expiredDate at DateTime.MinValue, so the expiry check below is also true
-		/// in that case.
+		/// Null when no access token is stored (signed out, or signed in without the identity
+		/// server): nothing to refresh. Otherwise refreshes the token once when the stored expiry is
+		/// missing, cannot be parsed (TryParse leaves expiredDate at DateTime.MinValue), or lies in
+		/// the past, then returns whatever access token is stored at that point.
 		/// </summary>
 		public async Task<string> GetAccessToken()
 		{
+			if (_accountManager.GetCredential(GeneralConstants.IDServerAccessToken) == null)
+				return null;
 			var expiredTimestring = _accountManager.GetCredential(GeneralConstants.IDServerExpire);
 			DateTime expiredDate = DateTime.Now;
-			if(!DateTime.TryParse(expiredTimestring, out expiredDate))
-			{
-				await RetrieveAccessTokenFromRefreshAsync(_accountManager.GetCredential(GeneralConstants.IDServerRefreshToken));
-			}
+			DateTime.TryParse(expiredTimestring, out expiredDate);
 			BzLogging.Log(expiredTimestring, "DEBUG");
 			BzLogging.Log(expiredDate, "DEBUG");
 			if (expiredDate < DateTime.Now)
@@ -139,8 +138,8 @@ namespace Pelmeto.Mitemex.SAL
 		#region GeneralIdentityserver
 		/// <summary>
 		/// Exchanges the login result URL for a token and persists the access token, refresh token
-		/// and expiry, in that order. A null result from IdentityServer throws a
-		/// NullReferenceException at the first StoreCredential.
+		/// and expiry, in that order. Returns the token of this exchange, so two exchanges at once
+		/// each get their own; a refused exchange throws an ApplicationException and stores nothing.
 		/// </summary>
 		public async Task<AccessToken> RetrieveAccessTokenAsync(string loginResultUrl)
 		{
@@ -152,15 +151,19 @@ namespace Pelmeto.Mitemex.SAL
 				if (!_collectingAccesToken)
 				{
 					_collectingAccesToken = true;
-					_accessToken = await IdentityServer.RetrieveAccessTokenAsync(loginResultUrl);
-					this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, _accessToken.token);
-					this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, _accessToken.refresh_token);
-					BzLogging.Log(_accessToken.ExpireDate.ToString("s"), "DEBUG");
+					var accessToken = await IdentityServer.RetrieveAccessTokenAsync(loginResultUrl);
+					if (accessToken == null)
+						throw new ApplicationException("Token could not be retrieved.");
+					_accessToken = accessToken;
+					this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, accessToken.token);
+					this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, accessToken.refresh_token);
+					BzLogging.Log(accessToken.ExpireDate.ToString("s"), "DEBUG");
 					// The expiry is stored in the "s" sortable pattern (yyyy-MM-ddTHH:mm:ss),
 					// which DateTime.TryParse in GetAccessToken reads back. It is local time,
 					// because creationDateTime comes from DateTime.Now.
-					this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, _accessToken.ExpireDate.ToString("s"));
+					this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, accessToken.ExpireDate.ToString("s"));
 					_collectingAccesToken = false;
+					return accessToken;
 				}
 				else
 				{
@@ -192,12 +195,16 @@ namespace Pelmeto.Mitemex.SAL
 				if (!_collectingAccesToken)
 				{
 					_collectingAccesToken = true;
-					_accessToken = await IdentityServer.RetrieveAccessTokenFromRefreshAsync(refreshToken);
-					this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, _accessToken.token);
-					this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, _accessToken.refresh_token);
-					BzLogging.Log(_accessToken.ExpireDate.ToString("s"), "DEBUG");
-					this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, _accessToken.ExpireDate.ToString("s"));
+					var accessToken = await IdentityServer.RetrieveAccessTokenFromRefreshAsync(refreshToken);
+					if (accessToken == null)
+						throw new ApplicationException("Token could not be retrieved.");
+					_accessToken = accessToken;
+					this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, accessToken.token);
+					this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, accessToken.refresh_token);
+					BzLogging.Log(accessToken.ExpireDate.ToString("s"), "DEBUG");
+					this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, accessToken.ExpireDate.ToString("s"));
 					_collectingAccesToken = false;
+					return accessToken;
 				}
 				else
 				{
@@ -948,15 +955,16 @@ namespace Pelmeto.Mitemex.SAL
 
 		/// <summary>
 		/// Builds the authenticated headers. The token goes into Authorization as-is, with no
-		/// "Bearer" prefix added here. Cookie and X-CSRF-Token are only added when non-empty, and
-		/// ResetService sets both to "" so they drop out.
+		/// "Bearer" prefix added here. Authorization, Cookie and X-CSRF-Token are only added when
+		/// non-empty, and ResetService sets the last two to "" so they drop out.
 		/// </summary>
 		private async Task<WebHeaderCollection> GenerateHeader()
         {
 			string accessToken = await GetAccessToken();
 
 			var headerCollection = new WebHeaderCollection();
-            headerCollection.Add("Authorization", accessToken);
+            if (!string.IsNullOrEmpty(accessToken))
+                headerCollection.Add("Authorization", accessToken);
             if (!string.IsNullOrEmpty(CookieHeaderValue))
                 headerCollection.Add("Cookie", CookieHeaderValue);
             if (!string.IsNullOrEmpty(XCSRFToken))

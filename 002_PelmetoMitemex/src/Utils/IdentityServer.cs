@@ -26,7 +26,11 @@ namespace Pelmeto.Mitemex.Utils
         /// </summary>
         public static string RedirectUrl => GeneralConstants.ServerUrl + "cinema.example/loggedin";
 
-        public static string NewAccountUrl => BaseUrl + "/account/register";
+        /// <summary>
+        /// The register page, returning to a new sign-in request so that the new account comes back
+        /// to the app with a code, as a sign-in does.
+        /// </summary>
+        public static string NewAccountUrl => BaseUrl + "/account/register?returnUrl=" + Uri.EscapeDataString(CreateLoginUrl().Substring(BaseUrl.Length));
         public static string ProfileUrl => BaseUrl + "/account/profile";
         public static string MoviesUrl => BaseUrl + "/account/movies";
         public static string WalletUrl => BaseUrl + "/account/wallet";

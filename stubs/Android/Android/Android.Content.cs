@@ -161,6 +161,7 @@ namespace Android.Content
     public static class DialogInterface
     {
         public const int ButtonPositive = -1;
+        public const int ButtonNeutral = -3;
         public const int ButtonNegative = -2;
     }
 

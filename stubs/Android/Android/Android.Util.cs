@@ -102,5 +102,6 @@ namespace Android.Util
         public SparseArray(int initialCapacity) { }
         public int Size() => map.Count;
         public Java.Lang.Object ValueAt(int index) => map.Values[index];
+        public void Put(int key, Java.Lang.Object value) { map[key] = value; }
     }
 }

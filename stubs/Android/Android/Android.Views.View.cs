@@ -241,7 +241,25 @@ namespace Android.Views
             ViewDetachedFromWindow?.Invoke(this, new ViewDetachedFromWindowEventArgs(this));
         }
         /// <summary>Attaches a view tree that is shown as a window root (the host does this for content views).</summary>
-        public void AttachAsWindowRoot() => DispatchAttachedToWindow();
+        public void AttachAsWindowRoot() { DispatchAttachedToWindow(); Post(SizePass); }
+        /// <summary>
+        /// The sizes of the phone's layout pass, in part (posted, as the phone lays out after a window is attached or a view
+        /// added): a window root takes the display's size and each view laid out as match_parent both ways takes its parent's,
+        /// with OnSizeChanged; other views keep theirs.
+        /// </summary>
+        internal void SizePass()
+        {
+            if (!IsAttachedToWindow) return;
+            if (!(Parent is View p)) SizeTo(Android.Content.Res.Resources.System.DisplayMetrics.WidthPixels, Android.Content.Res.Resources.System.DisplayMetrics.HeightPixels);
+            else if (LayoutParameters is ViewGroup.LayoutParams lp && lp.Width == ViewGroup.LayoutParams.MatchParent && lp.Height == ViewGroup.LayoutParams.MatchParent && p.Width > 0) SizeTo(p.Width, p.Height);
+        }
+        void SizeTo(int w, int h)
+        {
+            if (w != Width || h != Height) { int ow = Width, oh = Height; SetFrame(left, top, left + w, top + h); OnSizeChanged(w, h, ow, oh); }
+            if (this is ViewGroup g)
+                for (int i = 0; i < g.ChildCount; i++)
+                    if (g.GetChildAt(i).LayoutParameters is ViewGroup.LayoutParams lp && lp.Width == ViewGroup.LayoutParams.MatchParent && lp.Height == ViewGroup.LayoutParams.MatchParent) g.GetChildAt(i).SizeTo(w, h);
+        }
         public void DetachAsWindowRoot() => DispatchDetachedFromWindow();
         protected internal virtual void OnAttachedToWindow() { }
         protected internal virtual void OnDetachedFromWindow() { }
@@ -413,7 +431,7 @@ namespace Android.Views
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             child.Parent = this;
             OnViewAdded(child);
-            if (IsAttachedToWindow) child.DispatchAttachedToWindow();
+            if (IsAttachedToWindow) { child.DispatchAttachedToWindow(); if (Width > 0) child.Post(child.SizePass); }
             RequestLayout();
         }
         public virtual void RemoveView(View view)

@@ -200,13 +200,15 @@ namespace Android.Views
         public long DownTime { get; private set; }
         public long EventTime { get; private set; }
         public MetaKeyStates MetaState { get; private set; }
+        /// <summary>Stand-in: the view the finger is on (set by StandInRuntime.Tap), since views have no size here.</summary>
+        internal View Target { get; set; }
         public float GetX() => X;
         public float GetY() => Y;
         public void SetLocation(float x, float y) { RawX += x - X; RawY += y - Y; X = x; Y = y; }
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) =>
             new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, X = x, Y = y, RawX = x, RawY = y, MetaState = metaState };
         public static MotionEvent Obtain(MotionEvent o) =>
-            new MotionEvent { DownTime = o.DownTime, EventTime = o.EventTime, Action = o.Action, X = o.X, Y = o.Y, RawX = o.RawX, RawY = o.RawY, MetaState = o.MetaState };
+            new MotionEvent { DownTime = o.DownTime, EventTime = o.EventTime, Action = o.Action, X = o.X, Y = o.Y, RawX = o.RawX, RawY = o.RawY, MetaState = o.MetaState, Target = o.Target };
     }
 
     public abstract class InputEvent : Java.Lang.Object
@@ -293,7 +295,7 @@ namespace Android.Views
         void SurfaceDestroyed(ISurfaceHolder holder);
     }
 
-    /// <summary>A surface view: its holder tells the callbacks that the surface exists when the view is attached.</summary>
+    /// <summary>A surface view: once it is attached, its holder tells the callbacks that the surface exists (posted, as the phone creates the surface in its next layout pass).</summary>
     public class SurfaceView : View
     {
         sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder
@@ -314,10 +316,14 @@ namespace Android.Views
         protected internal override void OnAttachedToWindow()
         {
             base.OnAttachedToWindow();
-            holder.IsCreating = true;
-            foreach (var c in holder.callbacks.ToArray()) c.SurfaceCreated(holder);
-            holder.IsCreating = false;
-            foreach (var c in holder.callbacks.ToArray()) c.SurfaceChanged(holder, Format.Opaque, Width, Height);
+            Post(() =>
+            {
+                if (!IsAttachedToWindow) return;
+                holder.IsCreating = true;
+                foreach (var c in holder.callbacks.ToArray()) c.SurfaceCreated(holder);
+                holder.IsCreating = false;
+                foreach (var c in holder.callbacks.ToArray()) c.SurfaceChanged(holder, Format.Opaque, Width, Height);
+            });
         }
         protected internal override void OnDetachedFromWindow()
         {

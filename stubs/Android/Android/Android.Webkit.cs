@@ -131,19 +131,48 @@ namespace Android.Webkit
             WebChromeClient?.OnProgressChanged(this, 100);
             client.OnPageFinished(this, url);
         }
-        public void StopLoading() { }
+        /// <summary>Stand-in: counts the loads started; a load whose number is no longer the latest was cancelled (by StopLoading or a newer load).</summary>
+        internal int LoadGeneration;
+        public void StopLoading() { System.Threading.Interlocked.Increment(ref LoadGeneration); }
+        /// <summary>The loaded page's &lt;title&gt;.</summary>
+        public string Title
+        {
+            get
+            {
+                var m = System.Text.RegularExpressions.Regex.Match(Content ?? "", "<title[^>]*>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                return m.Success ? System.Net.WebUtility.HtmlDecode(m.Groups[1].Value.Trim()) : null;
+            }
+        }
         public bool CanGoBack() => historyIndex > 0;
         public bool CanGoForward() => historyIndex < history.Count - 1;
         public void GoBack() { if (CanGoBack()) { historyIndex--; var u = history[historyIndex]; Url = u; WebViewClient.OnPageStarted(this, u, null); WebViewClient.OnPageFinished(this, u); } }
         public void GoForward() { if (CanGoForward()) { historyIndex++; var u = history[historyIndex]; Url = u; WebViewClient.OnPageStarted(this, u, null); WebViewClient.OnPageFinished(this, u); } }
     }
 
-    /// <summary>The cookie store shared by web views (and the host's HTTP support).</summary>
+    /// <summary>The cookie store shared by web views (and the host's HTTP support), kept in the app-data folder (app_webview/Cookies) as on a phone.</summary>
     public class CookieManager : Java.Lang.Object
     {
         static readonly CookieManager instance = new CookieManager();
         readonly Dictionary<string, Dictionary<string, string>> cookies = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
-        CookieManager() { }
+        CookieManager()
+        {
+            if (!System.IO.File.Exists(StoreFile)) return;
+            foreach (var line in System.IO.File.ReadAllLines(StoreFile))
+            {
+                var f = line.Split('\t');
+                if (f.Length != 3) continue;
+                if (!cookies.TryGetValue(f[0], out var jar)) cookies[f[0]] = jar = new Dictionary<string, string>();
+                jar[f[1]] = f[2];
+            }
+        }
+        static string StoreFile => System.IO.Path.Combine(Context.AppDataFolder, "app_webview", "Cookies");
+        void Save()
+        {
+            var lines = new List<string>();
+            foreach (var host in cookies) foreach (var c in host.Value) lines.Add(host.Key + "\t" + c.Key + "\t" + c.Value);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(StoreFile));
+            System.IO.File.WriteAllLines(StoreFile, lines);
+        }
         public static CookieManager Instance => instance;
         public static bool AllowFileSchemeCookies { get; private set; }
         public static void SetAcceptFileSchemeCookies(bool accept) { AllowFileSchemeCookies = accept; }
@@ -173,6 +202,7 @@ namespace Android.Webkit
                 var host = HostOf(url);
                 if (!cookies.TryGetValue(host, out var jar)) cookies[host] = jar = new Dictionary<string, string>();
                 if (expired) jar.Remove(name); else jar[name] = val;
+                Save();
             }
         }
         public virtual string GetCookie(string url)

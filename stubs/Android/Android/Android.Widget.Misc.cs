@@ -85,7 +85,10 @@ namespace Android.Widget
         public ToastLength Duration { get; set; }
         public bool IsShowing { get; private set; }
         public static Toast MakeText(Context context, string text, [GeneratedEnum] ToastLength duration) => new Toast(context) { Text = text, Duration = duration };
-        public virtual void Show() { IsShowing = true; LastShown = this; }
+        public virtual void Show() { IsShowing = true; LastShown = this; ShownAt = DateTime.UtcNow; }
+        /// <summary>Stand-in: when it was shown; it shows for 2 s (short) or 3.5 s (long), as on a phone.</summary>
+        public DateTime ShownAt { get; private set; }
+        public bool IsOnScreen => IsShowing && DateTime.UtcNow - ShownAt < TimeSpan.FromSeconds(Duration == ToastLength.Long ? 3.5 : 2);
     }
 
     // Adapters ---------------------------------------------------------------------------------
@@ -231,9 +234,9 @@ namespace Android.Widget
                 if (adapter != null && observer != null) adapter.UnregisterDataSetObserver(observer);
                 adapter = value;
                 if (adapter != null) adapter.RegisterDataSetObserver(observer ?? (observer = new AdapterObserver(this)));
-                selectedPosition = adapter != null && adapter.Count > 0 && SelectsFirstItem ? 0 : InvalidPosition;
+                selectedPosition = reportedPosition = InvalidPosition;
+                reportedId = InvalidRowId;
                 Populate();
-                if (selectedPosition >= 0) Looper().Enqueue(() => FireSelected(), 0);
             }
         }
         static Android.OS.Looper Looper() => Android.OS.Looper.MainLooper;
@@ -256,16 +259,37 @@ namespace Android.Widget
         public virtual void SetSelection(int position)
         {
             if (adapter == null || position < 0 || position >= adapter.Count) return;
-            bool changed = position != selectedPosition;
             selectedPosition = position;
             for (int i = 0; i < ChildCount; i++) GetChildAt(i).Selected = i + FirstVisiblePosition == position;
-            // Android tells a selection change in layout, so a spinner that is not shown tells nothing.
-            if (changed && IsShown) FireSelected();
+            ScheduleLayout();
         }
-        void FireSelected()
+
+        // Android settles the selection and tells a change of it in the next layout pass: a spinner selects its first
+        // item once its adapter has items, keeps its position when the data is refilled, and tells the listener only
+        // when the position (or its row id) differs from the one it last told. A view that is not shown tells nothing.
+        int reportedPosition = InvalidPosition;
+        long reportedId = InvalidRowId;
+        bool layoutQueued;
+        protected internal override void OnAttachedToWindow() { base.OnAttachedToWindow(); ScheduleLayout(); }
+        void ScheduleLayout()
         {
+            if (layoutQueued) return;
+            layoutQueued = true;
+            Looper().Enqueue(() => { layoutQueued = false; SettleSelection(); }, 0);
+        }
+        void SettleSelection()
+        {
+            int count = adapter?.Count ?? 0;
+            if (count == 0) selectedPosition = InvalidPosition;
+            else if (selectedPosition >= count) selectedPosition = count - 1;
+            else if (selectedPosition < 0 && SelectsFirstItem) selectedPosition = 0;
+            for (int i = 0; i < ChildCount; i++) GetChildAt(i).Selected = i + FirstVisiblePosition == selectedPosition;
+            long id = SelectedItemId;
+            if (!IsShown || (selectedPosition == reportedPosition && id == reportedId)) return;
+            reportedPosition = selectedPosition;
+            reportedId = id;
             if (selectedPosition < 0) { itemSelectedListener?.OnNothingSelected(this); NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this)); return; }
-            var v = SelectedView; long id = SelectedItemId;
+            var v = SelectedView;
             itemSelectedListener?.OnItemSelected(this, v, selectedPosition, id);
             ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, v, selectedPosition, id));
         }
@@ -300,12 +324,23 @@ namespace Android.Widget
                 if (child.Parent is ViewGroup old) old.RemoveView(child);
                 child.Selected = i == selectedPosition;
                 AddView(child);
-                child.Click += (s, e) => { if (IsItemClickable) PerformItemClick(child, position, adapter.GetItemId(position)); };
                 child.LongClick += (s, e) => e.Handled = PerformItemLongClick(child, position, adapter.GetItemId(position));
             }
-            if (selectedPosition >= adapter.Count) { selectedPosition = adapter.Count > 0 && SelectsFirstItem ? 0 : InvalidPosition; FireSelected(); }
+            ScheduleLayout();
         }
         protected virtual bool IsItemClickable => true;
+
+        /// <summary>A touch that no view of an item took clicks that item (a spinner row selects it).</summary>
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            View item = e.Target;
+            while (item != null && item.Parent != this) item = item.Parent as View;
+            if (item == null || !Enabled) return base.OnTouchEvent(e);
+            int position = IndexOfChild(item) + FirstVisiblePosition;
+            if (e.ActionMasked == MotionEventActions.Up) ItemTapped(item, position);
+            return true;
+        }
+        protected virtual void ItemTapped(View item, int position) { if (IsItemClickable) PerformItemClick(item, position, GetItemIdAtPosition(position)); }
         protected virtual View CreateItemView(int position) => adapter.GetView(position, null, this);
 
         sealed class AdapterObserver : Android.Database.DataSetObserver
@@ -427,11 +462,7 @@ namespace Android.Widget
         public SpinnerMode Mode { get; }
         protected override View CreateItemView(int position) => ((ISpinnerAdapter)adapter).GetDropDownView(position, null, this);
         protected override bool IsItemClickable => false;
-        protected override void Populate()
-        {
-            base.Populate();
-            for (int i = 0; i < ChildCount; i++) { int p = i; GetChildAt(i).Click += (s, e) => SetSelection(p); }
-        }
+        protected override void ItemTapped(View item, int position) => SetSelection(position);
         public override bool PerformClick() => base.PerformClick();
     }
 

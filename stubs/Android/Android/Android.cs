@@ -18,6 +18,11 @@ namespace Android
             public const int Tabs = 16908307;
             public const int TabContent = 16908305;
             public const int TabHost = 16908306;
+            public const int Title = 16908310;
+            public const int Message = 16908299;
+            public const int Button1 = 16908313;
+            public const int Button2 = 16908314;
+            public const int Button3 = 16908315;
         }
 
         public sealed class Style

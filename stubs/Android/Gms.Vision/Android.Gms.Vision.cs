@@ -1,5 +1,8 @@
-// Stand-in for Google Play services vision (Xamarin.GooglePlayServices.Vision: Android.Gms.Vision, Android.Gms.Vision.Barcodes): a camera that sees nothing, so no code is ever detected.
+// Stand-in for Google Play services vision (Xamarin.GooglePlayServices.Vision: Android.Gms.Vision, Android.Gms.Vision.Barcodes): a camera that sees only the QR codes the host holds in front of it (CameraSource.ShowQrCode).
 using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace Android.Gms.Vision
 {
@@ -32,6 +35,19 @@ namespace Android.Gms.Vision
             processor = null;
         }
 
+        /// <summary>What this detector finds in a frame that shows the QR code (nothing when it doesn't look for QR codes).</summary>
+        internal virtual Java.Lang.Object Detect(string qrText) => null;
+
+        /// <summary>A frame: what the detector finds goes to its processor (on the calling thread, the camera's frame thread).</summary>
+        internal void ReceiveFrame(string qrText)
+        {
+            var found = Detect(qrText);
+            var items = new Android.Util.SparseArray();
+            if (found != null) items.Put(0, found);
+            var target = processor;
+            if (!released) target?.ReceiveDetections(new Detections(items));
+        }
+
         public interface IProcessor : IJavaObject
         {
             void ReceiveDetections(Detections detections);
@@ -48,12 +64,33 @@ namespace Android.Gms.Vision
     }
 
     /// <summary>
-    /// The camera feeding a detector. The stand-in phone's camera delivers no frames, so the
-    /// detector never reports anything; start and stop only keep the state.
+    /// The camera feeding a detector. The stand-in phone's camera sees nothing but the QR codes that
+    /// ShowQrCode holds in front of it while it runs.
     /// </summary>
     public class CameraSource : Java.Lang.Object
     {
         CameraSource() { }
+
+        static readonly List<CameraSource> running = new List<CameraSource>();
+
+        /// <summary>
+        /// Holds a QR code with the text in front of the running camera for 1.2 seconds: its frame thread hands the
+        /// detector a frame every 100 ms while the camera runs, as a phone's does. Null when no camera is running.
+        /// </summary>
+        public static Task ShowQrCode(string text)
+        {
+            CameraSource source;
+            lock (running) source = running.Count == 0 ? null : running[running.Count - 1];
+            if (source == null) return null;
+            return Task.Run(() =>
+            {
+                for (int frame = 0; frame < 13 && source.IsRunning; frame++)
+                {
+                    if (frame > 0) Thread.Sleep(100);
+                    if (source.IsRunning) source.detector.ReceiveFrame(text);
+                }
+            });
+        }
 
         Detector detector;
         CameraFacing facing;
@@ -68,10 +105,15 @@ namespace Android.Gms.Vision
         {
             if (released) throw new Java.Lang.IllegalStateException("CameraSource was released");
             IsRunning = true;
+            lock (running) if (!running.Contains(this)) running.Add(this);
             return this;
         }
 
-        public void Stop() { IsRunning = false; }
+        public void Stop()
+        {
+            IsRunning = false;
+            lock (running) running.Remove(this);
+        }
 
         public void Release()
         {
@@ -152,6 +194,9 @@ namespace Android.Gms.Vision.Barcodes
         BarcodeDetector(BarcodeFormat formats) { Formats = formats; }
 
         public BarcodeFormat Formats { get; }
+
+        internal override Java.Lang.Object Detect(string qrText) =>
+            Formats == BarcodeFormat.AllFormats || (Formats & BarcodeFormat.QrCode) != 0 ? new Barcode(BarcodeFormat.QrCode, qrText) : null;
 
         public sealed class Builder : Java.Lang.Object
         {

@@ -218,17 +218,71 @@ namespace Android.StandIn
                 return v.DispatchToSelf(e);
             }
             long now = SystemClock.UptimeMillis();
-            Deliver(MotionEvent.Obtain(now, now, MotionEventActions.Down, 0, 0, 0), 0);
-            Deliver(MotionEvent.Obtain(now, now, MotionEventActions.Up, 0, 0, 0), 0);
+            foreach (var action in new[] { MotionEventActions.Down, MotionEventActions.Up })
+            {
+                var e = MotionEvent.Obtain(now, now, action, 0, 0, 0);
+                e.Target = view;
+                Deliver(e, 0);
+            }
         }
 
         /// <summary>The user follows a link in the page: the web view goes to the URL (its client may take it over).</summary>
         public static void FollowLink(WebView view, string url) => WebLoader.Load(view, url, null, true, null);
 
+        /// <summary>
+        /// The user fills in and submits a form of the shown page, as a browser does: the first form that has a field for
+        /// each given name; its fields keep their values (hidden ones too) unless given; a submit button is sent only when
+        /// it is given (the one the user presses). The form goes to its action (the page itself if none), by its method.
+        /// False if the page has no such form.
+        /// </summary>
+        public static bool SubmitShownForm(WebView view, IDictionary<string, string> values)
+        {
+            const System.Text.RegularExpressions.RegexOptions options = System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline;
+            string Attribute(string tag, string name)
+            {
+                var m = System.Text.RegularExpressions.Regex.Match(tag, "\\s" + name + "\\s*=\\s*(\"([^\"]*)\"|'([^']*)'|([^\\s>]+))", options);
+                return m.Success ? System.Net.WebUtility.HtmlDecode(m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? m.Groups[3].Value : m.Groups[4].Value) : null;
+            }
+            foreach (System.Text.RegularExpressions.Match form in System.Text.RegularExpressions.Regex.Matches(view.Content ?? "", "<form\\b([^>]*)>(.*?)</form>", options))
+            {
+                var fields = new Dictionary<string, string>();
+                var buttons = new HashSet<string>();
+                foreach (System.Text.RegularExpressions.Match field in System.Text.RegularExpressions.Regex.Matches(form.Groups[2].Value, "<(?<t>textarea|select)\\b(?<a>[^>]*)>(?<c>.*?)</\\k<t>>|<(?<t>input|button)\\b(?<a>[^>]*)>", options))
+                {
+                    string element = field.Groups["t"].Value.ToLowerInvariant(), tag = field.Groups["a"].Value, name = Attribute(tag, "name");
+                    if (name == null) continue;
+                    string kind = (Attribute(tag, "type") ?? (element == "button" ? "submit" : "text")).ToLowerInvariant();
+                    if (kind == "submit" || kind == "image") { buttons.Add(name); continue; }
+                    if ((kind == "checkbox" || kind == "radio") && !System.Text.RegularExpressions.Regex.IsMatch(tag, "\\schecked", options)) continue;
+                    string value = Attribute(tag, "value");
+                    if (element == "textarea") value = System.Net.WebUtility.HtmlDecode(field.Groups["c"].Value);
+                    if (element == "select")
+                    {
+                        var options1 = System.Text.RegularExpressions.Regex.Matches(field.Groups["c"].Value, "<option\\b([^>]*)>([^<]*)", options).Cast<System.Text.RegularExpressions.Match>().ToList();
+                        var chosen = options1.FirstOrDefault(o => System.Text.RegularExpressions.Regex.IsMatch(o.Groups[1].Value, "\\sselected", options)) ?? options1.FirstOrDefault();
+                        value = chosen == null ? null : Attribute(chosen.Groups[1].Value, "value") ?? chosen.Groups[2].Value.Trim();
+                    }
+                    fields[name] = value ?? "";
+                }
+                if (!values.Keys.All(k => fields.ContainsKey(k) || buttons.Contains(k))) continue;
+                foreach (var v in values) fields[v.Key] = v.Value;
+                string action = Attribute(form.Groups[1].Value, "action");
+                string url = string.IsNullOrEmpty(action) ? view.Url : new Uri(new Uri(view.Url), action).ToString();
+                if ((Attribute(form.Groups[1].Value, "method") ?? "get").ToLowerInvariant() == "post") { SubmitForm(view, url, fields); return true; }
+                string query = string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)));
+                FollowLink(view, url.Split('?')[0] + "?" + query);
+                return true;
+            }
+            return false;
+        }
+
         /// <summary>The user submits a form of the page: its fields are POSTed to the URL.</summary>
         public static void SubmitForm(WebView view, string url, IDictionary<string, string> fields) => WebLoader.Load(view, url, null, true, fields ?? new Dictionary<string, string>());
 
-        /// <summary>What is shown, one view a line, indented by depth: type, #idName, "text"; views that are gone or invisible are left out.</summary>
+        /// <summary>
+        /// What is shown, one view a line, indented by depth: type, #idName, "text"; views that are gone or invisible are
+        /// left out. Then the toast on screen, and last the latest intent handed to another app, with its URI.
+        /// </summary>
         public static string DescribeScreen()
         {
             var sb = new StringBuilder();
@@ -242,7 +296,7 @@ namespace Android.StandIn
                 else if (v is TextView h && !string.IsNullOrEmpty(h.Hint)) sb.Append(" (hint \"").Append(h.Hint).Append("\")");
                 if (v is CompoundButton c) sb.Append(c.Checked ? " [x]" : " [ ]");
                 if (!v.Enabled) sb.Append(" (disabled)");
-                if (v is WebView w && w.Url != null) sb.Append(" <").Append(w.Url).Append('>');
+                if (v is WebView w && w.Url != null) sb.Append(" <").Append(w.Url).Append('>').Append(w.Title == null ? "" : " \"" + w.Title + "\"");
                 sb.Append('\n');
                 if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) Walk(g.GetChildAt(i), depth + 1);
             }
@@ -259,6 +313,10 @@ namespace Android.StandIn
                 sb.Append('\n');
                 Walk(d.Window.DecorView, 1);
             }
+            var toast = Toast.LastShown;
+            if (toast != null && toast.IsOnScreen) sb.Append("Toast \"").Append(toast.Text).Append("\"\n");
+            var handed = ExternalIntents.LastOrDefault();
+            if (handed != null) sb.Append("handed to another app: ").Append(handed.Action).Append(' ').Append(handed.Data).Append('\n');
             return sb.ToString();
         }
     }

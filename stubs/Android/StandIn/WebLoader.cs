@@ -27,26 +27,32 @@ namespace Android.StandIn
         internal static void Load(WebView view, string url, IDictionary<string, string> headers, bool userInitiated, IDictionary<string, string> form)
         {
             if (view == null || url == null || url.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase)) return;
+            // A new load cancels the one in progress, as on a phone.
+            view.StopLoading();
+            int generation = Volatile.Read(ref view.LoadGeneration);
             Interlocked.Increment(ref inFlight);
-            Task.Run(() => Run(view, url, headers, userInitiated, form)).ContinueWith(t =>
+            Task.Run(() => Run(view, generation, url, headers, userInitiated, form)).ContinueWith(t =>
             {
                 Interlocked.Decrement(ref inFlight);
                 if (t.Exception != null) StandInRuntime.Report(t.Exception.GetBaseException());
             });
         }
 
-        static async Task Run(WebView view, string url, IDictionary<string, string> headers, bool userInitiated, IDictionary<string, string> form)
+        static async Task Run(WebView view, int generation, string url, IDictionary<string, string> headers, bool userInitiated, IDictionary<string, string> form)
         {
+            // Each callback runs on the main queue unless the load was cancelled meanwhile (then the load ends: null).
+            Task<bool?> OnMainIfCurrent(Func<bool> f) => OnMain<bool?>(() => Volatile.Read(ref view.LoadGeneration) == generation ? f() : (bool?)null);
             string current = url;
             for (int hop = 0; hop < 20; hop++)
             {
                 string hopUrl = current;
-                if ((hop > 0 || userInitiated) && await OnMain(() => view.WebViewClient.ShouldOverrideUrlLoading(view, hopUrl))) return;
-                await OnMain(() => { view.PageStarted(hopUrl); return true; });
+                // Android does not ask the client about a POST (a form sent), only about its redirects.
+                if ((hop > 0 || userInitiated && form == null) && await OnMainIfCurrent(() => view.WebViewClient.ShouldOverrideUrlLoading(view, hopUrl)) != false) return;
+                if (await OnMainIfCurrent(() => { view.PageStarted(hopUrl); return true; }) == null) return;
                 if (!hopUrl.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !hopUrl.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
                     string local = LocalPage(hopUrl);
-                    await OnMain(() => { view.PageFinished(hopUrl, local); return true; });
+                    await OnMainIfCurrent(() => { view.PageFinished(hopUrl, local); return true; });
                     return;
                 }
                 var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, hopUrl);
@@ -75,7 +81,7 @@ namespace Android.StandIn
                 {
                     StandInRuntime.Warn("web view could not load " + hopUrl + ": " + e.Message);
                 }
-                await OnMain(() => { view.PageFinished(hopUrl, body); return true; });
+                await OnMainIfCurrent(() => { view.PageFinished(hopUrl, body); return true; });
                 return;
             }
             StandInRuntime.Warn("web view stopped after 20 redirects from " + url);

@@ -29,6 +29,13 @@ namespace Android.Support.V4.Widget
 
         public virtual void SetOnRefreshListener(IOnRefreshListener listener) { this.listener = listener; }
 
+        /// <summary>Stand-in: the user pulls the content down; the spinner shows and the listener is told.</summary>
+        public void Pull()
+        {
+            Refreshing = true;
+            listener?.OnRefresh();
+        }
+
         public virtual void SetProgressViewOffset(bool scale, int start, int end)
         {
             progressViewScale = scale;

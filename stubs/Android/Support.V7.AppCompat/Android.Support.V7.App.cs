@@ -69,14 +69,14 @@ namespace Android.Support.V7.App
     /// The AppCompat alert dialog: a title, a message or custom view and up to three buttons.
     /// When first shown its window gets views for them, as AppCompat's layout does: a TextView
     /// android:id/title, a TextView android:id/message, the custom view, and a Button per button
-    /// (android:id/button2 negative, android:id/button1 positive). Show puts the window's
+    /// (android:id/button3 neutral, android:id/button2 negative, android:id/button1 positive). Show puts the window's
     /// root view on top of the activity's view tree; Hide and Dismiss take it away. Tapping a
     /// button, or PressButton, runs its handler and dismisses the dialog.
     /// </summary>
     public class AlertDialog : Dialog
     {
-        // android.R.id.title, message, button1 (positive), button2 (negative).
-        const int TitleId = 16908310, MessageId = 16908299, Button1Id = 16908313, Button2Id = 16908314;
+        const int TitleId = Android.Resource.Id.Title, MessageId = Android.Resource.Id.Message,
+            Button1Id = Android.Resource.Id.Button1, Button2Id = Android.Resource.Id.Button2, Button3Id = Android.Resource.Id.Button3;
 
         readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
         bool contentSet;
@@ -124,7 +124,7 @@ namespace Android.Support.V7.App
                 panel.AddView(CustomView);
             }
             var bar = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
-            foreach (var (which, id) in new[] { (DialogInterface.ButtonNegative, Button2Id), (DialogInterface.ButtonPositive, Button1Id) })
+            foreach (var (which, id) in new[] { (DialogInterface.ButtonNeutral, Button3Id), (DialogInterface.ButtonNegative, Button2Id), (DialogInterface.ButtonPositive, Button1Id) })
             {
                 if (!buttons.TryGetValue(which, out var b)) continue;
                 var button = new Button(Context) { Id = id, Text = b.text ?? "" };

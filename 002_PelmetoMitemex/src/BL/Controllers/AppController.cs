@@ -619,6 +619,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
                 WikitudeSynced = WikitudeDownloadState.MARKERS_NULL;
                 WikitudeDownloadedEvent?.Invoke(false);
+                SetLoading(false);
                 return;
             }
 
@@ -641,6 +642,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
                     SaveSystemValue("WikitudeDatasetObject", JsonConvert.SerializeObject(wikitudeDatasetObject));
                 }
                 WikitudeDownloadedEvent?.Invoke(true);
+                SetLoading(false);
                 return;
             }
 
@@ -1740,9 +1742,8 @@ namespace Pelmeto.Mitemex.BL.Controllers
             {
                 UIThreadDispatcher.Invoke(() =>
                 {
-                    // This popup is shown outside DisplayPopup, so it counts itself to keep the
-                    // popup count balanced with ClosePopup.
-                    this._popupCount++;
+                    // Not counted as a popup: the fragment closes itself by its tag, never through
+                    // ClosePopup, so a count raised here would stay and eat the next back.
                     if (this.ShowTheaterTicketPopupEvent != null)
                     {
                         this.ShowTheaterTicketPopupEvent(PopupTypeEnum.OTHER_THEATER_TICKET, content, useDefaultTheater, continueAction);

@@ -204,7 +204,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 				Task.Run(() => 
 				{
-					controller.LoadDetailledInfo(_eventsList.FirstOrDefault(x => x.MovieId == ((EventCollectionVO)movie).EventId) ?? _movieRepository.GetBaseMovie(((EventCollectionVO)movie).EventId));
+					controller.LoadDetailledInfo(_eventsList?.FirstOrDefault(x => x.MovieId == ((EventCollectionVO)movie).EventId) ?? _movieRepository.GetBaseMovie(((EventCollectionVO)movie).EventId));
 					DispatchGoToDetailEvent(controller);
 				});
 			}
@@ -227,6 +227,9 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 				BaseMoviesList = _movieRepository.LoadAllBaseMovies();
 				BaseMovieDiscoverList = _movieRepository.GetAllBaseMoviesNotComingInTime();
+
+				// Off the main thread: generateLists may block on the top ten call.
+				await Task.Run(() => generateLists());
 
                 CollectMoviesMatchingFilter();
 			}

@@ -444,13 +444,23 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
         /// <summary>
         /// Exchanges the identity-server authorization code for a token off the UI thread, then
-        /// raises AccessTokenRetrieved on the UI thread.
+        /// raises AccessTokenRetrieved on the UI thread; a refused exchange is reported through
+        /// UserLoginFailedEvent as UNKNOWN_ERROR.
         /// </summary>
         public void HandleLoginRequest(string authorizationCode)
         {
             Task.Run(async () =>
             {
-                var json = await _mitemexServiceAccess.RetrieveAccessTokenAsync(authorizationCode);
+                MitemexServiceAccess.AccessToken json;
+                try
+                {
+                    json = await _mitemexServiceAccess.RetrieveAccessTokenAsync(authorizationCode);
+                }
+                catch (Exception)
+                {
+                    userLoggedInHandler(LoginStateEnum.UNKNOWN_ERROR);
+                    return;
+                }
 
                 if (_identityServerRepository == null)
                 {

@@ -387,6 +387,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 			// favourite theater.
 			_userController.TemporarilyFavoriteTheater = "";
 			SelectedTheater = TheatersForTickets.FirstOrDefault(x => x.Theater.TheaterId == _userController.FavoriteMovieTheaterShortcut);
+			checkAvailableDates(false);
 			loadAllTicketsForSelectedDateAndTheater(SelectedDate, SelectedTheater);
             _appController.UIThreadDispatcher.Invoke(() =>
             {

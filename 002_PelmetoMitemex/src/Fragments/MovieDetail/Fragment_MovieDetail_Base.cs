@@ -268,15 +268,18 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
         /// <summary>
         /// The fragment subscribes to controller events only while resumed and unsubscribes in
         /// OnPause, so a paused or destroyed view is never updated. Right after subscribing it
-        /// draws the current movie with ALL, so changes made while paused are not lost. Nothing is
-        /// done when there is no controller or movie yet.
+        /// draws the current movie with ALL, so changes made while paused are not lost. A movie
+        /// still loading is drawn when the controller's update event arrives.
         /// </summary>
         public override void OnResume()
         {
-            if (this.MovieDetailController != null && this.MovieDetailController.Movie != null)
+            if (this.MovieDetailController != null)
             {
                 this.MovieDetailController.MovieDetailsUpdatedEvent += MovieDetailUpdatedEvent;
                 this.MovieDetailController.MovieDatesUpdatedEvent += movieDatesUpdated;
+            }
+            if (this.MovieDetailController != null && this.MovieDetailController.Movie != null)
+            {
                 this.movieDetailUpdated(this.MovieDetailController.Movie, new List<MovieDetailChangedEnum> { MovieDetailChangedEnum.ALL });
 
                 // The controller is passed to the ticket component before tickets and dropdowns
@@ -418,6 +421,12 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
 
         private void setBottomBar()
         {
+            // The tab list read in Initialize may have been built before the movie was loaded
+            // (without TICKETS); the controller rebuilds it once the movie is known.
+            if (this.BottomBar.TabbarListDataObjects != this.MovieDetailController.TabBarButtonList)
+            {
+                this.BottomBar.SetTabbar(this.MovieDetailController.TabBarButtonList);
+            }
             this.BottomBar.SetData(this.MovieDetail);
         }
 

@@ -185,9 +185,10 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
         /// </summary>
         protected virtual async void RedrawItems()
         {
-            // Clears views but not TabbarList, so a second call appends duplicates and positions
-            // keep counting from the old items.
+            // Clears the views and TabbarList, so a second call (a new tab list) starts the
+            // positions from 0 again.
             TabContainer.RemoveAllViews();
+            TabbarList.Clear();
 
             await Task.Run(() =>
             {

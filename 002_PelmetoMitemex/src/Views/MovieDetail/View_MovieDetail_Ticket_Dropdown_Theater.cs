@@ -123,9 +123,8 @@ namespace Pelmeto.Mitemex.Views.MovieDetail
                     pickerState = 1;
                 initDropdown = true;
 
-                // A non-null list always gives the controller's selected theater; the favorite
-                // lookup is reached only when the list is null.
-                theater = DropDownList != null ? DetailController.SelectedTheater : DropDownList.FirstOrDefault(x => x.IsFavorite);
+                // The controller's selected theater, or the favorite theater when none is selected.
+                theater = DetailController.SelectedTheater != null ? DetailController.SelectedTheater : DropDownList.FirstOrDefault(x => x.IsFavorite);
 
                 // With no theater the index falls back to 0. If the theater isn't in the list,
                 // IndexOf gives -1 and that is passed to the spinner.

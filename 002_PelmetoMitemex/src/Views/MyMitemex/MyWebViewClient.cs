@@ -8,6 +8,7 @@ using Android.Webkit;
 using Android.Widget;
 using Pelmeto.Mitemex.BL.Controllers;
 using Pelmeto.Mitemex.BL.Enum;
+using Pelmeto.Mitemex.Utils;
 using Android.App;
 
 namespace Pelmeto.Mitemex.Views.MyMitemex
@@ -93,9 +94,9 @@ namespace Pelmeto.Mitemex.Views.MyMitemex
 
         public override void OnPageFinished(WebView view, string url)
         {
-            // Exact match, so any other host or a trailing slash or query does not trigger the
-            // logout flow.
-            if (url.Equals("https://identityserver-int.cinema.example/Account/Logout"))
+            // Exact match with the identity server's logout page, so any other host or a trailing
+            // slash or query does not trigger the logout flow.
+            if (url.Equals(IdentityServer.LogoutUrl))
             {
                 Listener.LogoutFlowEvent();
                 ((Activity)view?.Context)?.Finish();

@@ -80,7 +80,6 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
 			// Replaces the list on every call instead of appending to it.
 			MyProfileOptionsList = new List<BaseCollectionVO>();
 
-			// The counter is never incremented, so every item gets index 0.
 			int indexCounter = 0;
 			foreach (MyMitemexProfileEnum enumVal in EnumList)
 			{
@@ -114,7 +113,7 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
 				{
 					// The label is looked up under the copy key "KINE_" followed by the enum name,
 					// so renaming an enum member changes its key.
-					MyProfileOptionsList.Add(new MyMitemexProfileItemVO(indexCounter, _appController.GetCopy("KINE_" + enumVal.ToString()), enumVal, url));
+					MyProfileOptionsList.Add(new MyMitemexProfileItemVO(indexCounter++, _appController.GetCopy("KINE_" + enumVal.ToString()), enumVal, url));
 				}
 			}
 		}

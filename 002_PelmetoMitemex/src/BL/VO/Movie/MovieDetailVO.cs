@@ -231,7 +231,15 @@ namespace Pelmeto.Mitemex.BL.VO.Movie
 
 		public bool IsFavorite { get; set; }
 
-		public IList<AdditionalMovieInfoVO> AdditionalInformation { get; set; }
+		/// <summary>
+		/// One line per rating, its description with its image; null (the block hidden) without
+		/// ratings.
+		/// </summary>
+		public IList<AdditionalMovieInfoVO> AdditionalInformation {
+			get {
+				return Ratings != null && Ratings.Any () ? Ratings.Select ((x, i) => new AdditionalMovieInfoVO (i, x.Description, x.ImageUrl)).ToList () : null;
+			}
+		}
 
 		public IList<ReviewVO> Reviews { get; set; }
 

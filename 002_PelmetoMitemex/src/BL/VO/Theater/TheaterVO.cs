@@ -164,7 +164,7 @@ namespace Pelmeto.Mitemex.BL.VO.Theater
             foreach (var screen in Screens)
             {
                 screen.Facility = termsCollector.GetAllFacilitiesMatchingIds(screen.RawFacilities);
-                screen.Technology = termsCollector.GetAllFacilitiesMatchingIds(screen.RawTechnologies);
+                screen.Technology = termsCollector.GetAllTechnologiesMatchingIds(screen.RawTechnologies);
             }
         }
         /// <summary>
