@@ -14,14 +14,18 @@ namespace Mitemex.StubServer
         static readonly HashSet<string> Languages = new() { "nl", "fr", "en", "es", "de", "it" };
         static readonly JsonSerializerOptions JsonOut = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
-        /// <summary>Builds the server bound to <paramref name="url"/>; the data file defaults to data.json beside the assembly.</summary>
-        public static WebApplication Build(string url, string dataFile = null)
+        /// <summary>
+        /// Builds the server bound to <paramref name="url"/>; the data file defaults to data.json beside the assembly.
+        /// <paramref name="forcedUpdate"/>, when given, is the app version the settings send as forced_update.
+        /// </summary>
+        public static WebApplication Build(string url, string dataFile = null, string forcedUpdate = null)
         {
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.WebHost.UseUrls(url);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
             var store = new Store(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json"));
+            if (forcedUpdate != null) store.Data["settings"]!["settings"]!["forced_update"] = forcedUpdate;
 
             // The content, settings and user APIs (and the site pages) may come under a language prefix: nl/services/...
             app.Use(async (ctx, next) =>
@@ -130,15 +134,16 @@ namespace Mitemex.StubServer
     {
         public static void Main(string[] args)
         {
-            string url = Environment.GetEnvironmentVariable("MITEMEX_SERVER_URL");
+            string url = Environment.GetEnvironmentVariable("MITEMEX_SERVER_URL"), forcedUpdate = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--urls" && i + 1 < args.Length) url = args[i + 1];
                 else if (args[i].StartsWith("--urls=")) url = args[i][7..];
+                else if (args[i] == "--forced_update" && i + 1 < args.Length) forcedUpdate = args[i + 1];
             }
             if (string.IsNullOrWhiteSpace(url)) url = "http://localhost:5080";
             Console.WriteLine($"Mitemex stub server listening on {url}");
-            StubServerApp.Build(url).Run();
+            StubServerApp.Build(url, null, forcedUpdate).Run();
         }
     }
 }

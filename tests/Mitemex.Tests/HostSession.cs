@@ -16,20 +16,22 @@ namespace Mitemex.Tests
         static string template;
         readonly StringBuilder answers = new StringBuilder();
         Process process;
+        readonly string serverUrl;
 
         public string DataFolder { get; }
 
         /// <summary>The app-data folder's log of this session (what the app wrote to the phone's log).</summary>
         public string LogFile => Path.Combine(DataFolder, "host.log");
 
-        HostSession(string dataFolder)
+        HostSession(string dataFolder, string serverUrl = null)
         {
             DataFolder = dataFolder;
+            this.serverUrl = serverUrl;
             Launch();
         }
 
-        /// <summary>A first start, on a new app-data folder.</summary>
-        public static HostSession FirstStart() => new HostSession(NewFolder());
+        /// <summary>A first start, on a new app-data folder (against the tests' server, or the server at serverUrl).</summary>
+        public static HostSession FirstStart(string serverUrl = null) => new HostSession(NewFolder(), serverUrl);
 
         /// <summary>A start on a folder that went through the first-run cards (Belgium, its first theater, login skipped): the ad shows.</summary>
         public static HostSession Started()
@@ -71,7 +73,7 @@ namespace Mitemex.Tests
 
         void Launch()
         {
-            TestServer.EnsureStarted();
+            if (serverUrl == null) TestServer.EnsureStarted();
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
             {
                 RedirectStandardInput = true,
@@ -83,7 +85,7 @@ namespace Mitemex.Tests
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
             start.ArgumentList.Add("--data");
             start.ArgumentList.Add(DataFolder);
-            start.Environment["MITEMEX_SERVER_URL"] = TestServer.Url;
+            start.Environment["MITEMEX_SERVER_URL"] = serverUrl ?? TestServer.Url;
             Directory.CreateDirectory(DataFolder);
             var log = new StreamWriter(LogFile, true) { AutoFlush = true };
             process = Process.Start(start);
@@ -134,6 +136,26 @@ namespace Mitemex.Tests
             while (!(screen = Screen()).Contains(text) && DateTime.Now < end)
                 Run("wait 0.3");
             return screen;
+        }
+
+        /// <summary>
+        /// From the main screen, signed out: More, My Mitemex, its login bar, the sign-in popup's next button, then the
+        /// identity server's page with the user's e-mail and password (default: the stub server's demo user, Dana Demo).
+        /// Returns once My Mitemex shows the user's name, back on the main screen's films tab.
+        /// </summary>
+        public void SignIn(string email = "demo@mitemex.example", string password = "Demo1234!")
+        {
+            Run("tap Tabbar_TabText 5");
+            Run("tap Cell_More_Title 1");
+            WaitFor("Topbar_UserName");
+            Run("tap Topbar_UserName");
+            WaitFor("loginNextButton");
+            Run("tap loginNextButton");
+            WaitFor("Log in to Mitemex");
+            Run("form username=" + Uri.EscapeDataString(email) + " password=" + Uri.EscapeDataString(password));
+            if (!WaitFor(" - Afmelden").Contains(" - Afmelden")) throw new InvalidOperationException("not signed in as " + email + "; its log: " + LogFile);
+            Run("back");
+            Run("tap Tabbar_TabText 1");
         }
 
         /// <summary>Quits the app and starts it again on the same folder.</summary>

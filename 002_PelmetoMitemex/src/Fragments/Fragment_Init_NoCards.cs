@@ -688,9 +688,9 @@ namespace Pelmeto.Mitemex.Fragments
 	        checkLoginState(LoginStateEnum.LOGGED_IN);
 	        System.BzLogging.Log("Logged in", "DEBUG", false, false);
 
-	        // One-shot handler. Detaching it keeps a later login from running this twice.
+	        // One-shot handler. Detaching it keeps a later login from running this twice. The login
+	        // completes when the user controller reports it, once the user's details are loaded.
 	        _loginController.AccessTokenRetrieved -= ControllerAccessTokenRetrieved;
-	        _loginController.UserLoggedInSuccessFull();
 
             AppController.Instance.ClosePopup();
 	    }

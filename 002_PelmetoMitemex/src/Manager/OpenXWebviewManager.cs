@@ -254,7 +254,10 @@ namespace Pelmeto.Mitemex.Manager
 					var movie = movieRepository.GetBaseMovie(AppController.Instance.OpenXUrl.GetMovieIdParameter());
                     var item = MovieFactory.GenerateBaseCollectionVO(new List<BaseMovieVO>() { movie }, UserController.Instance.WatchedMovieList, UserController.Instance.FavoriteMovieList, UserController.Instance.CanStoreItemLinkedToAccount).FirstOrDefault();
 
-                    var fullmovie = movieRepository.GetFullMovie(AppController.Instance.OpenXUrl.GetMovieIdParameter(), UserController.Instance.CanStoreItemLinkedToAccount);
+                    // A film whose detail was never stored opens from its base record, so the link
+                    // does not fall back on an earlier ad's film or on nothing.
+                    var fullmovie = movieRepository.GetFullMovie(AppController.Instance.OpenXUrl.GetMovieIdParameter(), UserController.Instance.CanStoreItemLinkedToAccount)
+                        ?? (movie != null ? new MovieDetailVO(movie, UserController.Instance.CanStoreItemLinkedToAccount) : null);
 
                     if (fullmovie != null)
                     {

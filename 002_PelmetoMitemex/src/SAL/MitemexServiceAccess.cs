@@ -111,14 +111,15 @@ namespace Pelmeto.Mitemex.SAL
 
 
 		/// <summary>
-		/// Null when no access token is stored (signed out, or signed in without the identity
-		/// server): nothing to refresh. Otherwise refreshes the token once when the stored expiry is
-		/// missing, cannot be parsed (TryParse leaves expiredDate at DateTime.MinValue), or lies in
-		/// the past, then returns whatever access token is stored at that point.
+		/// Null when no access token is stored (a missing credential reads as ""): signed out, or
+		/// signed in without the identity server, so there is nothing to refresh. Otherwise
+		/// refreshes the token once when the stored expiry is missing, cannot be parsed (TryParse
+		/// leaves expiredDate at DateTime.MinValue), or lies in the past, then returns whatever
+		/// access token is stored at that point.
 		/// </summary>
 		public async Task<string> GetAccessToken()
 		{
-			if (_accountManager.GetCredential(GeneralConstants.IDServerAccessToken) == null)
+			if (string.IsNullOrEmpty(_accountManager.GetCredential(GeneralConstants.IDServerAccessToken)))
 				return null;
 			var expiredTimestring = _accountManager.GetCredential(GeneralConstants.IDServerExpire);
 			DateTime expiredDate = DateTime.Now;

@@ -308,7 +308,14 @@ namespace Android.Views
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { }
         public virtual void RequestLayout() { }
-        public virtual void Invalidate() { }
+        bool drawPosted;
+        /// <summary>As on the phone, a shown view that is invalidated is drawn again on the main queue (once for several calls).</summary>
+        public virtual void Invalidate()
+        {
+            if (drawPosted || !IsAttachedToWindow || !IsShown) return;
+            drawPosted = true;
+            Looper.MainLooper.Enqueue(() => { drawPosted = false; if (IsAttachedToWindow && IsShown) Draw(new Canvas()); }, 0);
+        }
         public virtual void Draw(Canvas canvas) { Background?.Draw(canvas); OnDraw(canvas); DispatchDraw(canvas); }
         protected virtual void OnDraw(Canvas canvas) { }
         protected virtual void DispatchDraw(Canvas canvas) { }

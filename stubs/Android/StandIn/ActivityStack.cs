@@ -17,6 +17,8 @@ namespace Android.StandIn
     {
         readonly List<Activity> stack = new List<Activity>();
         readonly List<Intent> external = new List<Intent>();
+        readonly List<Activity> deferred = new List<Activity>();
+        int pending;
 
         internal Activity Top { get { lock (stack) return stack.Count == 0 ? null : stack[stack.Count - 1]; } }
         internal IReadOnlyList<Activity> Snapshot { get { lock (stack) return stack.ToArray(); } }
@@ -34,6 +36,7 @@ namespace Android.StandIn
                 return;
             }
             var caller = from as Activity;
+            System.Threading.Interlocked.Increment(ref pending);
             Looper.MainLooper.Enqueue(() => Launch(type, intent, requestCode, caller), 0);
         }
 
@@ -41,6 +44,7 @@ namespace Android.StandIn
 
         void Launch(Type type, Intent intent, int requestCode, Activity caller)
         {
+            bool anotherComing = System.Threading.Interlocked.Decrement(ref pending) > 0;
             var below = Top;
             var cleared = new List<Activity>();
             lock (stack)
@@ -55,8 +59,11 @@ namespace Android.StandIn
             var activity = (Activity)Activator.CreateInstance(type);
             activity.Intent = intent;
             if (requestCode >= 0) { activity.RequestCode = requestCode; activity.CallingActivity = caller; }
+            // As on a phone, of starts asked for before the first one ran only the last is created now; the others wait
+            // below it and are created when they come to the top (back).
+            if (anotherComing) { lock (stack) deferred.Add(activity); return; }
             if (below != null && below.State == Activity.LifeState.Resumed) below.MoveTo(Activity.LifeState.Started);
-            lock (stack) stack.Add(activity);
+            lock (stack) { stack.AddRange(deferred); deferred.Clear(); stack.Add(activity); }
             activity.MoveTo(Activity.LifeState.Resumed);
             if (below != null)
             {

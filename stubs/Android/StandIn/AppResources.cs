@@ -219,6 +219,14 @@ namespace Android.StandIn
                 var v = Convert(kind, raw);
                 if (v != null) return v;
             }
+            // A drawable file (Resources/<kind>/<name>.xml): a <transition> of colour items is a TransitionDrawable.
+            foreach (var (kind, name) in list)
+            {
+                var file = Path.Combine(ResourcesDir ?? "", kind, name + ".xml");
+                if (File.Exists(file) && XDocument.Load(file).Root is XElement root && root.Name.LocalName == "transition")
+                    return new Android.Graphics.Drawables.TransitionDrawable(root.Elements().Select(e =>
+                        (Android.Graphics.Drawables.Drawable)new Android.Graphics.Drawables.ColorDrawable(Convert("color", (string)e.Attributes().FirstOrDefault(a => a.Name.LocalName == "drawable")) as Color? ?? Color.Transparent)).ToArray());
+            }
             return null;
         }
 

@@ -297,6 +297,7 @@ namespace Android.StandIn
                 if (v is CompoundButton c) sb.Append(c.Checked ? " [x]" : " [ ]");
                 if (!v.Enabled) sb.Append(" (disabled)");
                 if (v is WebView w && w.Url != null) sb.Append(" <").Append(w.Url).Append('>').Append(w.Title == null ? "" : " \"" + w.Title + "\"");
+                if (v is Android.Support.V4.View.ViewPager pager && pager.Adapter != null) sb.Append(" [page ").Append(pager.CurrentItem + 1).Append(" of ").Append(pager.Adapter.Count).Append(']');
                 sb.Append('\n');
                 if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) Walk(g.GetChildAt(i), depth + 1);
             }

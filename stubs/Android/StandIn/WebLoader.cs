@@ -60,6 +60,12 @@ namespace Android.StandIn
                 if (headers != null) foreach (var h in headers) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 var cookie = CookieManager.Instance.GetCookie(hopUrl);
                 if (cookie != null) request.Headers.TryAddWithoutValidation("Cookie", cookie);
+                // As the phone's web view (Chromium) does, names under "localhost" (www.mitemex.localhost) reach this machine without DNS.
+                if (request.RequestUri.Host.EndsWith(".localhost", StringComparison.OrdinalIgnoreCase))
+                {
+                    request.Headers.Host = request.RequestUri.Authority;
+                    request.RequestUri = new UriBuilder(request.RequestUri) { Host = "127.0.0.1" }.Uri;
+                }
                 string body = null;
                 try
                 {

@@ -48,14 +48,6 @@ namespace Pelmeto.Mitemex.Adapters.RecyclerViews
             System.BzLogging.Log("Called OnCreateView in Adapter_RecyclerView_Alerts");
             holder = holder as Cell_RecyclerView_Alert;
 
-            (holder as Cell_RecyclerView_Alert).CloseButton.Click += (object sender, EventArgs e) =>
-            {
-                // The position is captured when the cell is bound, so it is checked against
-                // DataObjects again at tap time.
-                if (DataObjects.InRange(position))
-                { AppController.Instance.CloseAlert(DataObjects.ElementAt(position) as BaseAlertVO); }
-            };
-
             base.OnBindViewHolder(holder, position);
         }
 
@@ -65,6 +57,14 @@ namespace Pelmeto.Mitemex.Adapters.RecyclerViews
             // part in creating holders here.
             View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.Cell_Alert, parent, false);
             Cell_RecyclerView_Alert viewHolder = new Cell_RecyclerView_Alert(view);
+            // Added once per cell, not on every bind: the position is read at tap time, so a
+            // rebound cell closes the alert it shows now, and only that one.
+            viewHolder.CloseButton.Click += (object sender, EventArgs e) =>
+            {
+                int position = viewHolder.AdapterPosition;
+                if (DataObjects.InRange(position))
+                { AppController.Instance.CloseAlert(DataObjects.ElementAt(position) as BaseAlertVO); }
+            };
             return viewHolder;
         }
 

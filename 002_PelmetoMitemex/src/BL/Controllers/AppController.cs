@@ -1160,13 +1160,12 @@ namespace Pelmeto.Mitemex.BL.Controllers
         {
             UIThreadDispatcher.Invoke(() =>
             {
-                if (_tabBarButtonList != null)
+                // The list is built here if the tab bar is not there yet (the refresh at start), so
+                // the tab bar shows the number once it is built.
+                TabBarButtonList[tabBarIndex].BadgeNr = badgeNr;
+                if (TabBarBadgeUpdatedEvent != null)
                 {
-                    _tabBarButtonList[tabBarIndex].BadgeNr = badgeNr;
-                    if (TabBarBadgeUpdatedEvent != null)
-                    {
-                        TabBarBadgeUpdatedEvent(_tabBarButtonList[tabBarIndex]);
-                    }
+                    TabBarBadgeUpdatedEvent(_tabBarButtonList[tabBarIndex]);
                 }
             });
         }
@@ -1254,8 +1253,26 @@ namespace Pelmeto.Mitemex.BL.Controllers
             BzLogging.Log("TaskScheduler error: " + e?.Exception?.Message, "DEBUG");
             e.SetObserved();
         }
+        /// <summary>
+        /// Shows a page's tutorial (its tblTutorial rows, page 0) until it is dismissed:
+        /// processTutorialAction, the overlay's done action, adds the page to "tutorialsViewed". A
+        /// page without rows shows nothing.
+        /// </summary>
         public void ShowTutorial(TutorialPageEnum tutEnum)
         {
+            string tutsViewed = GetSystemValue("tutorialsViewed");
+            if (!string.IsNullOrEmpty(tutsViewed) && tutsViewed.Split(';').Contains(tutEnum.GetHashCode().ToString()))
+            {
+                return;
+            }
+            TutorialVO tutorial = new TutorialRepository().GetTutorial(tutEnum, 0);
+            if (tutorial.Items.Any())
+            {
+                UIThreadDispatcher.Invoke(() =>
+                {
+                    ShowTutorialEvent?.Invoke(tutorial, processTutorialAction);
+                });
+            }
         }
 
         //Continuous data

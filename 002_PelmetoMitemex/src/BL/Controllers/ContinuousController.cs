@@ -161,10 +161,9 @@ namespace Pelmeto.Mitemex.BL.Controllers
                         }
                         _userRepo.StoreAllNotifications(notifications);
 
-                        // The unseen count is saved, but the tab badge is set to 0 here.
                         AppController.Instance.SaveSystemValue("NotificationsUnSeen", newMsgNb.ToString());
 
-                        AppController.Instance.UpdateTabBarBadgeNr(4, 0);
+                        AppController.Instance.UpdateTabBarBadgeNr(4, newMsgNb);
                     }
                 });
             }

@@ -105,8 +105,10 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 		bool _mustShowNotComing = false;
 
-		public FilmEventOverviewController(BaseCollectionVO linkthrough, bool showNotComing = false)
+		public FilmEventOverviewController(BaseCollectionVO linkthrough, bool showNotComing = false, IEnumerable<BaseMovieVO> movies = null)
 		{
+			BaseMoviesList = movies;
+
 			CurrentlyFilteredMovies = new List<BaseCollectionVO>();
             SearchResults = new List<BaseCollectionVO>();
 
@@ -339,10 +341,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
                         if (saveHistory)
                         {
-                            // This saves SearchString, not searchQuery, and SearchString is only
-                            // set inside the worker task above, so on a fresh query it can still
-                            // hold the previous text when this line runs.
-                            SaveSearch(SearchString);
+                            SaveSearch(searchQuery);
                         }
                     }
                     else
@@ -366,9 +365,9 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
 		public void SaveSearch(string text)
 		{
-			if (SearchString != null && SearchString != "")
+			if (text != null && text != "")
 			{
-				_movieRepository.SaveSearchHistory(SearchString);
+				_movieRepository.SaveSearchHistory(text);
 			}
 
 			SearchHistory = _movieRepository.LoadSearchHistory().ToList();

@@ -467,9 +467,11 @@ namespace Pelmeto.Mitemex.BL.Controllers
                     _identityServerRepository = IdentityServerRepository.Instance;
                 }
 
-                _userController.LoginUsingIDServer(json.token);
+                // Started on the UI thread, so that its login result comes back on it as the
+                // Facebook login's does.
                 _appController.UIThreadDispatcher.Invoke(() =>
                 {
+                    _userController.LoginUsingIDServer(json.token);
                     AccessTokenRetrieved?.Invoke(this, null);
                 });
 

@@ -374,6 +374,13 @@ namespace Pelmeto.Mitemex.BL.Controllers
             if (idServer != null)
             {
                 UserInfo = UserFactory.FormatUserDetailedInformationIDServer(idServer.RawJson);
+                // The stored answer has the movie lists of the sign-in; the tables have every
+                // change made since (ToggleWatchedMovie, ToggleFavoriteMovie), so a start reads those.
+                if (UserInfo != null)
+                {
+                    UserInfo.FavoriteMovieIds = _userRepository.GetUserLinkedMovieIds<DBUserMovie>();
+                    UserInfo.WatchedMovies = _userRepository.GetUserLinkedMovieIds<DBUserWatchedMovie>().Select(id => UserInfo.WatchedMovies.FirstOrDefault(x => x.MovieId == id) ?? new WatchedMovieVO(id, 0, 0)).ToList();
+                }
             }
         }
 
@@ -535,9 +542,10 @@ namespace Pelmeto.Mitemex.BL.Controllers
             {
                 try
                 {
-                    // The detail load is queued on the thread pool. Failures inside it are handled
+                    // The details are loaded before LOGGED_IN is reported, so that an action
+                    // waiting on the login finds the user. Failures inside the load are handled
                     // there, not by this catch.
-                    loadUserDetailedInfoAsyncIDServer(IDServerToken);
+                    loadUserDetailedInfoIDServer(IDServerToken);
                     Login();
                     return LoginStateEnum.LOGGED_IN;
                 }

@@ -221,6 +221,11 @@ namespace Pelmeto.Mitemex.DAL.Repositories
             Database.InsertDefaultObject(dbObject);
         }
 
+        public IList<int> GetUserLinkedMovieIds<T>() where T : DBUserMovie, new()
+        {
+            return Database.GetAllRecordsFromDatabase<T>(new[] { "*" })?.Select(x => x.MovieId).ToList() ?? new List<int>();
+        }
+
         #endregion
 
         public void UpdateFavoriteTheater(string theaterId)

@@ -185,10 +185,11 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
         /// </summary>
         protected virtual async void RedrawItems()
         {
-            // Clears the views and TabbarList, so a second call (a new tab list) starts the
-            // positions from 0 again.
+            // Clears the views and starts a new TabbarList, so a second call (a new tab list)
+            // starts the positions from 0 again; items of an earlier call still being built are
+            // left out.
             TabContainer.RemoveAllViews();
-            TabbarList.Clear();
+            var list = TabbarList = new List<Tabbarv2_Item_Base>();
 
             await Task.Run(() =>
             {
@@ -207,7 +208,7 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
                         tabbarItem.SetTabBadgeHidden(true);
                         tabbarItem.Clickable = true;
 
-                        TabbarList.Add(tabbarItem);
+                        list.Add(tabbarItem);
 
                         tabbarItem.SetData(tabItem);
 
@@ -218,7 +219,8 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
                         var lparams = new LinearLayout.LayoutParams(0, LinearLayout.LayoutParams.WrapContent, 1);
                         _appController.UIThreadDispatcher.Invoke(() =>
                         {
-                            TabContainer.AddView(tabbarItem, lparams);
+                            if (list == TabbarList)
+                                TabContainer.AddView(tabbarItem, lparams);
                         });
                         index++;
                     }

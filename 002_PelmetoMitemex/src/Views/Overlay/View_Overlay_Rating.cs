@@ -200,13 +200,15 @@ namespace Pelmeto.Mitemex.Views.Overlay
 				ResponseAction (PopupObject);
 			}
 			else {
-				// For the app, only 4 or 5 stars send the response. Lower ratings just close the
-				// popup and finish the activity.
+				// OK means the app was rated: any state other than "0" stops the prompts, and the
+				// popup closes. Only 4 or 5 stars send the response (the store); lower ratings just
+				// finish the activity.
+				AppController.Instance.SaveSystemValue ("RateThisAppState", "1");
+				AppController.Instance.ClosePopup();
 				if (RatingStarsView.SelectedStars > 3) {
 					ResponseAction (PopupObject);
 				}
 				else {
-					AppController.Instance.ClosePopup();
 					if (myActivity != null) {
 						myActivity.Finish();
 					}

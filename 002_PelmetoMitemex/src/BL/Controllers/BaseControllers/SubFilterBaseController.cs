@@ -446,7 +446,7 @@ namespace Pelmeto.Mitemex.BL.Controllers.BaseControllers
             // opens its detail directly; an empty list does nothing.
             if (tmpList == null || tmpList.Count > 1)
             {
-                FilmEventOverviewController controller = new FilmEventOverviewController(subType, IsSearching);
+                FilmEventOverviewController controller = new FilmEventOverviewController(subType, IsSearching, tmpList);
 
                 if (GoToMatchingMoviesEvent != null)
                     GoToMatchingMoviesEvent(controller);

@@ -306,7 +306,12 @@ namespace Mitemex.Droid.Pelmeto.Mitemex.Activities
 
         private void navigateToTabHandler(int tabNr)
         {
-            Tabbar.TabbarItemClicked(tabNr);
+            // The tab bar builds its items in the background; a request that comes before they
+            // exist (a main screen just recreated) switches the tab here.
+            if (tabNr < Tabbar.TabbarList.Count)
+                Tabbar.TabbarItemClicked(tabNr);
+            else
+                TabbarItemClicked(tabNr);
         }
 
         private void closeOverlayHandler(object sender, EventArgs e)
