@@ -5,7 +5,8 @@ using Android.StandIn;
 using Pelmeto.Mitemex.BL.Controllers;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The tests of one class run one after another; the classes run side by side (each host is a process of its own).
+[assembly: CollectionBehavior(MaxParallelThreads = 4)]
 
 namespace Mitemex.Tests
 {

@@ -91,8 +91,9 @@ namespace Mitemex.Tests
         }
 
         /// <summary>
-        /// The tenth start asks to rate the app; "Later" and OK both close the popup (the ad comes back). A week and nine
-        /// starts later (written into the app's database, the host has no clock) "Later" is asked again, a rating user is not.
+        /// The tenth start asks to rate the app (on the splash screen, before the ad); "Later" and OK both close the popup
+        /// and the start goes on to the ad. A week and nine starts later (written into the app's database, the host has no
+        /// clock) "Later" is asked again, a user who rated is not.
         /// </summary>
         [Fact]
         public void TheTenthStartAsksToRateTheAppAndARatingUserIsNotAskedAgain()
@@ -109,15 +110,17 @@ namespace Mitemex.Tests
                 Assert.Contains("VIND JE DE APP LEUK?", screen);
 
                 app.Run("tap Overlay_Button_CANCEL");
-                screen = app.Screen();
+                screen = app.WaitFor("\"Verder\"");
                 Assert.DoesNotContain("View_Overlay_Rating", screen);
-                Assert.Contains("\"Verder\"", screen);
+                Assert.StartsWith("Activity_OpenX", screen);
 
                 AWeekAndNineStartsLater(app);
                 app.Restart();
                 Assert.Contains("View_Overlay_Rating", SyncedScreen(app));
                 app.Run("tap Overlay_Button_OK");
-                Assert.DoesNotContain("View_Overlay_Rating", app.Screen());
+                screen = app.WaitFor("\"Verder\"");
+                Assert.DoesNotContain("View_Overlay_Rating", screen);
+                Assert.StartsWith("Activity_OpenX", screen);
 
                 AWeekAndNineStartsLater(app);
                 app.Restart();
@@ -195,7 +198,7 @@ namespace Mitemex.Tests
             }
         }
 
-        /// <summary>The screen once the start's sync is through: the ad is shown before the sync's end, popups of the sync come just after.</summary>
+        /// <summary>The screen once the start's sync is through: the sync's popup on the splash screen, or the ad after it.</summary>
         static string SyncedScreen(HostSession app)
         {
             app.WaitFor("Overlay_Button_CANCEL");

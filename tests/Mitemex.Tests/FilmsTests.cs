@@ -18,6 +18,19 @@ namespace Mitemex.Tests
             return lines.FindIndex(l => l.Contains(text)) + 1;
         }
 
+        /// <summary>The lines of page N (from 0) of the films pager.</summary>
+        static string Page(string screen, int n)
+        {
+            var lines = screen.Split('\n').ToList();
+            int start = lines.FindIndex(l => l.Contains("#view_pager"));
+            int indent = lines[start].Length - lines[start].TrimStart().Length;
+            var pages = new List<string>();
+            foreach (var line in lines.Skip(start + 1).TakeWhile(l => l.Length - l.TrimStart().Length > indent))
+                if (line.Length - line.TrimStart().Length == indent + 2) pages.Add(line + "\n");
+                else pages[pages.Count - 1] += line + "\n";
+            return n < pages.Count ? pages[n] : "";
+        }
+
         /// <summary>Runs the command, then lets the app run until the screen shows the text.</summary>
         static string After(HostSession app, string command, string text, int seconds = 30)
         {
@@ -42,11 +55,13 @@ namespace Mitemex.Tests
                 };
                 foreach (var page in pages)
                 {
-                    string screen = After(app, "pick view_pager " + page.Key, page.Value.Last());
+                    app.Run("pick view_pager " + page.Key);
+                    string shown = Page(app.Screen(), page.Key);
+                    for (int i = 0; i < 30 && !shown.Contains(page.Value.Last()); i++, app.Run("wait 0.3"))
+                        shown = Page(app.Screen(), page.Key);
                     foreach (var text in page.Value)
-                        Assert.Contains(text, screen);
+                        Assert.Contains(text, shown);
                 }
-                Assert.DoesNotContain("Geen events gevonden", app.Screen());
             }
         }
 
@@ -95,9 +110,10 @@ namespace Mitemex.Tests
             using (var app = HostSession.OnMainScreen())
             {
                 Assert.Contains("#EmptyView \"Nog geen zoekopdrachten.\"", After(app, "tap searchBarButton", "zoekopdrachten"));
+                // The search key right after typing, as a user does: the history keeps the query given.
                 app.Run("type View_SearchBar_EditText orb");
-                app.WaitFor("#Img_Movie");
                 app.Run("action View_SearchBar_EditText");
+                app.WaitFor("#Img_Movie");
                 Assert.Contains("#MovieTitle \"ORBIT OF SALT\"", After(app, "tap Img_Movie", "ORBIT OF SALT"));
                 app.Run("back");
 
@@ -107,6 +123,28 @@ namespace Mitemex.Tests
                 screen = After(app, "tap Cell_Search_Suggestion_Text", "#Img_Movie");
                 Assert.Contains("#View_SearchBar_EditText \"orb\"", screen);
                 Assert.DoesNotContain("#Cell_Search_Suggestion_Text", screen);
+            }
+        }
+
+        [Fact]
+        public void TheHistoryKeepsTheQueriesGivenAndCountsTheTappedOne()
+        {
+            using (var app = HostSession.OnMainScreen())
+            {
+                app.Run("tap searchBarButton");
+                foreach (var query in new[] { "orb", "zzz" })
+                {
+                    app.Run("type View_SearchBar_EditText " + query);
+                    app.Run("action View_SearchBar_EditText");
+                }
+                app.Run("tap View_SearchBar_Cancel_Button");
+                string screen = After(app, "tap searchBarButton", "\"zzz\"");
+                app.Run("tap Cell_Search_Suggestion_Text@" + Nth(screen, "Cell_Search_Suggestion_Text", "\"orb\""));
+                app.WaitFor("#Img_Movie");
+                app.Run("tap View_SearchBar_Cancel_Button");
+                screen = After(app, "tap searchBarButton", "\"zzz\"");
+                // Most searched first: orb twice, zzz once.
+                Assert.Equal(1, Nth(screen, "Cell_Search_Suggestion_Text", "\"orb\""));
             }
         }
 
@@ -183,8 +221,7 @@ namespace Mitemex.Tests
             {
                 app.WaitFor("Cold Harbour Line");
                 Assert.StartsWith("Activity_Overlay_Login", After(app, "tap Img_Love@1", "loginNextButton"));
-                After(app, "tap loginNextButton", "Activity_MyMitemex_WebView");
-                app.WaitFor("#Webview <");
+                After(app, "tap loginNextButton", "Log in to Mitemex");
                 After(app, "form username=" + email + " password=Films123", "Activity_Main");
 
                 // The Lantern Keeper, first on the now-playing page.

@@ -107,7 +107,8 @@ namespace Mitemex.Tests
             var end = DateTime.Now.AddMinutes(2);
             lock (answers)
             {
-                while (!(answers.Length >= 2 && answers[answers.Length - 2] == '>' && answers[answers.Length - 1] == ' '))
+                // The prompt starts a line: a web view's "<url> title" line holds "> " too.
+                while (!(answers.Length >= 2 && answers[answers.Length - 2] == '>' && answers[answers.Length - 1] == ' ' && (answers.Length == 2 || answers[answers.Length - 3] == '\n')))
                 {
                     if (DateTime.Now > end || process.HasExited) throw new InvalidOperationException("the host gave no prompt; its log: " + LogFile + "\n" + answers);
                     Monitor.Wait(answers, 200);

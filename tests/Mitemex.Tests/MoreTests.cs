@@ -170,16 +170,18 @@ namespace Mitemex.Tests
                 string screen = app.WaitFor("MIJN PORTEMONNEE");
                 Assert.Contains("#Topbar_UserName \"Aanmelden\"", screen);
                 Assert.Contains("#CellTitle \"MIJN PROFIEL\"\n              TextView #TagLock \"v\"", screen);
+
                 app.Run("tap CellTitle@2");
                 Assert.StartsWith("Activity_Overlay_Login", app.WaitFor("loginNextButton"));
-                app.Run("back");
-                app.Run("back");
+                app.Run("tap loginNextButton");
+                app.WaitFor("Log in to Mitemex");
+                app.Run("form username=demo@mitemex.example password=Demo1234!");
+                screen = app.WaitFor("\"My movies\"");
+                Assert.Contains("<" + TestServer.Url + "account/movies>", screen);
 
-                app.SignIn();
-                app.Run("tap Tabbar_TabText@5");
-                app.Run("tap Cell_More_Title@1");
-                app.WaitFor(" - Afmelden");
-                foreach (var (n, path, title) in new[] { (1, "profile", "My profile"), (2, "movies", "My movies"), (3, "wallet", "My wallet") })
+                app.Run("back");
+                Assert.DoesNotContain("#TagLock \"v\"", app.WaitFor(" - Afmelden"));
+                foreach (var (n, path, title) in new[] { (1, "profile", "My profile"), (3, "wallet", "My wallet") })
                 {
                     app.Run("tap CellTitle@" + n);
                     screen = app.WaitFor("\"" + title + "\"");

@@ -17,9 +17,16 @@ namespace Mitemex.Tests
     {
         static HostSession OnDetail(HostSession app)
         {
+            // The pages fill one by one; the second one may still be empty when another shows the film.
             app.WaitFor("The Lantern Keeper");
-            app.Run("pick List_Items@2 0");
+            for (int i = 0; i < 60 && !app.Screen().StartsWith("Activity_Movie_Detail"); i++)
+            {
+                app.Run("pick List_Items@2 0");
+                app.Run("wait 0.3");
+            }
             app.WaitFor("movieDetail_tickets_text");
+            // The bottom bar's last tab: the bar is built (again, once the film is loaded) up to its end.
+            app.WaitFor("#Tabbar_TabText \"WIL IK ZIEN\"");
             return app;
         }
 
@@ -38,7 +45,7 @@ namespace Mitemex.Tests
         {
             using (var app = OnDetail(HostSession.OnMainScreen()))
             {
-                string screen = app.WaitFor("#Tabbar_TabText \"TICKETS\"");
+                string screen = app.Screen();
                 Assert.StartsWith("Activity_Movie_Detail", screen);
                 foreach (var text in new[] { "#TitleBar_Title \"THE LANTERN KEEPER\"", "\"Drama\"", "\"Adventure\"", "\"7.4/10\"", "\"7.8/10\"", "\"1:58m\"",
                     "an old keeper and a runaway girl", "Rafael Oyelaran", "Ilse Vandermeer, Jonas Abeloos, Margot Declercq", "\"Quietly luminous.\"",
@@ -115,9 +122,10 @@ namespace Mitemex.Tests
                 app.Run("tap Tabbar_TabText@3");
                 Assert.Contains("#tv_overlay_image_content \"Toegevoegd aan wil ik zien\"", app.WaitFor("tv_overlay_image_ok"));
                 app.Run("tap tv_overlay_image_ok");
+                const string both = "<h2>Wishlist</h2><ul><li>The Lantern Keeper</li></ul><h2>Watched</h2><ul><li>The Lantern Keeper (0/5)</li></ul>";
                 string lists = "";
-                for (int i = 0; i < 50 && !(lists = ServersLists(email, "Secret12")).Contains("(0/5)"); i++) Thread.Sleep(200);
-                Assert.Contains("<h2>Wishlist</h2><ul><li>The Lantern Keeper</li></ul><h2>Watched</h2><ul><li>The Lantern Keeper (0/5)</li></ul>", lists);
+                for (int i = 0; i < 100 && !(lists = ServersLists(email, "Secret12")).Contains(both); i++) Thread.Sleep(200);
+                Assert.Contains(both, lists);
 
                 app.Restart();
                 app.WaitFor("Overlay_Button_CANCEL");

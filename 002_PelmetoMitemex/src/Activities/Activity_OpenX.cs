@@ -66,18 +66,6 @@ namespace Pelmeto.Mitemex.Activities
 			StartActivity(intent);
 		}
 
-		/// <summary>
-		/// A popup shown over the ad (the rate-the-app prompt) takes the ad's overlay; once it
-		/// closes, the ad comes back instead of an empty screen, so "Verder" still goes on.
-		/// </summary>
-		public override void SetOverlayHiddenHandler(bool hidden)
-		{
-			if (hidden && ContentObject != null)
-				showFullPopupHandler(PopupTypeEnum.OPENX, ContentObject, closeOpenXPopup);
-			else
-				base.SetOverlayHiddenHandler(hidden);
-		}
-
 		private void setOverlayHiddenHandler(object sender, EventArgs e)
 		{
 			if (Overlay != null)

@@ -825,12 +825,18 @@ namespace Pelmeto.Mitemex.BL.Controllers
                     {
                         SaveSystemValue("AllTermsUpdatedTimestamp", _lastTimeAllTermsUpdated.ToString());
                     }
+                    // The forced-update and rate checks queue their popups before the sync
+                    // counts as done: the splash screen, which goes on once IsSynced is set and no
+                    // popup shows, would otherwise leave while a popup is on its way to it.
+                    checkForcedUpdate();
+
+                    this.CheckRateThisApp();
+
                     IsSynced = true;
 
 
                     // AllSyncedEvent and tab navigation touch the UI, so they are marshalled to
-                    // the UI thread. The forced-update and rate checks below queue their own UI
-                    // work.
+                    // the UI thread.
                     UIThreadDispatcher.Invoke(() =>
                     {
                         AllSyncedEvent?.Invoke();
@@ -840,9 +846,6 @@ namespace Pelmeto.Mitemex.BL.Controllers
                             this.NavigateToTabEvent?.Invoke((int)TabBarIndexEnum.MYMITEMEX);
                         }
                     });
-                    checkForcedUpdate();
-
-                    this.CheckRateThisApp();
                 }
             }
         }

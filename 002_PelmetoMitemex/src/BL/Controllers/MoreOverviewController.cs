@@ -82,13 +82,14 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 return;
             }
 
-            // Locked items open the login popup instead; the item is remembered in the callback so
-            // the next collectAllData can reopen it.
+            // Locked items open the login popup instead; the callback, run once the signed-in user
+            // is loaded, remembers the item and rebuilds the list, which reopens it.
             if (moreItem.IsLocked)
             {
                 _appController.ShowLoginPopup(() =>
                 {
                     _navigateAfterLoginItem = item;
+                    collectAllData();
                 });
                 return;
             }

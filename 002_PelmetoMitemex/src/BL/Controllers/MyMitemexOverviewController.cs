@@ -116,11 +116,12 @@ namespace Pelmeto.Mitemex.BL.Controllers
             }
             else
             {
-                // Locked item: remember it in the login callback so collectAllData can open it
-                // once the list is rebuilt after sign-in.
+                // Locked item: remember it in the login callback and rebuild the list, which opens
+                // it; the callback runs once the signed-in user is loaded.
                 _appController.ShowLoginPopup(() =>
                 {
                     _navigateAfterLoginItem = item;
+                    collectAllData();
                 });
             }
         }

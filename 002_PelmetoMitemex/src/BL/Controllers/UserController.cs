@@ -468,7 +468,9 @@ namespace Pelmeto.Mitemex.BL.Controllers
                     _accountManager.StoreCredential(GeneralConstants.FBInAccountStore, facebookId);
 
                     parseUserBaseInfo(json);
-                    loadUserDetailedInfoAsync();
+                    // Loaded before LOGGED_IN is reported, so that an action waiting on the login
+                    // finds the user.
+                    loadUserDetailedInfo();
 
                     return LoginStateEnum.LOGGED_IN;
                 }
