@@ -110,7 +110,6 @@ namespace Mitemex.Tests
             using (var app = HostSession.OnMainScreen())
             {
                 Assert.Contains("#EmptyView \"Nog geen zoekopdrachten.\"", After(app, "tap searchBarButton", "zoekopdrachten"));
-                // The search key right after typing, as a user does: the history keeps the query given.
                 app.Run("type View_SearchBar_EditText orb");
                 app.Run("action View_SearchBar_EditText");
                 app.WaitFor("#Img_Movie");
@@ -136,9 +135,12 @@ namespace Mitemex.Tests
                 {
                     app.Run("type View_SearchBar_EditText " + query);
                     app.Run("action View_SearchBar_EditText");
+                    app.Run("wait 1");
                 }
                 app.Run("tap View_SearchBar_Cancel_Button");
                 string screen = After(app, "tap searchBarButton", "\"zzz\"");
+                Assert.Contains("#Cell_Search_Suggestion_Text \"orb\"", screen);
+                Assert.Contains("#Cell_Search_Suggestion_Text \"zzz\"", screen);
                 app.Run("tap Cell_Search_Suggestion_Text@" + Nth(screen, "Cell_Search_Suggestion_Text", "\"orb\""));
                 app.WaitFor("#Img_Movie");
                 app.Run("tap View_SearchBar_Cancel_Button");
@@ -149,11 +151,12 @@ namespace Mitemex.Tests
         }
 
         [Fact]
-        public void ASearchThatMatchesNothingShowsTheEmptyText()
+        public void AnEmptySearchOrOneThatMatchesNothingShowsTheEmptyText()
         {
             using (var app = HostSession.OnMainScreen())
             {
                 app.Run("tap searchBarButton");
+                Assert.Contains("#EmptyView \"Nog geen zoekopdrachten.\"", After(app, "action View_SearchBar_EditText", "zoekopdrachten"));
                 app.Run("type View_SearchBar_EditText zzz");
                 string screen = app.WaitFor("searchbar_emptytitle");
                 Assert.Contains("#searchbar_emptytitle \"Niets gevonden\"", screen);
@@ -184,6 +187,7 @@ namespace Mitemex.Tests
         /// <summary>A new user of the server's own, signed in to the returned client's cookie.</summary>
         static HttpClient NewUser(string email)
         {
+            TestServer.EnsureStarted();
             var client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(TestServer.Url) };
             client.PostAsync("account/register", new FormUrlEncodedContent(new Dictionary<string, string>
                 { ["email"] = email, ["password"] = "Films123", ["name"] = "Film Fan" })).Result.EnsureSuccessStatusCode();
@@ -204,12 +208,17 @@ namespace Mitemex.Tests
             return screen;
         }
 
-        static string MyMovies(HttpClient user, string text)
+        /// <summary>The user's list ("Wishlist" or "Watched") on the server's My movies page, once it holds the text.</summary>
+        static string ListOnServer(HttpClient user, string list, string text)
         {
-            string page = "";
-            for (int i = 0; i < 120 && !page.Contains(text); i++, System.Threading.Thread.Sleep(1000))
-                page = user.GetStringAsync("account/movies").Result;
-            return page;
+            string items = "";
+            for (int i = 0; i < 120 && !items.Contains(text); i++, System.Threading.Thread.Sleep(1000))
+            {
+                string page = user.GetStringAsync("account/movies").Result;
+                items = page.Substring(page.IndexOf("<h2>" + list));
+                items = items.Substring(0, items.IndexOf("</ul>"));
+            }
+            return items;
         }
 
         [Fact]
@@ -228,7 +237,7 @@ namespace Mitemex.Tests
                 string screen = PopupOf(app, "Img_Love@2", "Toegevoegd aan wil ik zien");
                 Assert.Contains("#tv_overlay_image_movietitle \"The Lantern Keeper\"", screen);
                 app.Run("tap tv_overlay_image_ok");
-                Assert.Contains("<li>The Lantern Keeper</li>", MyMovies(user, "The Lantern Keeper</li></ul><h2>Watched"));
+                Assert.Contains("<li>The Lantern Keeper</li>", ListOnServer(user, "Wishlist", "The Lantern Keeper"));
                 Assert.Contains("Verwijderd uit wil ik zien", PopupOf(app, "Img_Love@2", "Verwijderd uit wil ik zien"));
                 app.Run("tap tv_overlay_image_cancel");
 
@@ -236,7 +245,7 @@ namespace Mitemex.Tests
                 app.Run("tap tv_overlay_image_ok");
                 app.WaitFor("#View_Overlay_Rating_starContainer", 90);
                 app.Run("tap Overlay_Button_OK");
-                Assert.Contains("<li>The Lantern Keeper (0/5)</li>", MyMovies(user, "Keeper (0/5)"));
+                Assert.Contains("<li>The Lantern Keeper (0/5)</li>", ListOnServer(user, "Watched", "The Lantern Keeper"));
                 Assert.Contains("Verwijderd uit gezien", PopupOf(app, "Img_WantToSee@2", "Verwijderd uit gezien"));
             }
         }

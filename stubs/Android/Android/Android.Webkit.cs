@@ -124,8 +124,12 @@ namespace Android.Webkit
             var client = WebViewClient;
             Url = url;
             if (content != null) Content = content;
-            if (historyIndex < history.Count - 1) history.RemoveRange(historyIndex + 1, history.Count - historyIndex - 1);
-            if (historyIndex < 0 || history[historyIndex] != url) { history.Add(url); historyIndex = history.Count - 1; }
+            if (historyStep) historyStep = false;
+            else
+            {
+                if (historyIndex < history.Count - 1) history.RemoveRange(historyIndex + 1, history.Count - historyIndex - 1);
+                if (historyIndex < 0 || history[historyIndex] != url) { history.Add(url); historyIndex = history.Count - 1; }
+            }
             client.DoUpdateVisitedHistory(this, url, false);
             Progress = 100;
             WebChromeClient?.OnProgressChanged(this, 100);
@@ -145,8 +149,16 @@ namespace Android.Webkit
         }
         public bool CanGoBack() => historyIndex > 0;
         public bool CanGoForward() => historyIndex < history.Count - 1;
-        public void GoBack() { if (CanGoBack()) { historyIndex--; var u = history[historyIndex]; Url = u; WebViewClient.OnPageStarted(this, u, null); WebViewClient.OnPageFinished(this, u); } }
-        public void GoForward() { if (CanGoForward()) { historyIndex++; var u = history[historyIndex]; Url = u; WebViewClient.OnPageStarted(this, u, null); WebViewClient.OnPageFinished(this, u); } }
+        public void GoBack() { if (CanGoBack()) GoTo(historyIndex - 1); }
+        public void GoForward() { if (CanGoForward()) GoTo(historyIndex + 1); }
+        // Back and forward load the page of that history entry again, leaving the history as it is.
+        bool historyStep;
+        void GoTo(int index)
+        {
+            historyIndex = index;
+            historyStep = true;
+            if (Loader != null) Loader(this, history[index], null); else PageLoaded(history[index], null);
+        }
     }
 
     /// <summary>The cookie store shared by web views (and the host's HTTP support), kept in the app-data folder (app_webview/Cookies) as on a phone.</summary>

@@ -148,7 +148,8 @@ namespace Android.StandIn
             var roots = new List<View>();
             var top = CurrentActivity;
             if (top != null) roots.Add(top.Window.DecorView);
-            foreach (var d in ShownDialogs) roots.Add(d.Window.DecorView);
+            // A dialog shown over an activity's window is in that tree already.
+            foreach (var d in ShownDialogs) if (d.Window.DecorView.Parent == null) roots.Add(d.Window.DecorView);
             return roots;
         }
 
@@ -309,6 +310,7 @@ namespace Android.StandIn
             }
             foreach (var d in ShownDialogs)
             {
+                if (d.Window.DecorView.Parent != null) continue;
                 sb.Append(d.GetType().Name);
                 if (d is Android.App.AlertDialog a) sb.Append(" \"").Append(a.TitleText).Append("\" \"").Append(a.MessageText).Append('"');
                 sb.Append('\n');
