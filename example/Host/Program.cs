@@ -52,6 +52,9 @@ namespace Mitemex.Host
         {
             Directory.CreateDirectory(dataFolder);
             Context.AppDataFolder = dataFolder;
+            // Every list cell is bound here (a phone binds the shown ones), and each image download waits on a worker
+            // thread: enough workers from the start keep the app's other background work from queueing behind them.
+            System.Threading.ThreadPool.SetMinThreads(256, 256);
             StandInRuntime.Install(Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(AppContext.BaseDirectory, "Assets"));
             var app = new global::Mitemex.Droid.Pelmeto.MainApplication();
             Android.App.Application.Context = app;
