@@ -595,7 +595,9 @@ namespace Pelmeto.Mitemex.DAL.Repositories
 
 
         /// <summary>
-        /// Fetches the server's movie list and stores it, as the start-up sync does.
+        /// Fetches the server's movie list and stores it, as the start-up sync does, unless it is
+        /// the list already stored (the same timestamp): storing clears the table first, and
+        /// other screens read it meanwhile.
         /// </summary>
         public async System.Threading.Tasks.Task collectAllBaseMovies()
         {
@@ -604,7 +606,10 @@ namespace Pelmeto.Mitemex.DAL.Repositories
             {
                 int timestamp;
                 BL.VO.Marker.MovieMarkersVO movieMarkersVO;
-                SaveBaseMovie(MovieFactory.FormatBaseMovies(result, out timestamp, out movieMarkersVO));
+                var movies = MovieFactory.FormatBaseMovies(result, out timestamp, out movieMarkersVO);
+                if (timestamp.ToString() == AppController.Instance.GetSystemValue("AllMoviesUpdatedTimestamp"))
+                    return;
+                SaveBaseMovie(movies);
                 AppController.Instance.SaveSystemValue("AllMoviesUpdatedTimestamp", timestamp.ToString());
             }
         }
