@@ -6,7 +6,7 @@ using Pelmeto.Mitemex.BL.Controllers;
 using Xunit;
 
 // The tests of one class run one after another; the classes run side by side (each host is a process of its own).
-[assembly: CollectionBehavior(MaxParallelThreads = 4)]
+[assembly: CollectionBehavior(MaxParallelThreads = 3)]
 
 namespace Mitemex.Tests
 {

@@ -130,7 +130,7 @@ namespace Mitemex.Tests
         public string Screen() => Run("screen");
 
         /// <summary>Lets the app run until the screen shows the text (or the time is up); returns the last screen.</summary>
-        public string WaitFor(string text, int seconds = 30)
+        public string WaitFor(string text, int seconds = 60)
         {
             var end = DateTime.Now.AddSeconds(seconds);
             string screen;

@@ -130,6 +130,8 @@ namespace Mitemex.Tests
                 app.Restart();
                 app.WaitFor("Overlay_Button_CANCEL");
                 app.Run("tap Overlay_Button_CANCEL");
+                // The start's sign-in reloads the lists with the user's state once it is done.
+                app.Run("wait 3");
                 OnDetail(app);
                 app.Run("tap Tabbar_TabText@1");
                 Assert.Contains("#tv_overlay_image_content \"Verwijderd uit gezien\"", app.WaitFor("tv_overlay_image_ok"));
