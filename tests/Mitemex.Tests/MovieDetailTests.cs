@@ -130,8 +130,12 @@ namespace Mitemex.Tests
                 app.Restart();
                 app.WaitFor("Overlay_Button_CANCEL");
                 app.Run("tap Overlay_Button_CANCEL");
-                // The start's sign-in reloads the lists with the user's state once it is done.
-                app.Run("wait 3");
+                // The start signs the user in again (My Mitemex shows the name once it has).
+                app.Run("tap Tabbar_TabText 5");
+                app.Run("tap Cell_More_Title 1");
+                Assert.Contains(" - Afmelden", app.WaitFor(" - Afmelden"));
+                app.Run("back");
+                app.Run("tap Tabbar_TabText 1");
                 OnDetail(app);
                 app.Run("tap Tabbar_TabText@1");
                 Assert.Contains("#tv_overlay_image_content \"Verwijderd uit gezien\"", app.WaitFor("tv_overlay_image_ok"));

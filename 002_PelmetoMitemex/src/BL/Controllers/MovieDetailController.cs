@@ -612,20 +612,22 @@ namespace Pelmeto.Mitemex.BL.Controllers
 		/// </summary>
 		private IList<TabBarButtonVO> collectTabBarItems()
 		{
-			_tabBarButtonList = new List<TabBarButtonVO>();
+			// Built in a list of its own, so two builds at once (the detail load and the tab bar)
+			// don't add to the same list.
+			var tabBarButtonList = new List<TabBarButtonVO>();
 
 			if (_userController.CanStoreItemLinkedToAccount)
 			{
-				_tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("COPY_MOVIEDETAIL_SEEN").ToUpper(), 0, "a"));
-				_tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("COPY_MOVIEDETAIL_ISFAVORITE").ToUpper(), 2, "b"));
+				tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("COPY_MOVIEDETAIL_SEEN").ToUpper(), 0, "a"));
+				tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("COPY_MOVIEDETAIL_ISFAVORITE").ToUpper(), 2, "b"));
 			}
 
 			if (hasTicketsForMovie())
 			{
-				_tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("TABBAR_3").ToUpper(), 1, "x"));
+				tabBarButtonList.Add(new TabBarButtonVO(_appController.GetCopy("TABBAR_3").ToUpper(), 1, "x"));
 			}
 
-			_tabBarButtonList = _tabBarButtonList.OrderBy(x => x.TabBarNr).ToList();
+			_tabBarButtonList = tabBarButtonList.OrderBy(x => x.TabBarNr).ToList();
 			return _tabBarButtonList;
 		}
 	}
