@@ -257,8 +257,7 @@ namespace Android.Views
         {
             if (w != Width || h != Height) { int ow = Width, oh = Height; SetFrame(left, top, left + w, top + h); OnSizeChanged(w, h, ow, oh); }
             if (this is ViewGroup g)
-                for (int i = 0; i < g.ChildCount; i++)
-                    if (g.GetChildAt(i).LayoutParameters is ViewGroup.LayoutParams lp && lp.Width == ViewGroup.LayoutParams.MatchParent && lp.Height == ViewGroup.LayoutParams.MatchParent) g.GetChildAt(i).SizeTo(w, h);
+                for (int i = 0; i < g.ChildCount; i++) g.GetChildAt(i).SizePass();
         }
         public void DetachAsWindowRoot() => DispatchDetachedFromWindow();
         protected internal virtual void OnAttachedToWindow() { }

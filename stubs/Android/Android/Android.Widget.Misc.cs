@@ -260,7 +260,6 @@ namespace Android.Widget
         {
             if (adapter == null || position < 0 || position >= adapter.Count) return;
             selectedPosition = position;
-            for (int i = 0; i < ChildCount; i++) GetChildAt(i).Selected = i + FirstVisiblePosition == position;
             ScheduleLayout();
         }
 
