@@ -52,6 +52,13 @@ namespace Mitemex.Host
         {
             Directory.CreateDirectory(dataFolder);
             Context.AppDataFolder = dataFolder;
+            // The app's personal folder (Environment.SpecialFolder.Personal) is its files folder, as on the phone:
+            // .NET finds that folder here as the XDG documents folder under HOME.
+            System.Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(dataFolder));
+            System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Directory.CreateDirectory(Path.Combine(dataFolder, ".config"));
+            Directory.CreateDirectory(Path.Combine(dataFolder, "files"));
+            File.WriteAllText(Path.Combine(dataFolder, ".config", "user-dirs.dirs"), "XDG_DOCUMENTS_DIR=\"$HOME/files\"\n");
             // Every list cell is bound here (a phone binds the shown ones), and each image download waits on a worker
             // thread: enough workers from the start keep the app's other background work from queueing behind them.
             System.Threading.ThreadPool.SetMinThreads(256, 256);
@@ -137,7 +144,10 @@ namespace Mitemex.Host
             int at = reference.LastIndexOf('@');
             string idName = at < 0 ? reference : reference.Substring(0, at);
             int n = at < 0 ? 1 : int.Parse(reference.Substring(at + 1));
-            return StandInRuntime.FindShownViews(idName).Skip(n - 1).FirstOrDefault() ?? throw new InvalidOperationException("no shown view #" + idName + " " + n);
+            var views = StandInRuntime.FindShownViews(idName);
+            // A view without an id (a rating popup's stars) is named by its type, as `screen` shows it.
+            if (views.Count == 0) views = StandInRuntime.ShownViews().Where(v => v.Id == Android.Views.View.NoId && v.GetType().Name == idName).ToList();
+            return views.Skip(n - 1).FirstOrDefault() ?? throw new InvalidOperationException("no shown view #" + idName + " " + n);
         }
     }
 }

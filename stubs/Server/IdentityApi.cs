@@ -179,19 +179,26 @@ namespace Mitemex.StubServer
                 return Html("Password saved", "<p>You can log in now.</p><p><a href=\"/account/login\">Log in</a></p>");
             });
 
-            // ---- api/Movie: the user's lists, by identity server token ----
+            // ---- api/Movie: the user's lists, by identity server token or by user API session (a Facebook sign-in) ----
 
-            IResult WithUser(HttpContext ctx, Func<User, IResult> action)
+            IResult WithUser(HttpContext ctx, Func<User, IResult> action) => WithUserOf(ctx, (u, _) => action(u));
+            IResult WithUserOf(HttpContext ctx, Func<User, bool, IResult> action)
             {
                 var user = TokenUser(st, ctx.Request);
+                bool bySession = user == null;
+                user ??= UserApi.SessionUser(st, ctx.Request);
                 if (user == null) return Json(new JsonObject { ["error"] = "invalid_token" }, 401);
-                lock (st.Lock) return action(user);
+                lock (st.Lock) return action(user, bySession);
             }
             const string Api = "api/Movie/";
-            app.MapGet(Api + "watched", (HttpContext ctx) => WithUser(ctx, u => Json(WatchedJson(u.Watched))));
+            // A session's lists come as the user API sends them: { timestamp, movies }.
+            app.MapGet(Api + "watched", (HttpContext ctx) => WithUserOf(ctx, (u, bySession) => Json(bySession
+                ? new JsonObject { ["timestamp"] = Now.ToString(), ["movies"] = new JsonArray(u.Watched.Select(w => (JsonNode)new JsonObject { ["wid"] = w.Wid, ["mid"] = w.MovieId, ["rating"] = w.Rating }).ToArray()) }
+                : WatchedJson(u.Watched))));
             app.MapGet(Api + "top5", (HttpContext ctx) => WithUser(ctx, u => Json(WatchedJson(u.Watched.OrderByDescending(w => w.Rating).Take(5)))));
-            app.MapGet(Api + "wishlist", (HttpContext ctx) => WithUser(ctx, u => Json(new JsonArray(u.Wishlist.Select((m, i) =>
-                (JsonNode)new JsonObject { ["wid"] = i + 1, ["movieId"] = m, ["rating"] = 0 }).ToArray()))));
+            app.MapGet(Api + "wishlist", (HttpContext ctx) => WithUserOf(ctx, (u, bySession) => Json(bySession
+                ? new JsonObject { ["timestamp"] = Now.ToString(), ["movies"] = new JsonArray(u.Wishlist.Select(m => (JsonNode)m).ToArray()) }
+                : new JsonArray(u.Wishlist.Select((m, i) => (JsonNode)new JsonObject { ["wid"] = i + 1, ["movieId"] = m, ["rating"] = 0 }).ToArray()))));
             app.MapGet(Api + "cards", (HttpContext ctx) => WithUser(ctx, u => Json(new JsonObject { ["timestamp"] = Now, ["cards"] = Resolve(u.Cards) })));
             app.MapGet(Api + "tickets", (HttpContext ctx) => WithUser(ctx, u => Json(new JsonObject { ["timestamp"] = Now, ["tickets"] = Resolve(u.Tickets) })));
             app.MapPost(Api + "wishlist/{movieId:int}", (HttpContext ctx, int movieId) => WithUser(ctx, u =>

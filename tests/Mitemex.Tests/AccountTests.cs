@@ -137,8 +137,12 @@ namespace Mitemex.Tests
             }
         }
 
+        /// <summary>
+        /// The Facebook button signs in through the server's fblogin: My Mitemex shows the account's name, a love reaches
+        /// that account's wish list on the server, and a second start keeps the members' items open and the love.
+        /// </summary>
         [Fact]
-        public void TheFacebookButtonSignsInThroughTheServersFblogin()
+        public void TheFacebookButtonSignsInThroughTheServersFbloginAndTheListsFollowTheAccount()
         {
             using (var app = HostSession.OnMainScreen())
             {
@@ -146,9 +150,39 @@ namespace Mitemex.Tests
                 app.Run("tap Topbar_UserName");
                 app.WaitFor("FBLoginButton");
                 app.Run("tap FBLoginButton");
-                string screen = app.WaitFor("Afmelden");
+                string screen = app.WaitFor("#Topbar_UserName \"Facebook user - Afmelden\"");
                 Assert.StartsWith("Activity_MyMitemex", screen);
-                Assert.DoesNotContain("Aanmelden", screen);
+                Assert.Contains("#Topbar_UserName \"Facebook user - Afmelden\"", screen);
+
+                // From My Mitemex: the films tab's want-to-see on The Lantern Keeper, its popup.
+                Func<string> lovePopup = () =>
+                {
+                    app.Run("back");
+                    app.Run("tap Tabbar_TabText 1");
+                    app.WaitFor("Cold Harbour Line");
+                    app.Run("tap Img_Love@2");
+                    return app.WaitFor("tv_overlay_image_ok");
+                };
+                Assert.Contains("\"Toegevoegd aan wil ik zien\"", lovePopup());
+                app.Run("tap tv_overlay_image_ok");
+                // The Lantern Keeper (101) on the wish list of the account that the stand-in's Facebook token signs in.
+                using (var client = new HttpClient())
+                {
+                    var session = System.Text.Json.JsonDocument.Parse(client.PostAsync(TestServer.Url + "nl/services/user/1.2/auth/fblogin", new FormUrlEncodedContent(new Dictionary<string, string>
+                        { { "access_token", Xamarin.Facebook.Login.LoginManager.Token } })).Result.Content.ReadAsStringAsync().Result);
+                    client.DefaultRequestHeaders.Add("Cookie", "SESSmitemex=" + session.RootElement.GetProperty("sessid").GetString());
+                    string wishlist = "";
+                    for (int i = 0; i < 100 && !(wishlist = client.GetStringAsync(TestServer.Url + "api/Movie/wishlist").Result).Contains("[101]"); i++) System.Threading.Thread.Sleep(200);
+                    Assert.Contains("\"movies\":[101]", wishlist);
+                }
+
+                app.Restart();
+                app.WaitFor("Overlay_Button_CANCEL");
+                MyMitemex(app);
+                screen = app.WaitFor(" - Afmelden");
+                Assert.Contains(" - Afmelden", screen);
+                Assert.DoesNotContain("#TagLock", screen);
+                Assert.Contains("\"Verwijderd uit wil ik zien\"", lovePopup());
             }
         }
 

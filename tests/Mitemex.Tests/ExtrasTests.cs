@@ -117,14 +117,33 @@ namespace Mitemex.Tests
                 AWeekAndNineStartsLater(app);
                 app.Restart();
                 Assert.Contains("View_Overlay_Rating", SyncedScreen(app));
+                app.Run("tap TextView_CustomFont_Rating@2");
                 app.Run("tap Overlay_Button_OK");
                 screen = app.WaitFor("\"Verder\"");
                 Assert.DoesNotContain("View_Overlay_Rating", screen);
+                Assert.DoesNotContain("handed to another app", screen);
                 Assert.StartsWith("Activity_OpenX", screen);
 
                 AWeekAndNineStartsLater(app);
                 app.Restart();
                 Assert.DoesNotContain("View_Overlay_Rating", SyncedScreen(app));
+            }
+        }
+
+        /// <summary>Four or five stars for the app hand the store link on.</summary>
+        [Fact]
+        public void FiveStarsForTheAppOpenTheStore()
+        {
+            using (var app = HostSession.Started())
+            {
+                SyncedScreen(app);
+                AWeekAndNineStartsLater(app);
+                app.Restart();
+                Assert.Contains("VIND JE DE APP LEUK?", SyncedScreen(app));
+                app.Run("tap TextView_CustomFont_Rating@5");
+                app.Run("tap Overlay_Button_OK");
+                string[] lines = app.Screen().TrimEnd('\n').Split('\n');
+                Assert.StartsWith("handed to another app: android.intent.action.VIEW market://details?id=", lines[lines.Length - 1]);
             }
         }
 

@@ -240,12 +240,16 @@ namespace Mitemex.Tests
                 Assert.Contains("<li>The Lantern Keeper</li>", ListOnServer(user, "Wishlist", "The Lantern Keeper"));
                 Assert.Contains("Verwijderd uit wil ik zien", PopupOf(app, "Img_Love@2", "Verwijderd uit wil ik zien"));
                 app.Run("tap tv_overlay_image_cancel");
+                // Cancel closed the popup: the next back is the main screen's own.
+                app.Run("back");
+                Assert.Contains("Toast \"Druk nog eens om te sluiten.\"", app.Screen());
 
                 Assert.Contains("\"Toegevoegd aan gezien\"", PopupOf(app, "Img_WantToSee@2", "Toegevoegd aan gezien"));
                 app.Run("tap tv_overlay_image_ok");
                 app.WaitFor("#View_Overlay_Rating_starContainer", 90);
+                app.Run("tap TextView_CustomFont_Rating@4");
                 app.Run("tap Overlay_Button_OK");
-                Assert.Contains("<li>The Lantern Keeper (0/5)</li>", ListOnServer(user, "Watched", "The Lantern Keeper"));
+                Assert.Contains("<li>The Lantern Keeper (4/5)</li>", ListOnServer(user, "Watched", "The Lantern Keeper"));
                 Assert.Contains("Verwijderd uit gezien", PopupOf(app, "Img_WantToSee@2", "Verwijderd uit gezien"));
             }
         }

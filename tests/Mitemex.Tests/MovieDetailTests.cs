@@ -145,6 +145,31 @@ namespace Mitemex.Tests
             }
         }
 
+        /// <summary>
+        /// Hour after hour, each from a film's page (every tap recreates the main screen, whose films tab reloads the
+        /// movie list meanwhile): each reaches its purchase page, and each film's page shows its bottom bar.
+        /// </summary>
+        [Fact]
+        public void HoursTappedOneAfterAnotherEachReachTheirPurchasePage()
+        {
+            using (var app = HostSession.OnMainScreen())
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    // The Lantern Keeper and Paper Comets in turn, tomorrow and the day after, their first hour.
+                    app.Run("tap Tabbar_TabText 1");
+                    app.WaitFor("The Lantern Keeper");
+                    for (int k = 0; k < 60 && !app.Screen().StartsWith("Activity_Movie_Detail"); k++)
+                        app.Run("pick List_Items@2 " + i % 2);
+                    Assert.Contains("#Tabbar_TabText \"WIL IK ZIEN\"", app.WaitFor("#Tabbar_TabText \"WIL IK ZIEN\"", 10));
+                    app.Run("pick Dropdown_DateTime_Spinner " + (1 + i / 2 % 2));
+                    app.Run("tap movieDetail_tickets_touchzone");
+                    Assert.StartsWith("Activity_Tickets_WebView", app.WaitFor("/program/buy/", 20));
+                    app.Run("back");
+                }
+            }
+        }
+
         [Fact]
         public void AnHourGoesThroughTheTicketsTabToThatShowsPurchaseAndTheBottomBarsTicketsOpensTheTab()
         {

@@ -596,8 +596,9 @@ namespace Pelmeto.Mitemex.DAL.Repositories
 
         /// <summary>
         /// Fetches the server's movie list and stores it, as the start-up sync does, unless it is
-        /// the list already stored (the same timestamp): storing clears the table first, and
-        /// other screens read it meanwhile.
+        /// the list this method stored last: storing clears the table first, and other screens
+        /// read it meanwhile. The answer's timestamp is the time of the answer, so the list is
+        /// the same when the rest of the answer is.
         /// </summary>
         public async System.Threading.Tasks.Task collectAllBaseMovies()
         {
@@ -607,12 +608,17 @@ namespace Pelmeto.Mitemex.DAL.Repositories
                 int timestamp;
                 BL.VO.Marker.MovieMarkersVO movieMarkersVO;
                 var movies = MovieFactory.FormatBaseMovies(result, out timestamp, out movieMarkersVO);
-                if (timestamp.ToString() == AppController.Instance.GetSystemValue("AllMoviesUpdatedTimestamp"))
-                    return;
-                SaveBaseMovie(movies);
+                string list = result.Replace(timestamp.ToString(), string.Empty);
+                if (list != _storedMovieList)
+                {
+                    SaveBaseMovie(movies);
+                    _storedMovieList = list;
+                }
                 AppController.Instance.SaveSystemValue("AllMoviesUpdatedTimestamp", timestamp.ToString());
             }
         }
+
+        static string _storedMovieList;
 
         public IEnumerable<BaseMovieVO> LoadAllBaseMovies()
         {

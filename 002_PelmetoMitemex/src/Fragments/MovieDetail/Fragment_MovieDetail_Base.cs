@@ -422,10 +422,17 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
         private void setBottomBar()
         {
             // The tab list read in Initialize may have been built before the movie was loaded
-            // (without TICKETS); the controller rebuilds it once the movie is known.
-            if (this.BottomBar.TabbarListDataObjects != this.MovieDetailController.TabBarButtonList)
+            // (without TICKETS); the controller rebuilds it once the movie is known. A changed
+            // list is drawn again, in the background, and the data is set once its items are there.
+            var tabs = this.MovieDetailController.TabBarButtonList;
+            if (!tabs.Select(x => x.TabBarNr).SequenceEqual(this.BottomBar.TabbarListDataObjects?.Select(x => x.TabBarNr) ?? new int[0]))
             {
-                this.BottomBar.SetTabbar(this.MovieDetailController.TabBarButtonList);
+                this.BottomBar.SetTabbar(tabs);
+            }
+            if (this.BottomBar.TabbarList.Count < tabs.Count)
+            {
+                this.BottomBar.PostDelayed(setBottomBar, 100);
+                return;
             }
             this.BottomBar.SetData(this.MovieDetail);
         }

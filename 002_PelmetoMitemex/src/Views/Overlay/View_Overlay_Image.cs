@@ -151,6 +151,7 @@ namespace Pelmeto.Mitemex.Views.Overlay
 
 		private void cancelClickedHandler(object sender, System.EventArgs e)
 		{
+			AppController.Instance.ClosePopup();
 			this.OverlayListener.CloseOverlay();
 			AppController.Instance.AnalyticsManager.RegisterButtonClick(Context, "/app/GOOGLE_TAGMANAGER_BUTTON_TAG_OVERLAY_CANCEL");
 
