@@ -171,18 +171,33 @@ namespace Mitemex.Tests
                     var session = System.Text.Json.JsonDocument.Parse(client.PostAsync(TestServer.Url + "nl/services/user/1.2/auth/fblogin", new FormUrlEncodedContent(new Dictionary<string, string>
                         { { "access_token", Xamarin.Facebook.Login.LoginManager.Token } })).Result.Content.ReadAsStringAsync().Result);
                     client.DefaultRequestHeaders.Add("Cookie", "SESSmitemex=" + session.RootElement.GetProperty("sessid").GetString());
-                    string wishlist = "";
-                    for (int i = 0; i < 100 && !(wishlist = client.GetStringAsync(TestServer.Url + "api/Movie/wishlist").Result).Contains("[101]"); i++) System.Threading.Thread.Sleep(200);
-                    Assert.Contains("\"movies\":[101]", wishlist);
-                }
+                    Func<string, string, string> listOnServer = (list, text) =>
+                    {
+                        string answer = "";
+                        for (int i = 0; i < 100 && !(answer = client.GetStringAsync(TestServer.Url + "api/Movie/" + list).Result).Contains(text); i++) System.Threading.Thread.Sleep(200);
+                        return answer;
+                    };
+                    Assert.Contains("\"movies\":[101]", listOnServer("wishlist", "[101]"));
 
-                app.Restart();
-                app.WaitFor("Overlay_Button_CANCEL");
-                MyMitemex(app);
-                screen = app.WaitFor(" - Afmelden");
-                Assert.Contains(" - Afmelden", screen);
-                Assert.DoesNotContain("#TagLock", screen);
-                Assert.Contains("\"Verwijderd uit wil ik zien\"", lovePopup());
+                    // After a restart the account's name is back and its changes still reach the server.
+                    app.Restart();
+                    app.WaitFor("Overlay_Button_CANCEL");
+                    MyMitemex(app);
+                    screen = app.WaitFor(" - Afmelden");
+                    Assert.Contains("#Topbar_UserName \"Facebook user - Afmelden\"", screen);
+                    Assert.DoesNotContain("#TagLock", screen);
+                    Assert.Contains("\"Verwijderd uit wil ik zien\"", lovePopup());
+                    app.Run("tap tv_overlay_image_ok");
+                    Assert.Contains("\"movies\":[]", listOnServer("wishlist", "[]"));
+                    app.Run("tap Img_WantToSee@3");
+                    app.WaitFor("\"Toegevoegd aan gezien\"");
+                    app.Run("tap tv_overlay_image_ok");
+                    app.WaitFor("#View_Overlay_Rating_starContainer", 90);
+                    app.Run("tap TextView_CustomFont_Rating@4");
+                    app.Run("tap Overlay_Button_OK");
+                    Assert.Contains("\"rating\":4", listOnServer("watched", "\"rating\":4"));
+                    Assert.DoesNotContain("Er ging iets mis", app.Screen());
+                }
             }
         }
 

@@ -1376,6 +1376,8 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 {
                     SaveSystemValue("SkipLogin", "1");
                 }
+                // The session headers a user API sign-in stored are restored first.
+                _userController.LoginOnlyCredentialsServices();
                 // The login is awaited before the data calls start. Only cancellation is caught
                 // here.
                 await Task.Run(() =>

@@ -373,7 +373,8 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
             if (idServer != null)
             {
-                UserInfo = UserFactory.FormatUserDetailedInformationIDServer(idServer.RawJson);
+                // A user stored by the user API's sign-in (no identity-server token) is in that API's form.
+                UserInfo = !string.IsNullOrEmpty(token) ? UserFactory.FormatUserDetailedInformationIDServer(idServer.RawJson) : UserFactory.FormatUserDetailedInformation(idServer.RawJson);
                 // The stored answer has the movie lists of the sign-in; the tables have every
                 // change made since (ToggleWatchedMovie, ToggleFavoriteMovie), so a start reads those.
                 if (UserInfo != null)
