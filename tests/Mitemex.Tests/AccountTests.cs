@@ -139,7 +139,8 @@ namespace Mitemex.Tests
 
         /// <summary>
         /// The Facebook button signs in through the server's fblogin: My Mitemex shows the account's name, a love reaches
-        /// that account's wish list on the server, and a second start keeps the members' items open and the love.
+        /// that account's wish list on the server; after a restart the name and the members' items are back, and taking the
+        /// love back and a seen with stars reach that account's lists with no error.
         /// </summary>
         [Fact]
         public void TheFacebookButtonSignsInThroughTheServersFbloginAndTheListsFollowTheAccount()
