@@ -282,7 +282,7 @@ namespace Pelmeto.DL
 							// alternate column and value, so ("Type", new object[]{"A",1,"B",2})
 							// gives "Type = ( A = ? OR B = ? )". The column name placed before the
 							// group is written as-is.
-							if (obj.GetType () != typeof(object [])) {
+							if (obj == null || obj.GetType () != typeof(object [])) {
 								query += "?";
 								queryArgs.Add (obj != null ? obj.ToString () : "");
 							} else {
@@ -412,8 +412,8 @@ namespace Pelmeto.DL
         /// SQLite's ALTER TABLE cannot drop a column here, so the table is rebuilt without it. The
         /// steps are: create _backup, copy the remaining columns, drop the original, then rename.
         /// primaryKeys must be given again because the rebuild declares keys only from this list.
-        /// Every step swallows its own error, so a failure midway can leave _backup or a missing
-        /// original.
+        /// A failed create or copy step leaves the original table in place. A later failure can
+        /// leave _backup or a missing original.
         /// </summary>
         protected void removeColumnsFromTable(string table, string columnName, string[] primaryKeys)
         {
@@ -454,7 +454,8 @@ namespace Pelmeto.DL
                         query += ")";
                     }
                     query += ");";
-                    executeQuery(query);
+                    if (!tryExecuteQuery(query))
+                        return;
 
                     //Copy existing data to backup
                     query = "INSERT INTO "+ table+ "_backup SELECT ";
@@ -472,7 +473,11 @@ namespace Pelmeto.DL
                         }
                     }
                     query += " FROM "+table+";";
-                    executeQuery(query);
+                    if (!tryExecuteQuery(query))
+                    {
+                        executeQuery("DROP TABLE " + table + "_backup;");
+                        return;
+                    }
                     
                     // Delete old table
                     query = "DROP TABLE " + table+";";
@@ -579,7 +584,8 @@ namespace Pelmeto.DL
                     query += ")";
 
                     query += ");";
-                    executeQuery(query);
+                    if (!tryExecuteQuery(query))
+                        return;
 
                     //Copy existing data to backup
                     query = "INSERT INTO " + table + "_backup SELECT ";
@@ -594,7 +600,11 @@ namespace Pelmeto.DL
                         counter++;
                     }
                     query += " FROM " + table + ";";
-                    executeQuery(query);
+                    if (!tryExecuteQuery(query))
+                    {
+                        executeQuery("DROP TABLE " + table + "_backup;");
+                        return;
+                    }
 
                     // Delete old table
                     query = "DROP TABLE " + table + ";";
@@ -624,6 +634,23 @@ namespace Pelmeto.DL
                 }
             }
 
+        }
+
+        private bool tryExecuteQuery(string query)
+        {
+            lock (Connection)
+            {
+                try
+                {
+                    Connection.Execute(query);
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    BzLogging.SendException(ex);
+                    return false;
+                }
+            }
         }
 
         internal class TableInfo
