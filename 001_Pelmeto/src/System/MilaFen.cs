@@ -398,7 +398,7 @@ namespace Pelmeto.SAL
         protected virtual async System.Threading.Tasks.Task<string> GetAccessToken()
         {
             CheckInitialized();
-            if (_accessToken == null || string.IsNullOrEmpty(_accessToken.access_token))
+            if (_accessToken == null || string.IsNullOrEmpty(_accessToken.access_token) || _accessToken.Expired)
             {
                 // The flag is a plain bool with no lock, so two threads that test it at the same
                 // moment can both start a fetch.
