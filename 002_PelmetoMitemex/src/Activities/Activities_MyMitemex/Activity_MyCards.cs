@@ -87,6 +87,10 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
             else
             {
                 addTutorialEvents();
+                if (Controller == null)
+                {
+                    Controller = new MyCardsDetailController();
+                }
                 //Creating and showing First fragment
                 Android.Support.V4.App.Fragment MYCARDS_FRAGMENT = new Fragment_MyCards(Controller, this.SupportFragmentManager);
 
@@ -94,7 +98,7 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
             }
                 
 
-            // Covers a fresh start and a saved-state lookup that returned nothing or another type,
+            // Covers a saved-state lookup that returned nothing or another type,
             // so OnResume can subscribe without a null check.
             if(Controller == null)
             {
