@@ -41,12 +41,16 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
                 NavigationBridge.FinishedNavigating = null;
             }
 
-            var MYPROFILE_MYPAYMENT_FRAGMENT = new Fragment_WebView(null, this, Listener);
+            // After recreation the restored fragment keeps its own address.
+            if (bundle == null)
+            {
+                var MYPROFILE_MYPAYMENT_FRAGMENT = new Fragment_WebView(null, this, Listener);
 
-            ShowFragment(Resource.Id.activity_popup_fragment_id, MYPROFILE_MYPAYMENT_FRAGMENT, "/app/TAG_SUBSCREEN_WEBVIEW");
-            // SetData runs after the fragment has been added and its pending transactions
-            // executed.
-            MYPROFILE_MYPAYMENT_FRAGMENT.SetData(Url);
+                ShowFragment(Resource.Id.activity_popup_fragment_id, MYPROFILE_MYPAYMENT_FRAGMENT, "/app/TAG_SUBSCREEN_WEBVIEW");
+                // SetData runs after the fragment has been added and its pending transactions
+                // executed.
+                MYPROFILE_MYPAYMENT_FRAGMENT.SetData(Url);
+            }
         }
     }
 }
