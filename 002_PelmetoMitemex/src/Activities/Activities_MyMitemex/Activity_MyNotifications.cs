@@ -28,8 +28,7 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
         public override string ScreenName { get { return "/app/TAG_SCREEN_MYNOTIFICATIONS"; } }
         public BaseDetailController Controller { get; set; }
         /// <summary>
-        /// SettingsController is null when Controller is another type, and the title, fragment and
-        /// event wiring then fail.
+        /// SettingsController is null when Controller is another type, and the screen then closes.
         /// </summary>
         public NotificationsDetailController SettingsController { get { return Controller as NotificationsDetailController; } }
         [InjectView(Resource.Id.titlebar)] public View_TitleBar_Loader TitleBar { get; set; }
@@ -50,6 +49,12 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
             {
                 NavigationBridge.FinishedNavigating(this);
                 NavigationBridge.FinishedNavigating = null;
+            }
+
+            if (SettingsController == null)
+            {
+                Finish();
+                return;
             }
 
             // The loader is hidden at once because the fragment takes over loading.
