@@ -39,6 +39,12 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
                 NavigationBridge.FinishedNavigating = null;
             }
 
+            if (MyController == null)
+            {
+                Finish();
+                return;
+            }
+
             TitleBarText = FindViewById<TextView_FontMedium>(Resource.Id.titlebar_text);
             TitleBarText.Text = MyController.TopTitle;
 
@@ -57,7 +63,8 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
         /// </summary>
         private void closeOverlay(object sender, EventArgs e)
         {
-            Overlay.SetOverlayHidden(true);
+            if (Overlay != null)
+                Overlay.SetOverlayHidden(true);
         }
     }
 }
