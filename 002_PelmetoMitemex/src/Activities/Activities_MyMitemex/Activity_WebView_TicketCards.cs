@@ -38,11 +38,14 @@ namespace Pelmeto.Mitemex.Activities.Activities_MyMitemex
                 NavigationBridge.FinishedNavigating = null;
             }
 
-            var fragment = new Fragment_Webview_CardTickets(UrlProcesser, this, Controller);
+            if (bundle == null)
+            {
+                var fragment = new Fragment_Webview_CardTickets(UrlProcesser, this, Controller);
 
-            fragment.SetData(URL);
+                fragment.SetData(URL);
 
-            ShowFragment(Resource.Id.activity_popup_fragment_id, fragment, "/app/TAG_SUBSCREEN_FAQ");
+                ShowFragment(Resource.Id.activity_popup_fragment_id, fragment, "/app/TAG_SUBSCREEN_FAQ");
+            }
         }
         protected override void OnResume()
         {
