@@ -62,7 +62,8 @@ namespace Pelmeto.Mitemex.Activities
             // Shows the stored advertisement content now that images are ready, if any has
             // arrived.
             imagesLoaded = true;
-            showOpenXHandler(AppController.Instance.OpenXContentVO);
+            if (AppController.Instance.OpenXContentVO != null)
+                showOpenXHandler(AppController.Instance.OpenXContentVO);
         }
         /// <summary>
         /// Marks the fragment as busy while the overlay is visible, and restarts its heartbeat once
