@@ -105,8 +105,7 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
             RequestWindowFeature(WindowFeatures.ActionBarOverlay);
             base.OnCreate(bundle);
 
-            // This is never unsubscribed, so the singleton keeps a reference to every instance
-            // created.
+            // Unsubscribed in OnDestroy, so the singleton does not keep this instance alive.
             AppController.Instance.LocationPermissionDeniedEvent += Instance_LocationPermissionDeniedEvent;
             if (bundle != null)
             {
@@ -192,6 +191,12 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
                 MoreController.GoToTermsEvent -= GoToTermsHandler;
                 MoreController.GoToFAQEvent -= goToFAQEventHandler;
             }
+        }
+
+        protected override void OnDestroy()
+        {
+            AppController.Instance.LocationPermissionDeniedEvent -= Instance_LocationPermissionDeniedEvent;
+            base.OnDestroy();
         }
 
         private void Instance_LocationPermissionDeniedEvent(object sender, System.EventArgs e)
