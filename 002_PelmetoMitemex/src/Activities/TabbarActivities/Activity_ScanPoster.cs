@@ -122,8 +122,8 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
             codeScannerView = FindViewById<CodeScannerView>(Resource.Id.code_scanner);
             codeScannerView.CodeScannerListener = this;
 
-            // These are added on every create and never removed in the code here, so each new
-            // instance adds another subscription to the shared AppController.
+            // These are added on every create and removed in OnDestroy, so each instance holds
+            // only its own subscription to the shared AppController.
             AppController.Instance.CameraPermissionDeniedEvent += Instance_CameraPermissionDeniedEvent;
             AppController.Instance.LocationPermissionDeniedEvent += Instance_LocationPermissionDeniedEvent;
             AppController.Instance.CameraPermissionsCheckResetEvent += Instance_CameraPermissionCheckResetEvent;
@@ -223,6 +223,18 @@ namespace Pelmeto.Mitemex.Activities.TabbarActivities
             {
                 BzLogging.Log("Couldn't pause ScanPoster Activty", "DEBUG", false, false);
             }
+        }
+
+        protected override void OnDestroy()
+        {
+            AppController.Instance.CameraPermissionDeniedEvent -= Instance_CameraPermissionDeniedEvent;
+            AppController.Instance.LocationPermissionDeniedEvent -= Instance_LocationPermissionDeniedEvent;
+            AppController.Instance.CameraPermissionsCheckResetEvent -= Instance_CameraPermissionCheckResetEvent;
+            _appController.SimpleClosePopupEvent -= _appController_SimpleClosePopupEvent;
+            // A saved controller is handed on to the recreated activity.
+            if (!InstanceSaved)
+                MyScanPosterController?.Detach();
+            base.OnDestroy();
         }
 
         protected override void OnPostCreate(Bundle savedInstanceState)

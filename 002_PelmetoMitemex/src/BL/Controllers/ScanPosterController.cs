@@ -60,6 +60,11 @@ namespace Pelmeto.Mitemex.BL.Controllers
             AppController.Instance.WikitudeDownloadedEvent += Instance_WikitudeDownloadedEvent;
         }
 
+        public void Detach()
+        {
+            AppController.Instance.WikitudeDownloadedEvent -= Instance_WikitudeDownloadedEvent;
+        }
+
         /// <summary>
         /// Both branches return false. Success only clears the loading state, and failure shows the
         /// poster dataset popup.
