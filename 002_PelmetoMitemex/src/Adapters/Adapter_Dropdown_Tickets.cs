@@ -96,8 +96,7 @@ namespace Pelmeto.Mitemex.Adapters
 				text.SetTextColor(Constants_Android.MITEMEX_BLUE_SELECTED);
 			}
 
-			// Throws when Title is null, since ToUpper is called on it.
-			text.Text = option.Title.ToUpper();
+			text.Text = (option.Title ?? string.Empty).ToUpper();
 
 			return view;
 		}

@@ -83,7 +83,7 @@ namespace Pelmeto.Mitemex.Adapters
                 viewText.SetTextColor(Constants_Android.MITEMEX_BLUE_SELECTED);
             }
 
-            viewText.Text = theatre.Title.ToUpper();
+            viewText.Text = (theatre.Title ?? string.Empty).ToUpper();
 
             return view;
         }
