@@ -26,6 +26,8 @@ namespace Pelmeto.Mitemex.Adapters
 
         FullScreen_Video videoView;
 
+        Dictionary<int, LinearLayout_Base> pageViews = new Dictionary<int, LinearLayout_Base>();
+
         int previousPosition;
         int selectedPosition;
 
@@ -39,12 +41,17 @@ namespace Pelmeto.Mitemex.Adapters
         public void OnPageSelected(int position)
         {
             selectedPosition = position;
-            // When the position is out of range of either list, fall back to the last queued view.
-            // Give up only when one of the lists is empty.
-            if (!MediaItems.InRange(position) || !MyQeue.InRange(position))
+            // The first selection can come before any page exists (the pager's initial item). Then
+            // there is nothing to update, and previousPosition stays 0 so that video pages get
+            // their data when they are created.
+            if (MyQeue.Count == 0)
+                return;
+            // When the position is out of range of the media items, fall back to the last page.
+            // Give up only when there are no media items.
+            if (!MediaItems.InRange(position))
             {
-                if (MediaItems.InRange(MediaItems.Count - 1) && MyQeue.InRange(MyQeue.Count - 1))
-                    position = MyQeue.Count - 1;
+                if (MediaItems.InRange(MediaItems.Count - 1))
+                    position = MediaItems.Count - 1;
                 else
                     return;
             }
@@ -57,8 +64,9 @@ namespace Pelmeto.Mitemex.Adapters
             // was created.
             if (item is VideoMediaVO)
             {
-                if (MyQeue[position]?.GetType() == typeof(FullScreen_Video))
-                    (MyQeue[position] as FullScreen_Video)?.SetData(item);
+                LinearLayout_Base page;
+                if (pageViews.TryGetValue(position, out page) && page?.GetType() == typeof(FullScreen_Video))
+                    (page as FullScreen_Video)?.SetData(item);
             }
 
             // When leaving the first page, stop any video that is playing in the first queued
@@ -111,6 +119,8 @@ namespace Pelmeto.Mitemex.Adapters
                 checkIsVideo(layout);
             }
 
+            pageViews[position] = layout;
+
             currentView = layout;
 
             container.AddView(layout);
@@ -126,14 +136,12 @@ namespace Pelmeto.Mitemex.Adapters
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object obj)
         {
             // Views are removed from the end matching the direction of travel. A page to the right
-            // is only removed while the container is not shown.
+            // is removed as the destroyed page object itself.
+            pageViews.Remove(position);
             if (position > previousPosition)
             {
-                if (!container.IsShown)
-                {
-                    container.RemoveView((View)MyQeue[MyQeue.Count - 1]);
-                    MyQeue.RemoveAt(MyQeue.Count - 1);
-                }
+                container.RemoveView((View)obj);
+                MyQeue.Remove(obj as LinearLayout_Base);
             }
             else
             {
