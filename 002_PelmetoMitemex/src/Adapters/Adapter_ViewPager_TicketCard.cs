@@ -21,6 +21,8 @@ namespace Pelmeto.Mitemex.Adapters
         public IList<BaseMyTicketCardVO> TicketCards { get; set; }
         public IList<Fragment_MyMitemex_Card_Base> CardFragments { get; set; }
 
+        private long _dataVersion;
+
         public Adapter_ViewPager_TicketCard(FragmentManager fm, Context context, ICollection<BaseMyTicketCardVO> ticketCards) : base(fm)
         {
             Context = context;
@@ -33,7 +35,18 @@ namespace Pelmeto.Mitemex.Adapters
             // The collection is copied, so later changes to the caller's collection do not affect
             // the pages.
             TicketCards = list.ToList();
+            _dataVersion++;
             NotifyDataSetChanged();
+        }
+
+        public override long GetItemId(int position)
+        {
+            return (_dataVersion << 32) | (uint)position;
+        }
+
+        public override int GetItemPosition(Java.Lang.Object @object)
+        {
+            return PositionNone;
         }
 
         public override Fragment GetItem(int position)
