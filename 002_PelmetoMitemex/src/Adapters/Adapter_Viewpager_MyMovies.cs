@@ -113,8 +113,12 @@ namespace Pelmeto.Mitemex.Adapters
                 }
             }
 
-            // Every created card is appended in creation order; this list is never trimmed here.
-            Fragments.Add(fragmentCard);
+            // Every created card is stored at its page position, replacing any earlier card there.
+            while (Fragments.Count <= position)
+            {
+                Fragments.Add(null);
+            }
+            Fragments[position] = fragmentCard;
             return fragmentCard;
         }
 
@@ -124,8 +128,8 @@ namespace Pelmeto.Mitemex.Adapters
         }
 
         /// <summary>
-        /// Tells the fragment that was current (the first one if none was current yet) that it is
-        /// visible, then makes the fragment at currentPosition current. currentPosition must be
+        /// Makes the fragment at currentPosition current, then tells it that it is
+        /// visible. currentPosition must be
         /// below Fragments.Count.
         /// </summary>
         public void NotifyVisibleFragment(int currentPosition)
@@ -136,13 +140,13 @@ namespace Pelmeto.Mitemex.Adapters
                 {
                     CurrentFragment = Fragments[0];
                 }
+                CurrentFragment = Fragments[currentPosition];
                 var fragment = CurrentFragment;
 
                 if (fragment is Fragment_Filter_Base<BaseCollectionVO> f)
                 {
                     f.NotifyFragmentVisible();
                 }
-                CurrentFragment = Fragments[currentPosition];
             }
             else
             {
