@@ -76,17 +76,20 @@ namespace Pelmeto.Mitemex.Adapters
 		}
 
 		/// <summary>
-		/// Counts finished fades; it is never reset, so after SetData the final callback depends on
-		/// the combined total.
+		/// Counts finished fades; the final callback runs when it catches up with the fades started.
 		/// </summary>
 		int counter;
+
+		/// <summary>
+		/// Counts fades started by AnimateView.
+		/// </summary>
+		int started;
 
 		public void OnAnimationEnded()
 		{
 			this.counter++;
-			// Fires only when the count equals the list size exactly; any extra animation pushes
-			// it past that value, and the callback is skipped.
-			if (counter == this.MyImages.Count)
+			// Fires when every fade that was started has finished.
+			if (counter == this.started)
 			{
 				AppController.Instance.UIThreadDispatcher.Invoke(this.ActionAfterAllAnimated);
 			}
@@ -129,6 +132,7 @@ namespace Pelmeto.Mitemex.Adapters
 
 		public void AnimateView(View view, int position)
 		{
+			this.started++;
 			// Start delay = 500 + position*300 ms, for example 500, 800 and 1100 ms for cells 0, 1
 			// and 2, each fading over 300 ms.
 			view.Animate().SetDuration(FADE_DURATION).Alpha(1).SetStartDelay(500 + (position * FADE_DURATION)).SetListener(new Pelmeto.Mitemex.Views.Animation_Listener(this)).SetInterpolator(new LinearInterpolator()).Start();
