@@ -192,9 +192,19 @@ namespace Pelmeto.Mitemex.BL.Controllers
         private async void positionChangedHandler(object sender, PositionEventArgs args)
         {
             setLoading(true);
-            _closestTheater = await getClosestTheaterTo(args.Position);
-            this.collectAllData();
-            setLoading(false);
+            try
+            {
+                _closestTheater = await getClosestTheaterTo(args.Position);
+                this.collectAllData();
+            }
+            catch (Exception e)
+            {
+                BzLogging.Log("PositionChangedHandler:" + e.Message, "DEBUG");
+            }
+            finally
+            {
+                setLoading(false);
+            }
         }
 
         /// <summary>
@@ -237,18 +247,17 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
         private async Task<TheaterVO> updateTheaterDetails(TheaterVO theater, Position currentPosition)
         {
-            // Coordinates under 0.000001 count as missing, so a negative latitude or longitude
-            // also takes this branch and triggers a reload.
-            if (theater.Latitude < 0.000001
-               || theater.Longitude < 0.000001)
+            // Coordinates within 0.000001 of zero count as missing and trigger a reload.
+            if (Math.Abs(theater.Latitude) < 0.000001
+               || Math.Abs(theater.Longitude) < 0.000001)
             {
                 theater = await loadTheaterDetail(theater);
             }
 
             // Falls back to geocoding the address when the detail record also lacks coordinates; a
             // geocoding failure is only logged and the coordinates stay as they were.
-            if (theater.Latitude < 0.000001
-                || theater.Longitude < 0.000001)
+            if (Math.Abs(theater.Latitude) < 0.000001
+                || Math.Abs(theater.Longitude) < 0.000001)
             {
                 try
                 {
