@@ -389,6 +389,10 @@ namespace Pelmeto.Mitemex.BL.Controllers
 								// this block still uses them.
 								lock (_lock)
 								{
+									if (IsDisposed)
+									{
+										return;
+									}
 
 									if (result != null)
 									{
@@ -562,6 +566,11 @@ namespace Pelmeto.Mitemex.BL.Controllers
 						}
 					}
 
+				}
+
+				if (CurrentTicketStatus == TicketStatus.COLLECTING)
+				{
+					CurrentTicketStatus = TicketStatus.NOT_AVAILABLE;
 				}
 
 				// Always fires, even offline or with no match, so the UI leaves any COLLECTING
