@@ -206,13 +206,14 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
                 global::System.BzLogging.Log("Getting theater", "DEBUG");
 
-                // GetTheater can return null when no cinema is marked favourite and no position is
-                // found; the next line reads TheaterId from the result.
+                // GetTheater can return null when no cinema is marked favourite; TheaterId is only
+                // read when a cinema was found.
                 _selectedTheater = await GetTheater();
 
                 global::System.BzLogging.Log("Setting further info", "DEBUG");
 
-                _movieDetailController.LinkThroughFromTheaterId = _selectedTheater.TheaterId;
+                if (_selectedTheater != null)
+                    _movieDetailController.LinkThroughFromTheaterId = _selectedTheater.TheaterId;
                 _movieDetailController.FromScanPage = true;
                 _movieDetailController.LoadDetailledInfo(Movie);
                 succes = true;
@@ -399,16 +400,16 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 return favoriteTheater;
             }
             if (currentPosition == null) return favoriteTheater;
-            favoriteTheater = await UpdateTheaterDetails(favoriteTheater, currentPosition);
+            if (favoriteTheater != null)
+                favoriteTheater = await UpdateTheaterDetails(favoriteTheater, currentPosition);
 
-            // A coordinate below about zero counts as unknown. That also covers real negative
-            // latitudes or longitudes, and in that case the favourite is returned without any
-            // distance check.
-            if (favoriteTheater.Latitude < 0.00000000001 || favoriteTheater.Longitude < 0.00000000001)
+            // A coordinate of about zero counts as unknown, and in that case the favourite is
+            // returned without any distance check. Without a favourite the nearest cinema is taken.
+            if (favoriteTheater != null && (Math.Abs(favoriteTheater.Latitude) < 0.00000000001 || Math.Abs(favoriteTheater.Longitude) < 0.00000000001))
             {
                 return favoriteTheater;
             }
-            else if (favoriteTheater.Distance <= GeneralConstants.VUFORIA_SCAN_THEATER_DISTANCE)
+            else if (favoriteTheater != null && favoriteTheater.Distance <= GeneralConstants.VUFORIA_SCAN_THEATER_DISTANCE)
             {
                 return favoriteTheater;
             }
@@ -437,11 +438,11 @@ namespace Pelmeto.Mitemex.BL.Controllers
         /// </summary>
         async Task<TheaterVO> UpdateTheaterDetails(TheaterVO theater, Position currentPosition)
         {
-            if (theater.Latitude < 0.00000000001 || theater.Longitude < 0.00000000001)
+            if (Math.Abs(theater.Latitude) < 0.00000000001 || Math.Abs(theater.Longitude) < 0.00000000001)
             {
                 theater = await LoadTheaterDetail(theater);
             }
-            if (theater.Latitude < 0.00000000001 || theater.Longitude < 0.00000000001)
+            if (Math.Abs(theater.Latitude) < 0.00000000001 || Math.Abs(theater.Longitude) < 0.00000000001)
             {
                 try
                 {
