@@ -51,7 +51,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
 
         /// <summary>
         /// Subscribes to the app-wide opened-from-other-app event so payment results coming back
-        /// from the browser reach this instance; Dispose does not unsubscribe.
+        /// from the browser reach this instance; Dispose unsubscribes.
         /// </summary>
         public TicketsController()
         {
@@ -82,6 +82,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
             if (_isDisposed) return;
             _isDisposed = true;
 
+            _appController.AppOpenedFromOtherAppEvent -= ProcessUrlChange;
             _appController = null;
             _theaterRepository = null;
             _movieRepository = null;
@@ -334,7 +335,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 var bioscoopKasDataAPIManager = MitemexServiceAccess.Instance;
 				// Blocks the worker thread on the service call; a response starting with "error"
 				// yields an empty list instead of an exception.
-				var json = bioscoopKasDataAPIManager.GetAllTicketsForTheaterAndDate(theater.Theater.TheaterId, date.ServiceDate).Result;
+				var json = theater == null || date == null ? "error" : bioscoopKasDataAPIManager.GetAllTicketsForTheaterAndDate(theater.Theater.TheaterId, date.ServiceDate).Result;
 
 				if (!json.StartsWith("error"))
 				{
