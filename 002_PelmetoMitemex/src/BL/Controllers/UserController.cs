@@ -753,7 +753,9 @@ namespace Pelmeto.Mitemex.BL.Controllers
                     if (debugText.ToLower() != "true")
                     {
                         _userRepository.RemoveWatchedMovieId(int.Parse(movieId));
-                        _serviceAccess.DeleteWatchedMovieId(movieId, UserInfo.WatchedMovies.Where(x => x.MovieId == int.Parse(movieId)).Select(x => x.RatingId).FirstOrDefault());
+                        var userInfo = UserInfo;
+                        _serviceAccess.DeleteWatchedMovieId(movieId, (userInfo?.WatchedMovies ?? new List<WatchedMovieVO>()).Where(x => x.MovieId == int.Parse(movieId)).Select(x => x.RatingId).FirstOrDefault());
+                        userInfo?.WatchedMovies.Remove(userInfo.WatchedMovies.FirstOrDefault(x => x.MovieId == int.Parse(movieId)));
 
                         AppController.Instance.DisplayErrorPopup("ERROR_TITLE", "ERROR_CONTENT", false, false, false);
                     }
