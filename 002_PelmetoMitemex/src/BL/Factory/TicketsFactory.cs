@@ -37,9 +37,9 @@ namespace Pelmeto.Mitemex.BL.Factory
         {
             IList<DropdownOptionVO> outputList = new List<DropdownOptionVO>();
             outputList.Add(createEmptyOption(defaultValue));
-            // Counting starts at 0, so the first movie shares Position 0 with the placeholder,
-            // unlike theaters and days.
-            int itemIndex = 0;
+            // Counting starts at 1, as the placeholder holds Position 0,
+            // like theaters and days.
+            int itemIndex = 1;
             foreach (BaseMovieVO movie in movies)
             {
                 string theaterTitle = movie.Title;
