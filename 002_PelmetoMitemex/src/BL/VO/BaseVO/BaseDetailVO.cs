@@ -111,12 +111,12 @@ namespace Pelmeto.Mitemex.BL.VO.BaseVO
 		public string BackgroundImage
 		{
 			get {
-				// Whether to add the prefix depends on RawThumbUrl, not on RawBackgroundImage; if
-				// the thumb is empty or absolute, the thumb URL is returned instead.
-				if (!string.IsNullOrEmpty(RawThumbUrl) && !RawThumbUrl.StartsWith("http")) {
+				// Relative paths get the image prefix; empty or absolute values are returned as
+				// they are.
+				if (!string.IsNullOrEmpty(RawBackgroundImage) && !RawBackgroundImage.StartsWith("http")) {
 					return GeneralConstants.ImagesPrefix + RawBackgroundImage;
 				} else {
-					return RawThumbUrl;
+					return RawBackgroundImage;
 				}
 			}
 		}
