@@ -47,7 +47,7 @@ namespace Mitemex.Tests
                 var pages = new Dictionary<int, string[]>
                 {
                     [3] = new[] { "#Genres_Title \"ADVENTURE\"", "\"DRAMA\"", "\"THRILLER\"" },
-                    [4] = new[] { "\"The Lantern Keeper\"", "\"Paper Comets\"" },
+                    [4] = new[] { "\"De Lantaarnhouder\"", "\"Paper Comets\"" },
                     [5] = new[] { "#CellTitle \"Night of Short Films\"" },
                     [6] = new[] { "#Genres_Title \"BELGIUM\"", "\"IRELAND\"" },
                     [7] = new[] { "#Cell_FirstName \"ILSE\"", "#Cell_Title \"VANDERMEER\"", "\"KROONENBERG\"" },
@@ -74,7 +74,7 @@ namespace Mitemex.Tests
                 screen = After(app, "tap Genres_Title@" + Nth(screen, "Genres_Title", "\"DRAMA\""), "Nine Owls at Dusk");
                 Assert.StartsWith("Activity_Genre_Detail", screen);
                 Assert.Contains("#TopTitle \"DRAMA\"", screen);
-                Assert.Contains("#movieTitle \"The Lantern Keeper\"", screen);
+                Assert.Contains("#movieTitle \"De Lantaarnhouder\"", screen);
                 Assert.Equal(2, Regex.Matches(screen, "#movieTitle ").Count);
                 screen = After(app, "tap movieTitle@" + Nth(screen, "movieTitle", "Nine Owls"), "Activity_Movie_Detail");
                 Assert.Contains("#MovieTitle \"NINE OWLS AT DUSK\"", screen);
@@ -235,7 +235,7 @@ namespace Mitemex.Tests
 
                 // The Lantern Keeper, first on the now-playing page.
                 string screen = PopupOf(app, "Img_Love@2", "Toegevoegd aan wil ik zien");
-                Assert.Contains("#tv_overlay_image_movietitle \"The Lantern Keeper\"", screen);
+                Assert.Contains("#tv_overlay_image_movietitle \"De Lantaarnhouder\"", screen);
                 app.Run("tap tv_overlay_image_ok");
                 Assert.Contains("<li>The Lantern Keeper</li>", ListOnServer(user, "Wishlist", "The Lantern Keeper"));
                 Assert.Contains("Verwijderd uit wil ik zien", PopupOf(app, "Img_Love@2", "Verwijderd uit wil ik zien"));

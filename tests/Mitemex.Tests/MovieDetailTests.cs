@@ -18,7 +18,7 @@ namespace Mitemex.Tests
         static HostSession OnDetail(HostSession app)
         {
             // The pages fill one by one; the second one may still be empty when another shows the film.
-            app.WaitFor("The Lantern Keeper");
+            app.WaitFor("De Lantaarnhouder");
             for (int i = 0; i < 60 && !app.Screen().StartsWith("Activity_Movie_Detail"); i++)
             {
                 app.Run("pick List_Items@2 0");
@@ -158,7 +158,7 @@ namespace Mitemex.Tests
                 {
                     // The Lantern Keeper and Paper Comets in turn, tomorrow and the day after, their first hour.
                     app.Run("tap Tabbar_TabText 1");
-                    app.WaitFor("The Lantern Keeper");
+                    app.WaitFor("De Lantaarnhouder");
                     for (int k = 0; k < 60 && !app.Screen().StartsWith("Activity_Movie_Detail"); k++)
                         app.Run("pick List_Items@2 " + i % 2);
                     Assert.Contains("#Tabbar_TabText \"WIL IK ZIEN\"", app.WaitFor("#Tabbar_TabText \"WIL IK ZIEN\"", 10));

@@ -21,7 +21,7 @@ namespace Mitemex.Tests
                 app.Run("tap Overlay_Button_CANCEL");
                 string screen = app.WaitFor("Cold Harbour Line");
                 Assert.StartsWith("Activity_Main", screen);
-                foreach (var text in new[] { "FILMS", "SCAN", "TICKETS", "BIOSCOPEN", "MEER", "The Lantern Keeper", "Paper Comets", "Cold Harbour Line" })
+                foreach (var text in new[] { "FILMS", "SCAN", "TICKETS", "BIOSCOPEN", "MEER", "De Lantaarnhouder", "Paper Comets", "Cold Harbour Line" })
                     Assert.Contains(text, screen);
             }
         }

@@ -33,7 +33,7 @@ namespace Mitemex.Tests
             var serverTheaters = ServerList("theaters", "theatres").Select(t => (string)t["tid"]).OrderBy(x => x);
             Assert.Equal(serverTheaters, AppController.Instance.Theaters.Select(t => t.TheaterId).OrderBy(x => x));
             var serverTitles = ServerList("movies?progList=2", "movies").Select(m => (string)m["title"]).OrderBy(x => x);
-            Assert.Equal(serverTitles, new MovieRepository().GetAllBaseMovies().Select(m => m.Title).OrderBy(x => x));
+            Assert.Equal(serverTitles, new MovieRepository().GetAllBaseMovies().Select(m => m.RawTitle).OrderBy(x => x));
             var serverPeople = ServerList("persons?active=1", "persons").Select(p => (int)p["pid"]).ToList();
             Assert.Equal(serverPeople.Count, new MovieRepository().GetPeopleMatchingId(serverPeople, 1).Count);
             var serverGenres = (JArray)ServerObject("terms")["terms"]["genre"];

@@ -504,20 +504,25 @@ namespace Pelmeto.Mitemex.BL.VO.Movie
                                   
         private void addVariantToArray (InternalBaseLanguageTitlePoster obj)
         {
-            // Only the first non-null language of each object is kept, in this fixed order. If two
+            // Every non-null language of each object is kept. If two
             // array objects carry the same key, Dictionary.Add throws, and the catch above ends
             // the parse.
             if (obj.OV != null) {
                 VariantsPair.Add("OV", obj.OV);
-            } else if (obj.DUB != null) {
+            }
+            if (obj.DUB != null) {
                 VariantsPair.Add("DUB", obj.DUB);
-            } else if (obj.NV != null) {
+            }
+            if (obj.NV != null) {
                 VariantsPair.Add("NV", obj.NV);
-            } else if (obj.VF != null) {
+            }
+            if (obj.VF != null) {
                 VariantsPair.Add("VF", obj.VF);
-            } else if (obj.VOS != null) {
+            }
+            if (obj.VOS != null) {
                 VariantsPair.Add("VOS", obj.VOS);
-            } else if (obj.VO != null) {
+            }
+            if (obj.VO != null) {
                 VariantsPair.Add("VO", obj.VO);
             }
         }
