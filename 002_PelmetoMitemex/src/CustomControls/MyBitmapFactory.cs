@@ -46,7 +46,7 @@ namespace Pelmeto.Mitemex.CustomControls
         private static Bitmap blurImage(int radius, Bitmap bitmap, Context context)
         {
             var bmp = bitmap;
-            var blurredBitmap = Bitmap.CreateBitmap(bmp);
+            var blurredBitmap = bmp.Copy(bmp.GetConfig(), true);
             RenderScript renderScript = RenderScript.Create(context);
             var blurInput = Allocation.CreateFromBitmap(renderScript, bmp, Allocation.MipmapControl.MipmapFull, AllocationUsage.Script);
             var blurOutput = Allocation.CreateTyped(renderScript, blurInput.Type);
