@@ -41,7 +41,7 @@ namespace Pelmeto.Mitemex.CustomRecyclerViews.CustomItemDecorator
                 RecyclerView.LayoutParams param = (RecyclerView.LayoutParams)child.LayoutParameters;
                 // The separator starts just past the child's right margin.
                 int left = child.Right + param.RightMargin;
-                int right = left + SeperatorLayout.IntrinsicHeight;
+                int right = left + SeperatorLayout.IntrinsicWidth;
                 SeperatorLayout.SetBounds(left, paddingLeft, right, paddingRight);
                 SeperatorLayout.Draw(cValue);
             }
