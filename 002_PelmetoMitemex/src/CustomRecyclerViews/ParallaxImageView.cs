@@ -86,6 +86,9 @@ namespace Pelmeto.Mitemex.CustomRecyclerViews
         public void SetListener(IParallaxImageListener listener)
         {
             this.listener = listener;
+            // The parallax move goes through ImageMatrix, which only takes effect with the Matrix
+            // scale type; views without a listener keep centre-crop.
+            this.SetScaleType(ImageView.ScaleType.Matrix);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
@@ -141,9 +144,9 @@ namespace Pelmeto.Mitemex.CustomRecyclerViews
 
         private void calculateAndMove()
         {
-            // The maths runs on a pool thread; moveTo applies the matrix through the UI
+            // The maths runs through the UI dispatcher; moveTo applies the matrix through the UI
             // dispatcher.
-            ThreadPool.QueueUserWorkItem((object w) =>
+            AppController.Instance.UIThreadDispatcher.Invoke(() =>
             {
                 var viewPortHalfSize = (recyclerViewYPos + recyclerViewHeight) * 0.5f - rowYPos;
                 int imageHeight = rowHeight * 2;
