@@ -943,7 +943,7 @@ namespace Pelmeto.Mitemex.DL
 			{
 				lock (Connection)
 				{
-					var queryString = "SELECT tblPeople.* FROM tblPeople JOIN tblPeopleMatchingMovies ON tblPeopleMatchingMovies.PersonId = tblPeople.PId WHERE tblPeopleMatchingMovies.Type = ? ";
+					var queryString = "SELECT tblPeople.* FROM tblPeople JOIN tblUserPeople ON tblUserPeople.Id = tblPeople.PId WHERE tblUserPeople.Type = ? GROUP BY tblPeople.PId";
 
 					return Connection.Query<DAL.DatabaseObjects.DBPerson>(queryString, personType);
 				}
