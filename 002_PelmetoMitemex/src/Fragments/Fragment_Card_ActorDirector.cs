@@ -74,7 +74,7 @@ namespace Pelmeto.Mitemex.Fragments
 
         public override void OnRefresh()
         {
-            (Controller as FilmEventOverviewController).CollectMoviesMatchingFilter(selectedFilmEventFilter);
+            (Controller as FilmEventOverviewController)?.CollectMoviesMatchingFilter(selectedFilmEventFilter);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
@@ -86,7 +86,7 @@ namespace Pelmeto.Mitemex.Fragments
         {
             // Seeds the adapter with the controller's current collection before the filtered
             // result replaces Items.
-            Items = (Controller as FilmEventOverviewController).CurrentlyFilteredBaseCollection ?? new List<BaseCollectionVO>();
+            Items = (Controller as FilmEventOverviewController)?.CurrentlyFilteredBaseCollection ?? new List<BaseCollectionVO>();
 
             var lineDividerResource = Context.Resources.GetDrawable(Resource.Drawable.resource_list_divider);
             var itemDecorator = new ItemDecoration_List_Custom(lineDividerResource);
@@ -96,7 +96,7 @@ namespace Pelmeto.Mitemex.Fragments
             RecyclerViewAdapter = new Adapter_RecyclerView_BaseCollection(Items.ToList(), this.Activity, controller);
             // The list shown is the filtered result, not the seed collection passed to the
             // adapter.
-            Items = Controller.FilterResultMatchingFilter(SubFilter) ?? new List<ActorDirectorCollectionVO>();
+            Items = Controller?.FilterResultMatchingFilter(SubFilter) ?? new List<ActorDirectorCollectionVO>();
             SetListView(Items);
 
             return base.OnCreateView(inflater, container, savedInstanceState);
@@ -120,7 +120,8 @@ namespace Pelmeto.Mitemex.Fragments
             // Unsubscribing here keeps a paused tab from reacting to results and balances the
             // subscription made in OnResume.
             base.OnPause();
-            (Controller as FilmEventOverviewController).DiscoverCollectionCollectedEvent -= DiscoverCollectionCollectedHandler;
+            if (Controller != null)
+                (Controller as FilmEventOverviewController).DiscoverCollectionCollectedEvent -= DiscoverCollectionCollectedHandler;
         }
 
         void checkListReload()

@@ -64,7 +64,7 @@ namespace Pelmeto.Mitemex.Fragments
         /// </summary>
         public override void ReloadList()
         {
-            Items = Controller.FilterResultMatchingFilter(SubFilter) ?? new List<BaseCollectionVO>();
+            Items = Controller?.FilterResultMatchingFilter(SubFilter) ?? new List<BaseCollectionVO>();
             SetListView(Items);
             RefreshLayout.Refreshing = false;
             RefreshLayout.ClearAnimation();
