@@ -98,8 +98,8 @@ namespace Pelmeto.Mitemex.Fragments.Fragment_Cards
             this.ItemDecorator = itemDecoration;
 
 
-            // The inflated view is reused so returning to this fragment does not inflate it again.
-            if(this.view == null) {
+            // The view is inflated each time so the injected views are set again after the view was destroyed.
+            {
                 this.view = base.OnCreateView(inflater, container, savedInstanceState);
             }
             this.RecyclerViewAdapter = new Adapter_RecyclerView_BaseCollection(this.Items.ToList(), this.Activity, Controller);
