@@ -54,6 +54,13 @@ namespace Pelmeto.Mitemex.Fragments
 
             View_DialogCell map_OverviewCell = null;
 
+            if (List == null)
+            {
+                // A system-recreated instance has no rows or callback to show, so it closes.
+                DismissAllowingStateLoss();
+                return;
+            }
+
             int i = 0;
             foreach (string item in List)
             {
@@ -76,7 +83,7 @@ namespace Pelmeto.Mitemex.Fragments
             {
                 answerChosen = true;
 
-                ItemChosenAction.Invoke(position);
+                ItemChosenAction?.Invoke(position);
             }
 
             // Dismiss runs on every tap, even after an answer was already sent.

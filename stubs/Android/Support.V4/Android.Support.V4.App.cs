@@ -163,6 +163,7 @@ namespace Android.Support.V4.App
         }
 
         public virtual void Dismiss() => DismissInternal(false);
+        public virtual void DismissAllowingStateLoss() => DismissInternal(true);
 
         void DismissInternal(bool allowStateLoss)
         {
