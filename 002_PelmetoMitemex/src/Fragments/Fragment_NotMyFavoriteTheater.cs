@@ -191,18 +191,21 @@ namespace Pelmeto.Mitemex.Fragments
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one calls ContinueAction without a null check and reads
-        /// TheaterId from the ticket content, so it needs both. The favourite is updated before
+        /// Unlike the other handlers, this one reads TheaterId from the ticket content and skips the
+        /// update when there is none. The favourite is updated before
         /// continuing.
         /// </summary>
         private void setAsFavoriteClickedHandler(object sender, EventArgs e)
         {
-            if (_appController != null)
+            if (_appController != null && TheaterTicketDataObject != null)
             {
                 _appController.UpdateFavoriteTheaterFromNotPersonalComplex(TheaterTicketDataObject.TheaterId);
             }
             AppController.Instance.AnalyticsManager.RegisterButtonClick(Activity, "/app/GOOGLE_TAGMANAGER_BUTTON_TAG_TICKET_NOTMYMITEMEX_PREFEREOTHER");
-            ContinueAction();
+            if (ContinueAction != null)
+            {
+                ContinueAction();
+            }
 
             if (CloseListener != null)
             {
