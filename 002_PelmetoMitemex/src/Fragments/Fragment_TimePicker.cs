@@ -43,12 +43,13 @@ namespace Pelmeto.Mitemex.Fragments
         public void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)
         {
             BzLogging.Log(string.Format("LOG: {0}, {1}, {2}", year, monthOfYear, dayOfMonth), BzLogLevel.DEBUG.ToString());
-            DatePickerListener.OnTimeSet(year, monthOfYear, dayOfMonth);
+            var listener = DatePickerListener ?? (ParentFragment as IDatePickerListener) ?? (Activity as IDatePickerListener);
+            listener?.OnTimeSet(year, monthOfYear, dayOfMonth);
         }
 
         public void Cancel()
         {
-            DatePickerListener.Cancel();
+            DatePickerListener?.Cancel();
         }
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
