@@ -162,6 +162,7 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
         {
             // Stops the pull-to-refresh animation whenever a new list arrives.
             this.RefreshLayout.ClearAnimation();
+            this.RefreshLayout.Refreshing = false;
             this.UpdateListItems(notifications);
         }
 
