@@ -50,8 +50,10 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
         public override void OnResume()
         {
             base.OnResume();
-            // Both order events are attached only while resumed; Controller must have come from
-            // the three-argument constructor or this throws.
+            // Both order events are attached only while resumed, and only when a Controller came
+            // from the three-argument constructor.
+            if (Controller == null)
+                return;
             Controller.CardOrderedSuccessEvent += ticketOrderedEventHandler;
             Controller.CardOrderedErrorEvent += ticketsOrderedFailedEventHandler;
         }
@@ -59,6 +61,8 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
         public override void OnPause()
         {
             base.OnPause();
+            if (Controller == null)
+                return;
             Controller.CardOrderedSuccessEvent -= ticketOrderedEventHandler;
             Controller.CardOrderedErrorEvent -= ticketsOrderedFailedEventHandler;
         }
