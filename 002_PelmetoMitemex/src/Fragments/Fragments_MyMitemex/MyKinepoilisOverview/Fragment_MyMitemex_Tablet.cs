@@ -163,9 +163,10 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex.MyKinepoilisOverview {
 		public override void OnPause ()
 		{
 			base.OnPause ();
-			// Unlike OnResume there is no null check, so a null controller or button throws here.
+			// Unlike OnResume the button has no null check, so a null button throws here.
 			LoginLogoutButton.LoginClickedEventHandler -= loginClickedHandler;
-			this.myController.DataCollectionCollectedEvent -= DataCollectionCollectedHandler;
+			if (this.myController != null)
+				this.myController.DataCollectionCollectedEvent -= DataCollectionCollectedHandler;
 		}
 
 		#region MyMitemex
@@ -204,6 +205,9 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex.MyKinepoilisOverview {
 
 		private void setheader(){
 			LoginLogoutButton.UpdateLoginButton ();
+			if (myController == null) {
+				return;
+			}
 			// Logged-out users see a log-in prompt; logged-in users see their name with an empty
 			// subtitle.
 			if (!((MyMitemexOverviewController)myController).IsLoggedIn) {
