@@ -172,6 +172,7 @@ namespace Android.Views
         readonly List<IOnGlobalLayoutListener> globalLayout = new List<IOnGlobalLayoutListener>();
 
         public event EventHandler GlobalLayout;
+        public bool IsAlive => true;
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) { globalLayout.Add(listener); }
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim) { globalLayout.Remove(victim); }

@@ -175,6 +175,13 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
             // failure is only logged.
             ScrollView?.OnDispose();
 
+            if (vtoForTitle != null)
+            {
+                if (vtoForTitle.IsAlive)
+                    vtoForTitle.GlobalLayout -= CalculateLayoutHeight;
+                vtoForTitle = null;
+            }
+
             try
             {
                 ScrollView?.Dispose();
