@@ -127,7 +127,9 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
 			setTitleBar ();
 			setHeader ();
 			// The slider, prices, location and hall helpers read TheaterDetail without a null
-			// check, so this method expects a non-null cinema.
+			// check, so they are skipped when no cinema is set.
+			if (TheaterDetail == null)
+				return;
 			setImageSlider();
 			setPrices();
 			setLocation();
@@ -204,6 +206,7 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
             // The image views are released before Cheeseknife clears its references to them.
             BackgroundImageBlur.Dispose();
             BackgroundImageThumb.Dispose();
+            mapInitialized = false;
         
             Cheeseknife.Reset(this);
 		}
@@ -226,8 +229,8 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
 		{
 			base.Initialize ();
 
-			// TheaterDetailController may be null here, and a null cinema would reach the helpers
-			// that dereference TheaterDetail.
+			// TheaterDetailController may be null here; a null cinema skips the helpers that
+			// dereference TheaterDetail.
 			TheaterDetailUpdated (TheaterDetailController?.Theater);
 			ScrollView?.SmoothScrollTo (0, 0);
 

@@ -63,7 +63,8 @@ namespace Pelmeto.Mitemex.Fragments.TheaterDetail
         protected override void TheaterDetailUpdated(TheaterVO baseDetail)
         {
             base.TheaterDetailUpdated(baseDetail);
-            this.Poster.SetData(baseDetail);
+            if (baseDetail != null)
+                this.Poster.SetData(baseDetail);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) {
