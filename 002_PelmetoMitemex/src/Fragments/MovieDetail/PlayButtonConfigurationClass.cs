@@ -33,8 +33,9 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
         {
             // This cast requires the container's parent to be a LinearLayout.
             LinearLayout.LayoutParams paramsContainer = (LinearLayout.LayoutParams)layoutContainer.LayoutParameters;
-            // Only the height field is changed here, with no layout request.
+            // The height field is changed and the params are set back to request a layout.
             paramsContainer.Height = SCREEN_HEIGHT - headerContainer.Height;
+            layoutContainer.LayoutParameters = paramsContainer;
        }
     }
 }
