@@ -216,8 +216,8 @@ namespace Pelmeto.Mitemex.Fragments.SplashScreen
         /// </summary>
         private void internetchanged(bool internetStatus)
         {
-            imagesLoaded = !internetStatus;
-            if (_appController.IsSynced && imagesLoaded)
+            imagesLoaded = imagesLoaded || !internetStatus;
+            if (_appController.IsSynced && !internetStatus)
             {
                 Task.Delay(1000).ContinueWith((t) =>
                 {
