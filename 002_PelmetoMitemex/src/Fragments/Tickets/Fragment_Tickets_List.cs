@@ -228,7 +228,7 @@ namespace Pelmeto.Mitemex.Fragments.Tickets
         public override void OnCreate(Bundle savedInstanceState)
         {
             if(savedInstanceState != null)
-                MyTicketsController = MainApplication.GetInstanceState(savedInstanceState.GetString(nameof(MyTicketsController))) as TicketsController;
+                MyTicketsController = (MainApplication.GetInstanceState(savedInstanceState.GetString(nameof(MyTicketsController))) as TicketsController) ?? MyTicketsController;
             
             base.OnCreate(savedInstanceState);
            
