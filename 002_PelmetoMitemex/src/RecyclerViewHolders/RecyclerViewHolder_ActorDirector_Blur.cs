@@ -273,7 +273,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
 
                 // Default placeholder images get no backdrop. The view is kept Invisible so it
                 // still reserves its space.
-                if (!imageurl.IsDefaultImage())
+                if (CellParallaxBG != null && !imageurl.IsDefaultImage())
                 {
                     CellParallaxBG.Visibility = ViewStates.Visible;
 
@@ -290,7 +290,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
                         CellParallaxBG.LoadBlurredImage(imageurl, BLUR_FACTOR, new MyImageCallback(this), Constants_Android.SCREEN_WIDTH, (int)(heightOfParalaxImage * 1.2), true);
                     }
                 }
-                else
+                else if (CellParallaxBG != null)
                 {
                     CellParallaxBG.Visibility = ViewStates.Invisible;
                 }
