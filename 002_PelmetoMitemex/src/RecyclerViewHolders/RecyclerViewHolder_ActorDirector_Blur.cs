@@ -336,11 +336,10 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
                 mustshowadditionalinfo = baseObject.MustShowAdditionalInfo;
             }
 
-            // Either way the tag stays Gone on bind. Only the colour is prepared here, so OnClick
-            // can reveal it later.
+            // The tag shows only with additional info, in the colour of the liked state.
             if (mustshowadditionalinfo)
             {
-                LoveTag.Visibility = ViewStates.Gone;
+                LoveTag.Visibility = ViewStates.Visible;
                 bool favorite;
 
                 if (ActorDirectorObject != null)

@@ -237,7 +237,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
 
             if (mustshowadditionalinfo)
             {
-                LoveTag.Visibility = ViewStates.Gone;
+                LoveTag.Visibility = ViewStates.Visible;
 
                 if (favorite)
                 {
