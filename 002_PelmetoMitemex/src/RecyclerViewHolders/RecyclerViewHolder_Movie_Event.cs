@@ -97,7 +97,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
 
             // The poster width is derived from the height left under the title, using the 1.52
             // ratio. For example, a remaining height of 456 gives a width of 300.
-            int restHeight = (int)(ItemView.Height * ItemView.Context.Resources.DisplayMetrics.Density - CellTitle.Height);
+            int restHeight = ItemView.Height - CellTitle.Height;
 
             int newWidth = (int) (restHeight / 1.52f);
             CellImageContainer.LayoutParameters.Width = newWidth;
