@@ -197,9 +197,9 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders.TicketViewHolders
             {
                 if (isScoreIMDBCreated)
                 {
-                    // Reuse only updates the text and does not reset Visibility, so a badge hidden
-                    // by an earlier bind stays hidden.
+                    // Reuse updates the text and shows a badge hidden by an earlier bind again.
                     scoreIMDB.Info.Text = MovieDetailObject.IMDBScore.ToString();
+                    scoreIMDB.Visibility = ViewStates.Visible;
                 }
                 else
                 {
@@ -223,8 +223,9 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders.TicketViewHolders
             {
                 if (isScoreMitemexCreated)
                 {
-                    // Same as IMDb: a badge hidden earlier is not made visible again by this path.
+                    // Same as IMDb: a badge hidden earlier is made visible again by this path.
                     scoreMitemex.Info.Text = MovieDetailObject.VisitorScore.ToString();
+                    scoreMitemex.Visibility = ViewStates.Visible;
                 }
                 else
                 {
