@@ -423,7 +423,7 @@ namespace Pelmeto.Mitemex.Fragments.MovieDetail
         {
             // The tab list read in Initialize may have been built before the movie was loaded
             // (without TICKETS); the controller rebuilds it once the movie is known. A changed
-            // list is drawn again, in the background, and the data is set once its items are there.
+            // list is drawn again, posted to the main queue, and the data is set once its items are there.
             var tabs = this.MovieDetailController.TabBarButtonList;
             if (!tabs.Select(x => x.TabBarNr).SequenceEqual(this.BottomBar.TabbarListDataObjects?.Select(x => x.TabBarNr) ?? new int[0]))
             {

@@ -180,8 +180,8 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
         }
 
         /// <summary>
-        /// async void: exceptions here are not seen by the caller. Item inflation and setup run on
-        /// a background thread; only AddView is sent to the UI thread.
+        /// async void: exceptions here are not seen by the caller. Item inflation and setup are
+        /// posted to the UI thread; AddView goes through the UI thread dispatcher.
         /// </summary>
         protected virtual async void RedrawItems()
         {
@@ -191,7 +191,7 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
             TabContainer.RemoveAllViews();
             var list = TabbarList = new List<Tabbarv2_Item_Base>();
 
-            await Task.Run(() =>
+            await RunOnMainThread(() =>
             {
 
                 if(HasTabList)
@@ -232,6 +232,24 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
                 }
             });
 
+        }
+
+        private Task RunOnMainThread(Action action)
+        {
+            var tcs = new TaskCompletionSource<bool>();
+            Android.App.Application.SynchronizationContext.Post(_ =>
+            {
+                try
+                {
+                    action();
+                    tcs.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
+            }, null);
+            return tcs.Task;
         }
 
         public virtual void OnGlobalLayout()
