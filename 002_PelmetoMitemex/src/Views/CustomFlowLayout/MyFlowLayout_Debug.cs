@@ -20,7 +20,7 @@ namespace Pelmeto.Mitemex.Views.CustomFlowLayout
 		{
 			ReadStyleParameters(context, null);
 		}
-		public MyFlowLayout_Debug(Context context, IAttributeSet attributeSet) : base(context)
+		public MyFlowLayout_Debug(Context context, IAttributeSet attributeSet) : base(context, attributeSet)
 		{
 			ReadStyleParameters(context, attributeSet);
 		}
