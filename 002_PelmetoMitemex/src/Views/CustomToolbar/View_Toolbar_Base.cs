@@ -70,12 +70,17 @@ namespace Pelmeto.Mitemex.Views.CustomToolbar
 				Animate()
 					.TranslationY( - (int)ConvertDpToPix (50))
 					.SetDuration(ANIMATION_DURATION);
-				// A new AnimationEnd handler is added on every hide that is not already running,
-				// so the handlers pile up.
-				AnimationEnd += (object sender, Android.Views.Animations.Animation.AnimationEndEventArgs e) => {
-					Visibility = Android.Views.ViewStates.Gone;
-				};
+				// The AnimationEnd handler is attached only once, and it hides the bar
+				// only while a hide is still in progress.
+				AnimationEnd -= onHideAnimationEnd;
+				AnimationEnd += onHideAnimationEnd;
 			}
+		}
+
+		private void onHideAnimationEnd(object sender, Android.Views.Animations.Animation.AnimationEndEventArgs e)
+		{
+			if (animationHideBusy)
+				Visibility = Android.Views.ViewStates.Gone;
 		}
 
 		private void initialize ()
