@@ -315,6 +315,7 @@ namespace Android.Views
             drawPosted = true;
             Looper.MainLooper.Enqueue(() => { drawPosted = false; if (IsAttachedToWindow && IsShown) Draw(new Canvas()); }, 0);
         }
+        public void PostInvalidateDelayed(long delayMilliseconds) { PostDelayed(Invalidate, delayMilliseconds); }
         public virtual void Draw(Canvas canvas) { Background?.Draw(canvas); OnDraw(canvas); DispatchDraw(canvas); }
         protected virtual void OnDraw(Canvas canvas) { }
         protected virtual void DispatchDraw(Canvas canvas) { }

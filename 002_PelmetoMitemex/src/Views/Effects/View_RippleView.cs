@@ -68,6 +68,10 @@ namespace Pelmeto.Mitemex.Views.Effects
         /// Stays at -1 until the first ripple sets the touch point.
         /// </summary>
         private float _y = -1;
+        /// <summary>
+        /// The last event already fed to the ripple from OnInterceptTouchEvent.
+        /// </summary>
+        private MotionEvent _interceptedEvent;
 
         /// <summary>
         /// the on ripple completion listener
@@ -189,10 +193,9 @@ namespace Pelmeto.Mitemex.Views.Effects
                     return;
                 }
 
-                if (this.AnimationEndedListener != null)
-                {
-                    AnimationEndedListener.AnimationEnded();
-                }
+                canvas.DrawCircle(this._x, this._y, this._radiusMax * ((float)(this._timer * this._frameRate) / (float)this.Duration), this._paint);
+                this._timer++;
+                this.PostInvalidateDelayed(this._frameRate);
             }
             catch (Exception ex)
             {
@@ -250,10 +253,11 @@ namespace Pelmeto.Mitemex.Views.Effects
 		{
 			// This is called for every event passed in, including moves and events forwarded from
 			// OnInterceptTouchEvent, not once per tap.
-			if (this.MyClickListener != null)
-            {
-				this.MyClickListener.OnClick();
-            }
+			if (ev == this._interceptedEvent)
+			{
+				this._interceptedEvent = null;
+				return true;
+			}
 			if (this._gestureDetector != null)
 			{
 				var result = false;
@@ -272,6 +276,10 @@ namespace Pelmeto.Mitemex.Views.Effects
 
 				if (result)
 				{
+					if (this.MyClickListener != null)
+					{
+						this.MyClickListener.OnClick();
+					}
 					this.AnimateRipple(ev);
 					this.SendClickEvent(false);
 				}
@@ -284,7 +292,9 @@ namespace Pelmeto.Mitemex.Views.Effects
 		{
             // Every event headed for a child is also fed to the ripple. Returning false leaves the
             // child to handle it as usual.
+            this._interceptedEvent = null;
             this.OnTouchEvent(ev);
+            this._interceptedEvent = ev;
 			return false;
 		}
 
@@ -347,8 +357,8 @@ namespace Pelmeto.Mitemex.Views.Effects
             this._radiusMax -= (float)this._ripplePadding;
             if (this._isCentered || this._rippleType == 1)
             {
-                this._x = (float)(this.MeasuredHeight / 2);
-                this._y = (float)(this.MeasuredWidth / 2);
+                this._x = (float)(this.MeasuredWidth / 2);
+                this._y = (float)(this.MeasuredHeight / 2);
             }
             else
             {
