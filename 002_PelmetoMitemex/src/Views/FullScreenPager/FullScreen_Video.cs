@@ -101,6 +101,7 @@ namespace Pelmeto.Mitemex.Views.FullScreenPager
 			}
 			else
 				{
+					data = "";
 					EmptyView.Text = Pelmeto.Mitemex.BL.Controllers.AppController.Instance.GetCopy("COPY_MOVIEDETAIL_VIDEO_LOADFAIL");
 					EmptyView.Visibility = ViewStates.Visible;
 				}
