@@ -39,7 +39,7 @@ namespace Pelmeto.Mitemex.Views.Login
 
         /// <summary>
         /// MyActivity must be set before Initialize, which inflates with it; the attribute-set
-        /// constructors leave it null and so fail in Initialize.
+        /// constructors leave it null and so Initialize inflates with Context instead.
         /// </summary>
         public View_EditText_Login(Context context, bool furtherVisible, AppCompatActivity activity) : base(context)
         {
@@ -72,7 +72,7 @@ namespace Pelmeto.Mitemex.Views.Login
         {
             // Inflating with a parent attaches the layout to this view; OnFinishInflate is then
             // called by hand because code-built views never get it from the framework.
-            Inflate(MyActivity.BaseContext, Resource.Layout.layout_EditText_Login, this);
+            Inflate(MyActivity?.BaseContext ?? Context, Resource.Layout.layout_EditText_Login, this);
             OnFinishInflate();
         }
 
@@ -131,7 +131,7 @@ namespace Pelmeto.Mitemex.Views.Login
 
         protected void HideKeyBoard()
         {
-            View view = MyActivity.CurrentFocus;
+            View view = (MyActivity ?? Context as Android.App.Activity)?.CurrentFocus;
             // Nothing is hidden when no view has focus, which also avoids asking for the input
             // service needlessly.
             if (view != null)
