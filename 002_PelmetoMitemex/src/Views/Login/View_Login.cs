@@ -281,8 +281,8 @@ namespace Pelmeto.Mitemex.Views.Login
         }
 
         /// <summary>
-        /// Clears both errors first so only the current state's message is shown. WRONG_PASSWORD
-        /// and unlisted states show no error and leave the spinner as it was.
+        /// Clears both errors first so only the current state's message is shown. Unlisted states
+        /// show no error and leave the spinner as it was.
         /// </summary>
         void checkLoginState(LoginStateEnum loginState)
         {
@@ -324,6 +324,11 @@ namespace Pelmeto.Mitemex.Views.Login
                     break;
 
                 case LoginStateEnum.WRONG_PASSWORD:
+                    PasswordField.Loader.Visibility = ViewStates.Invisible;
+                    PasswordField.FurtherIcon.Visibility = ViewStates.Visible;
+                    PasswordField.ShowError(AppController.Instance.GetCopy("COPY_ERROR_LOGINSTATE_WRONG_PASSWORD"));
+                    break;
+
                 default:
                     break;
 
