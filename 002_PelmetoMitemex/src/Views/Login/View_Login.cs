@@ -281,13 +281,15 @@ namespace Pelmeto.Mitemex.Views.Login
         }
 
         /// <summary>
-        /// Clears both errors first so only the current state's message is shown. Unlisted states
-        /// show no error and leave the spinner as it was.
+        /// Clears both errors first so only the current state's message is shown. Every state
+        /// except LOGGING_IN hides the spinner; unlisted states show no error.
         /// </summary>
         void checkLoginState(LoginStateEnum loginState)
         {
             EmailField.HideError();
             PasswordField.HideError();
+            PasswordField.Loader.Visibility = ViewStates.Invisible;
+            PasswordField.FurtherIcon.Visibility = ViewStates.Visible;
 
             switch (loginState)
             {

@@ -121,12 +121,14 @@ namespace Pelmeto.Mitemex.Views.Login
 		}
 
 		/// <summary>
-		/// Facebook-login variant of the base state handler; unlike it, the error cases here do not
-		/// hide the loader.
+		/// Facebook-login variant of the base state handler; every state except LOGGING_IN hides
+		/// the loader.
 		/// </summary>
 		void checkLoginState(LoginStateEnum loginState)
 		{
 			EmailField.HideError();
+			EmailField.Loader.Visibility = ViewStates.Invisible;
+			EmailField.FurtherIcon.Visibility = ViewStates.Visible;
 
 			switch (loginState) {
 				case LoginStateEnum.LOGGING_IN:
