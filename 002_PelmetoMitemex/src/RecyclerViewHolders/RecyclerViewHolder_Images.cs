@@ -41,7 +41,7 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
 
         /// <summary>
         /// The play mark stays hidden until the image callback knows the media type. When ThumbUrl
-        /// is empty, no load starts and the loader keeps spinning.
+        /// is empty, no load starts and the loader is hidden.
         /// </summary>
         public override void SetData(object data)
         {
@@ -53,6 +53,10 @@ namespace Pelmeto.Mitemex.RecyclerViewHolders
             if (!System.String.IsNullOrEmpty(MediaItem.ThumbUrl))
             {
                 Image.LoadImage(MediaItem.ThumbUrl, new MyImageCallback(this));
+            }
+            else
+            {
+                Loader.Visibility = ViewStates.Gone;
             }
         }
 

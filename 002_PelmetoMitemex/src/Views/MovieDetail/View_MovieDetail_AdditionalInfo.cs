@@ -119,6 +119,7 @@ namespace Pelmeto.Mitemex.Views.MovieDetail
 			else
 			{
 				AdditionalInfoImage.Visibility = ViewStates.Gone;
+				Loader.Visibility = ViewStates.Gone;
 			}
 
 			AdditionalInfoText.Text = (DataObject as AdditionalMovieInfoVO).Information;
