@@ -74,6 +74,17 @@ namespace Pelmeto.Mitemex.Views.MyMitemex
             Icon.Click += actionClickedHandler;
         }
 
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            Icon.Click -= actionClickedHandler;
+            Icon.Touch -= touchedHandler;
+            ActionText.Touch -= touchedHandler;
+            Icon.Touch += touchedHandler;
+            ActionText.Touch += touchedHandler;
+            Icon.Click += actionClickedHandler;
+        }
+
         /// <summary>
         /// Handlers are removed when the view is detached so that the delegates no longer hold this
         /// view.
