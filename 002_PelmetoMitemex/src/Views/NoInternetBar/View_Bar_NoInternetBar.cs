@@ -70,17 +70,33 @@ namespace Pelmeto.Mitemex.Views.NoInternetBar
                 this.Visibility = Android.Views.ViewStates.Gone;
             }
 
-            // Subscribes to a controller shared by the whole app; nothing here unsubscribes, so
-            // the controller keeps this view alive.
+            // Subscribes to a controller shared by the whole app; the handler is removed when the
+            // view leaves its window and added again when it returns.
             this._appController.InternetChangedEvent += this.internetStatusChanged;
 
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            this._appController.InternetChangedEvent -= this.internetStatusChanged;
+            this._appController.InternetChangedEvent += this.internetStatusChanged;
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            this._appController.InternetChangedEvent -= this.internetStatusChanged;
+            base.OnDetachedFromWindow();
         }
 
         private void internetStatusChanged(bool internetStatus)
         {
             // Refreshes the copy on every change, since the notice text may differ from the one
             // set at inflation.
-            this.InternetBarText.Text = this._appController.NoInternetCopy;
+            if (this.InternetBarText != null)
+            {
+                this.InternetBarText.Text = this._appController.NoInternetCopy;
+            }
 
             if (internetStatus)
             {
