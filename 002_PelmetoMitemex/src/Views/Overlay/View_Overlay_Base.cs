@@ -238,7 +238,8 @@ namespace Pelmeto.Mitemex.Views.Overlay
 		/// </summary>
 		private View showOpenX(BasePopupContentVO popupContent)
 		{
-			Overlay_Close.Visibility = ViewStates.Gone;
+			if (Overlay_Close != null)
+				Overlay_Close.Visibility = ViewStates.Gone;
 
 			LayoutInflater layoutInflater = (LayoutInflater)this.Context.GetSystemService (Context.LayoutInflaterService);
 			View contentView = layoutInflater.Inflate (Resource.Layout.View_Overlay_OpenX, this, false);
@@ -366,8 +367,8 @@ namespace Pelmeto.Mitemex.Views.Overlay
 				case PopupTypeEnum.UPSELL_TICKET:
 					specificOverlayView = showUpsellTicket(popupContent, responseAction);
 					break;
-				// This case and the default leave specificOverlayView null, and AddView is still
-				// reached with that null.
+				// This case and the default leave specificOverlayView null, so no body view is
+				// added.
 				case PopupTypeEnum.OTHER_THEATER_TICKET:
 					{
 						BzLogging.Log($"LOG: {"theater"}", "DEBUG", false, false);
@@ -382,7 +383,8 @@ namespace Pelmeto.Mitemex.Views.Overlay
 			// The close button is raised after AddView because a newly added child is drawn above
 			// earlier ones and would otherwise cover it.
 			SpecificOverlayView = specificOverlayView;
-			AddView(SpecificOverlayView);
+			if (SpecificOverlayView != null)
+				AddView(SpecificOverlayView);
 			if (Overlay_Close != null)
 			{
 				Overlay_Close.BringToFront();
