@@ -82,7 +82,8 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
             if (savedInstanceState != null)
             {
                 MyController = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("MyController")) as MyCardsDetailController;
-                SupportFragmentManager = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("SupportFragmentManager")) as FragmentManager;
+                global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("SupportFragmentManager"));
+                SupportFragmentManager = FragmentManager;
             }
         }
 

@@ -79,6 +79,7 @@ namespace Pelmeto.Mitemex.Views.Overlay
 			outState.PutString("MyAppCompatActivity", global::Mitemex.Droid.Pelmeto.MainApplication.StoreInstanceState(this.MyAppCompatActivity));
 			outState.PutString("Controller", global::Mitemex.Droid.Pelmeto.MainApplication.StoreInstanceState(this.Controller));
 			outState.PutString("OverlayListener", global::Mitemex.Droid.Pelmeto.MainApplication.StoreInstanceState(this.OverlayListener));
+			outState.PutString("PopupObject", global::Mitemex.Droid.Pelmeto.MainApplication.StoreInstanceState(this.PopupObject));
 
 			base.OnSaveInstanceState(outState);
 		}
@@ -89,7 +90,9 @@ namespace Pelmeto.Mitemex.Views.Overlay
 			// a recreated fragment.
 			if (savedInstanceState != null)
 			{
-				this.MyAppCompatActivity = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("MyAppCompatActivity")) as AppCompatActivity;
+				global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("MyAppCompatActivity"));
+				this.MyAppCompatActivity = this.Activity as AppCompatActivity;
+				this.PopupObject = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("PopupObject")) as BasePopupContentVO;
 				this.Controller = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("Controller")) as LoginController;
 				this.OverlayListener = global::Mitemex.Droid.Pelmeto.MainApplication.GetInstanceState(savedInstanceState.GetString("OverlayListener")) as IOverlayClickListener;
 			}
@@ -122,9 +125,9 @@ namespace Pelmeto.Mitemex.Views.Overlay
 			CardLogin = new Fragment_Init_NoCards(this.MyAppCompatActivity, this.Controller);
 			ShowFragment (Resource.Id.View_Overlay_Login_LoginContainer, CardLogin, "/app/TAG_SUBSCREEN_LOGINCARD", false, false, false); 
 
-			// updateView reads PopupObject without a null check, so SetData must have run before
-			// the view is created.
-			updateView();
+			// updateView reads PopupObject without a null check, so it only runs here once
+			// PopupObject is set; otherwise SetData applies it later.
+			if (PopupObject != null) updateView();
 			viewInitialized = true;
 
 			return v;		
