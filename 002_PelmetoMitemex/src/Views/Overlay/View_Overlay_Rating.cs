@@ -119,7 +119,9 @@ namespace Pelmeto.Mitemex.Views.Overlay
 			Overlay_Button_Cancel = FindViewById<TextView>(Resource.Id.Overlay_Button_CANCEL);
 			StarContainer = FindViewById<RelativeLayout> (Resource.Id.View_Overlay_Rating_starContainer);
 
+			Overlay_Button_OK.Click -= okClickedHandler;
 			Overlay_Button_OK.Click += okClickedHandler;
+			Overlay_Button_Cancel.Click -= cancelClickedHandler;
 			Overlay_Button_Cancel.Click += cancelClickedHandler;
 
 			// The star view must exist before updateView, which changes its layout params.
