@@ -55,8 +55,8 @@ namespace Pelmeto.Mitemex.Views.Overlay
         #endregion
 
         /// <summary>
-        /// RatingList is cleared, but child views already added stay, so calling this twice leaves
-        /// old stars on screen without click tracking in the list.
+        /// Star views added by an earlier call are removed and RatingList is cleared before the
+        /// new stars are added.
         /// </summary>
         public void MakeStars(int stars, string text)
         {
@@ -64,6 +64,11 @@ namespace Pelmeto.Mitemex.Views.Overlay
             RatingItem rv;
             LinearLayout.LayoutParams layoutParams;
 
+            foreach (var oldItem in RatingList)
+            {
+                oldItem.RatingView.Click -= ratingClick;
+                RemoveView(oldItem.RatingView);
+            }
             RatingList.Clear();
 
             for (int i = 0; i < stars; i++)
