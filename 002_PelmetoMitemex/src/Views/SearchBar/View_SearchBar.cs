@@ -108,8 +108,11 @@ namespace Pelmeto.Mitemex.Views.SearchBar
         {
             // These two calls run before the try block, so an exception from them reaches the
             // caller instead of being logged.
-            Adapter.IsSearching = true;
-            SearchController.ToggleSearch();
+            if (!animationShowBusy)
+            {
+                Adapter.IsSearching = true;
+                SearchController.ToggleSearch();
+            }
 
             try
             {
