@@ -81,8 +81,8 @@ namespace Pelmeto.Mitemex.Views.TextViews
 		{
 			if (ShowTouch)
             {
-				// Only Down shows the pressed colour. Up, Move, Cancel and every other action
-				// restore ActionUpColor, so the pressed colour lasts only until the next event.
+				// Only Down shows the pressed colour and Move keeps it. Up, Cancel and every other
+				// action restore ActionUpColor.
 				switch (e.Action)
 				{
 					case MotionEventActions.Down:
@@ -90,6 +90,8 @@ namespace Pelmeto.Mitemex.Views.TextViews
 						break;
 					case MotionEventActions.Up:
 						SetTextColor(this.actionUpColor);
+						break;
+					case MotionEventActions.Move:
 						break;
 					default:
 						SetTextColor(this.actionUpColor);

@@ -10,8 +10,8 @@ using Mitemex.Droid;
 namespace Pelmeto.Mitemex.Views.TextViews
 {
 	/// <summary>
-	/// Down shows SelectedBackground and the pressed text colour. Every other action restores
-	/// DefaultBackground and ActionUpColor.
+	/// Down shows SelectedBackground and the pressed text colour. Move keeps the current state.
+	/// Every other action restores DefaultBackground and ActionUpColor.
 	/// </summary>
 	public class TextView_MitemexButton : TextView
 	{
@@ -102,6 +102,8 @@ namespace Pelmeto.Mitemex.Views.TextViews
 					// Setting a background resource can replace the view's padding with the
 					// drawable's, so the saved padding is restored after every swap.
 					this.SetPadding(this.leftPadding, this.topPadding, this.rightPadding, this.bottomPadding);
+					break;
+				case MotionEventActions.Move:
 					break;
 				default:
 					SetTextColor(actionUpColor);
