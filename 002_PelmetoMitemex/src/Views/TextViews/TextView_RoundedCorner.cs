@@ -29,13 +29,14 @@ namespace Pelmeto.Mitemex.Views.TextViews
 
 		protected override void OnDraw(Canvas canvas)
 		{
-			var shape = new Android.Graphics.Drawables.PaintDrawable(Color.White);
-			shape.SetCornerRadius(20);
 			base.OnDraw(canvas);
 		}
 
 		void intialize()
         {
+			var shape = new Android.Graphics.Drawables.PaintDrawable(Color.White);
+			shape.SetCornerRadius(20);
+			Background = shape;
         }
 	}
 }
