@@ -78,6 +78,7 @@ namespace Pelmeto.Mitemex.Views.Tickets
             // DropdownPicker comes from OnFinishInflate, so this must run after it. The adapter
             // starts empty until SetData or UpdateOptions fills it.
             DropdownPicker.Adapter = DropDownAdapter;
+            updateView();
         }
 
         public virtual void SetData(TicketOptionVO dropdownObject, int selectOption = 0)
@@ -127,14 +128,14 @@ namespace Pelmeto.Mitemex.Views.Tickets
             Placeholder.Visibility = ViewStates.Visible;
 			// At zero alpha the spinner is invisible but still receives taps.
 			DropdownPicker.Alpha = 0f;
-            // Set before updateView so that data from an earlier SetData is shown now.
+            // Set before updateView so that data from an earlier SetData is shown once the adapter exists.
             this.viewCreated = true;
             updateView();
 		}
 
         private void updateView()
         {
-            if(this.viewCreated && this.DropdownObject != null)
+            if(this.viewCreated && this.DropdownObject != null && this.DropDownAdapter != null)
             {
                 Placeholder.Text = DropdownObject.PlaceholderText;
                 DropDownAdapter.SetData(DropdownObject.Options);
