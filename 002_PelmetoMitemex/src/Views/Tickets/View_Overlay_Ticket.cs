@@ -35,8 +35,8 @@ namespace Pelmeto.Mitemex.Views.Tickets
         {
             get
             {
-                // Returns null when the list is empty, and the card fields read in updateView then
-                // fail.
+                // Returns null when the list is empty, and updateView then leaves the card fields
+                // unset.
                 return Item.AlternativeTickets.FirstOrDefault();
             }
         }
@@ -96,18 +96,26 @@ namespace Pelmeto.Mitemex.Views.Tickets
 
         private void updateView()
         {
-            // The loader stays visible until the image callback hides it.
-            Loader.Visibility = ViewStates.Visible;
+            var ticketItem = TicketItem;
+            if (ticketItem == null)
+            {
+                Loader.Visibility = ViewStates.Gone;
+            }
+            else
+            {
+                // The loader stays visible until the image callback hides it.
+                Loader.Visibility = ViewStates.Visible;
 
-            Title.Text = TicketItem.Title;
+                Title.Text = ticketItem.Title;
 
-            Overlay_Image.LoadImage(TicketItem.ImageUrl, new MyImageCallback(this));
+                Overlay_Image.LoadImage(ticketItem.ImageUrl, new MyImageCallback(this));
 
-            MovieTitle.Text = TicketItem.Title;
-            CinemaTitle.SetData(TicketItem.CinemaTitle);
-            DateTitle.SetData(TicketItem.DateTitle);
+                MovieTitle.Text = ticketItem.Title;
+                CinemaTitle.SetData(ticketItem.CinemaTitle);
+                DateTitle.SetData(ticketItem.DateTitle);
 
-            BuyTickets.Text = TicketItem.BuyTicketsText;
+                BuyTickets.Text = ticketItem.BuyTicketsText;
+            }
             Bottom_Button.Text = AppController.Instance.GetCopy("COPY_ORDER_TICKETS_FURTHER");
 
             // Removing the handlers before adding them keeps one subscription each, even when
