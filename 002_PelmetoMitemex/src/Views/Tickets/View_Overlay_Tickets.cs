@@ -95,6 +95,7 @@ namespace Pelmeto.Mitemex.Views.Tickets
                 // The "as" cast only works when the runtime type supports covariance to
                 // BaseCollectionVO. Otherwise it passes null.
                 RecyclerViewAdapter.SetData(items as IEnumerable<BaseCollectionVO>, "");
+                RecyclerView.Visibility = ViewStates.Visible;
             }
         }
 
@@ -104,8 +105,8 @@ namespace Pelmeto.Mitemex.Views.Tickets
             RecyclerView.Visibility = ViewStates.Gone;
             RecyclerView.OverScrollMode = OverScrollMode.Never;
 
-            // items is materialised before the null check below, so a null list throws here.
-            RecyclerViewAdapter = new Adapter_RecyclerView_Upsell(items.ToList(), Context, new object(), Item, Action);
+            // A null list is handed to the adapter as an empty list.
+            RecyclerViewAdapter = new Adapter_RecyclerView_Upsell((items ?? Enumerable.Empty<BaseCollectionVO>()).ToList(), Context, new object(), Item, Action);
             RecyclerView.SetAdapter(RecyclerViewAdapter);
             LayoutManager = new LinearLayoutManager(Context, LinearLayoutManager.Vertical, false);
             RecyclerView.SetLayoutManager(LayoutManager);
