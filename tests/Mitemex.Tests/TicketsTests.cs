@@ -100,6 +100,7 @@ namespace Mitemex.Tests
         {
             using (var app = OnTicketsTab())
             {
+                PickALaterDay(app);
                 app.Run("pick Dropdown_DateTime_Spinner@2 1");
                 app.WaitFor("VF / 2D");
                 app.Run("tap movieDetail_tickets_touchzone");
@@ -117,6 +118,7 @@ namespace Mitemex.Tests
         {
             using (var app = OnTicketsTab())
             {
+                PickALaterDay(app);
                 app.Run("pick Dropdown_DateTime_Spinner@2 1");
                 app.WaitFor("VF / 2D");
                 app.Run("tap movieDetail_tickets_touchzone");
