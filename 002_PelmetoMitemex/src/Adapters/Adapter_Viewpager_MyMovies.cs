@@ -136,14 +136,9 @@ namespace Pelmeto.Mitemex.Adapters
         {
             if (Fragments.Any())
             {
-                if (CurrentFragment == null)
-                {
-                    CurrentFragment = Fragments[0];
-                }
                 CurrentFragment = Fragments[currentPosition];
-                var fragment = CurrentFragment;
 
-                if (fragment is Fragment_Filter_Base<BaseCollectionVO> f)
+                if (CurrentFragment is Fragment_Filter_Base<BaseCollectionVO> f)
                 {
                     f.NotifyFragmentVisible();
                 }
