@@ -454,7 +454,7 @@ namespace Pelmeto.DL
                         query += ")";
                     }
                     query += ");";
-                    if (!tryExecuteQuery(query))
+                    if (!executeQuery(query))
                         return;
 
                     //Copy existing data to backup
@@ -473,7 +473,7 @@ namespace Pelmeto.DL
                         }
                     }
                     query += " FROM "+table+";";
-                    if (!tryExecuteQuery(query))
+                    if (!executeQuery(query))
                     {
                         executeQuery("DROP TABLE " + table + "_backup;");
                         return;
@@ -584,7 +584,7 @@ namespace Pelmeto.DL
                     query += ")";
 
                     query += ");";
-                    if (!tryExecuteQuery(query))
+                    if (!executeQuery(query))
                         return;
 
                     //Copy existing data to backup
@@ -600,7 +600,7 @@ namespace Pelmeto.DL
                         counter++;
                     }
                     query += " FROM " + table + ";";
-                    if (!tryExecuteQuery(query))
+                    if (!executeQuery(query))
                     {
                         executeQuery("DROP TABLE " + table + "_backup;");
                         return;
@@ -618,25 +618,9 @@ namespace Pelmeto.DL
         }
 
         /// <summary>
-        /// Errors are logged and swallowed, so callers cannot tell that a step failed.
+        /// Errors are logged and swallowed; the result tells whether the query ran.
         /// </summary>
-        private void executeQuery(string query)
-        {
-            lock (Connection)
-            {
-                try
-                {
-                    Connection.Execute(query);
-                }
-                catch (Exception ex)
-                {
-                    BzLogging.SendException(ex);
-                }
-            }
-
-        }
-
-        private bool tryExecuteQuery(string query)
+        private bool executeQuery(string query)
         {
             lock (Connection)
             {
@@ -651,6 +635,7 @@ namespace Pelmeto.DL
                     return false;
                 }
             }
+
         }
 
         internal class TableInfo
