@@ -180,10 +180,10 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
         }
 
         /// <summary>
-        /// async void: exceptions here are not seen by the caller. Item inflation and setup are
-        /// posted to the UI thread; AddView goes through the UI thread dispatcher.
+        /// Item inflation and setup are posted to the UI thread, so exceptions there are not seen
+        /// by the caller; AddView goes through the UI thread dispatcher.
         /// </summary>
-        protected virtual async void RedrawItems()
+        protected virtual void RedrawItems()
         {
             // Clears the views and starts a new TabbarList, so a second call (a new tab list)
             // starts the positions from 0 again; items of an earlier call still being built are
@@ -191,7 +191,7 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
             TabContainer.RemoveAllViews();
             var list = TabbarList = new List<Tabbarv2_Item_Base>();
 
-            await RunOnMainThread(() =>
+            Android.App.Application.SynchronizationContext.Post(_ =>
             {
 
                 if(HasTabList)
@@ -230,26 +230,8 @@ namespace Pelmeto.Mitemex.Tabbar.TabbarV2
                     TabContainer.ViewTreeObserver.AddOnGlobalLayoutListener(this);
                     Android.App.Application.SynchronizationContext.Post(_ => TabContainer.RequestLayout(), null);
                 }
-            });
-
-        }
-
-        private Task RunOnMainThread(Action action)
-        {
-            var tcs = new TaskCompletionSource<bool>();
-            Android.App.Application.SynchronizationContext.Post(_ =>
-            {
-                try
-                {
-                    action();
-                    tcs.SetResult(true);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
             }, null);
-            return tcs.Task;
+
         }
 
         public virtual void OnGlobalLayout()
