@@ -99,9 +99,7 @@ namespace Pelmeto.Mitemex.Fragments.Fragment_Cards
 
 
             // The view is inflated each time so the injected views are set again after the view was destroyed.
-            {
-                this.view = base.OnCreateView(inflater, container, savedInstanceState);
-            }
+            this.view = base.OnCreateView(inflater, container, savedInstanceState);
             this.RecyclerViewAdapter = new Adapter_RecyclerView_BaseCollection(this.Items.ToList(), this.Activity, Controller);
 
             this.InitRecyclerView(Items);

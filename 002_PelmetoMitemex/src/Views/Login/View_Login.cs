@@ -326,8 +326,6 @@ namespace Pelmeto.Mitemex.Views.Login
                     break;
 
                 case LoginStateEnum.WRONG_PASSWORD:
-                    PasswordField.Loader.Visibility = ViewStates.Invisible;
-                    PasswordField.FurtherIcon.Visibility = ViewStates.Visible;
                     PasswordField.ShowError(AppController.Instance.GetCopy("COPY_ERROR_LOGINSTATE_WRONG_PASSWORD"));
                     break;
 
