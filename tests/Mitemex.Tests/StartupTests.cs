@@ -55,6 +55,18 @@ namespace Mitemex.Tests
         }
 
         [Fact]
+        public void AResyncWithoutTheAdCallEndsWithItsMovieCall()
+        {
+            var app = AppController.Instance;
+
+            // The terms are fresh: the skipped ad, the four skipped calls and the movie call make up
+            // the count, so the sync ends with the movies, well before the 20-second safety net.
+            app.ResetUrls(false, false);
+
+            Assert.True(AppFixture.RunMainQueueUntil(() => app.IsSynced, 10));
+        }
+
+        [Fact]
         public void ServerMovieListIsParsedSavedAndReadBackWithItsShowtimes()
         {
             string theaterId = AppController.Instance.Theaters.First().TheaterId;

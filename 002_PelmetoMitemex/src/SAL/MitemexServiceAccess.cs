@@ -184,34 +184,41 @@ namespace Pelmeto.Mitemex.SAL
 
 		/// <summary>
 		/// Same persistence steps as RetrieveAccessTokenAsync, but the token comes from a refresh
-		/// token. The stored refresh token is replaced by the one returned here.
+		/// token. The stored refresh token is replaced by the one returned here. A refresh asked
+		/// for while another runs waits for that one instead of spending the same refresh token
+		/// again, and the flag is cleared however the refresh ends.
 		/// </summary>
 		public async Task<AccessToken> RetrieveAccessTokenFromRefreshAsync(string refreshToken)
 		{
 
 			var isDecrypted = true;
-			_collectingAccesToken = false;
 			if (isDecrypted)
 			{
 				if (!_collectingAccesToken)
 				{
 					_collectingAccesToken = true;
-					var accessToken = await IdentityServer.RetrieveAccessTokenFromRefreshAsync(refreshToken);
-					if (accessToken == null)
-						throw new ApplicationException("Token could not be retrieved.");
-					_accessToken = accessToken;
-					this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, accessToken.token);
-					this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, accessToken.refresh_token);
-					BzLogging.Log(accessToken.ExpireDate.ToString("s"), "DEBUG");
-					this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, accessToken.ExpireDate.ToString("s"));
-					_collectingAccesToken = false;
-					return accessToken;
+					try
+					{
+						var accessToken = await IdentityServer.RetrieveAccessTokenFromRefreshAsync(refreshToken);
+						if (accessToken == null)
+							throw new ApplicationException("Token could not be retrieved.");
+						_accessToken = accessToken;
+						this._accountManager.StoreCredential(GeneralConstants.IDServerAccessToken, accessToken.token);
+						this._accountManager.StoreCredential(GeneralConstants.IDServerRefreshToken, accessToken.refresh_token);
+						BzLogging.Log(accessToken.ExpireDate.ToString("s"), "DEBUG");
+						this._accountManager.StoreCredential(GeneralConstants.IDServerExpire, accessToken.ExpireDate.ToString("s"));
+						return accessToken;
+					}
+					finally
+					{
+						_collectingAccesToken = false;
+					}
 				}
 				else
 				{
 					await Task.Run(() =>
 					{
-						while ((_accessToken == null) || _collectingAccesToken)
+						while (_collectingAccesToken)
 						{
 							Thread.Sleep(30);
 						}
@@ -250,8 +257,8 @@ namespace Pelmeto.Mitemex.SAL
 		#region GeneralRequests
 
 		/// <summary>
-		/// With addHeader true this blocks on GenerateHeader().Result, which may run a token
-		/// refresh synchronously on the calling thread. Methods other than GET, POST and PUT return
+		/// With addHeader true this blocks on GenerateHeader().Result, which may wait for a token
+		/// refresh (run on the thread pool, so a UI thread can block on it). Methods other than GET, POST and PUT return
 		/// a null Task, not a faulted one.
 		/// </summary>
 		public Task<string> PerformRequest(List<PelmetoBaseService.ServiceVariable> variableList, Method method, String url, ContentType type = ContentType.plaintext, bool addHeader = true)
@@ -321,7 +328,7 @@ namespace Pelmeto.Mitemex.SAL
 					case Method.GET:
 						return _openXService.asyncGetRequest(url, variableList, type, null, headerCollection);
 					case Method.POST:
-						return _service.asyncPostRequest(url, variableList, ContentType.json, null, headerCollection);
+						return _openXService.asyncPostRequest(url, variableList, ContentType.json, null, headerCollection);
 				    default:
 				        return null;
 				}
@@ -961,7 +968,10 @@ namespace Pelmeto.Mitemex.SAL
 		/// </summary>
 		private async Task<WebHeaderCollection> GenerateHeader()
         {
-			string accessToken = await GetAccessToken();
+			// The token is fetched on the thread pool and awaited without the caller's context:
+			// callers block on this task, and a refresh continuing on their blocked thread would
+			// never finish.
+			string accessToken = await Task.Run(() => GetAccessToken()).ConfigureAwait(false);
 
 			var headerCollection = new WebHeaderCollection();
             if (!string.IsNullOrEmpty(accessToken))

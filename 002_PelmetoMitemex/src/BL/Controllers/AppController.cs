@@ -492,15 +492,14 @@ namespace Pelmeto.Mitemex.BL.Controllers
             _lastTimeAllTermsUpdated = 0;
 
             BzLogging.Log("Openx: Should perform calls > " + performOpenXCall, "DEBUG");
-            if (performOpenXCall)
+            if (performOpenXCall && _openXController != null)
             {
                 _openXController.PerformCall();
             }
             else
             {
-                // When OpenX is skipped, its call is counted here. NoOpenXPopup then counts again
-                // through allBasicDataCollected, so this path adds two to the counter.
-                _callsSucceeded++;
+                // When OpenX is skipped, or its controller could not be made, NoOpenXPopup counts
+                // its call once through allBasicDataCollected.
                 this.NoOpenXPopup();
             }
             
@@ -518,7 +517,7 @@ namespace Pelmeto.Mitemex.BL.Controllers
             {
                 // Skipping the four calls above still has to count them, or the sync would never
                 // reach FullSyncCallsSucceededAmount.
-                _callsSucceeded += 4;
+                System.Threading.Interlocked.Add(ref _callsSucceeded, 4);
             }
             getAllMovies(forceCalls, downloadWikitude);
         }
@@ -809,12 +808,13 @@ namespace Pelmeto.Mitemex.BL.Controllers
         {
             if (!IsSynced)
             {
-                _callsSucceeded++;
-                BzLogging.Log("_callsSucceeded " + _callsSucceeded, "DEBUG");
+                // Calls report from several threads at once, so the count is taken atomically.
+                int callsSucceeded = System.Threading.Interlocked.Increment(ref _callsSucceeded);
+                BzLogging.Log("_callsSucceeded " + callsSucceeded, "DEBUG");
                 // Equality rather than >= is used, so the start-up block runs only on the exact
                 // call that reaches the amount. This is why the timeout and offline paths set the
                 // counter to amount - 1 and then report once more.
-                if (_callsSucceeded == GeneralConstants.FullSyncCallsSucceededAmount)
+                if (callsSucceeded == GeneralConstants.FullSyncCallsSucceededAmount)
                 {
                     BzLogging.Log("Collected all basic data, starting app...", "DEBUG");
 
@@ -1605,8 +1605,8 @@ namespace Pelmeto.Mitemex.BL.Controllers
                 this.imageController = new BasePelmetoImageController(this.FileHelper, new PelmetoImageService());
                 try
                 {
-                    // A failure here leaves _openXController null and the app continues. The OpenX
-                    // call in collectAllBasicData then depends on it.
+                    // A failure here leaves _openXController null and the app continues;
+                    // collectAllBasicData then skips the OpenX call as when it is not asked for.
                     _openXController = new OpenXController(new OpenXWebviewManager(Android.App.Application.Context));
                 }
                 catch (Exception ex)

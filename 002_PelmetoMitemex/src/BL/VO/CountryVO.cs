@@ -15,8 +15,7 @@ namespace Pelmeto.Mitemex.BL.VO
             Id = country.Id;
             Name = country.Name;
             ImageUrl = country.ThumbImageUrl;
-            // BaseUrl is assigned to itself, so it stays null for this source.
-            BaseUrl = BaseUrl;
+            BaseUrl = country.BaseUrl;
         }
 
         public CountryVO(DBCountry country)

@@ -98,11 +98,12 @@ namespace Pelmeto.Mitemex.Fragments.Fragment_Cards
             this.ItemDecorator = itemDecoration;
 
 
-            // The view is inflated each time so the injected views are set again after the view was destroyed.
-            this.view = base.OnCreateView(inflater, container, savedInstanceState);
+            // The adapter is made first, so that the base's inflation binds it to the new list with
+            // one decorator and one scroll listener. The view is inflated each time so the
+            // injected views are set again after the view was destroyed.
             this.RecyclerViewAdapter = new Adapter_RecyclerView_BaseCollection(this.Items.ToList(), this.Activity, Controller);
+            this.view = base.OnCreateView(inflater, container, savedInstanceState);
 
-            this.InitRecyclerView(Items);
             this.SetListView(Items);
             this.CheckEmptyView();
 

@@ -114,8 +114,13 @@ namespace Pelmeto.Mitemex.Fragments.Fragments_MyMitemex
             RefreshLayout.SetProgressViewOffset(false, slideDistance, 150);
             RefreshLayout.SetOnRefreshListener(this);
 
-            // MyController must be set before the view is created; only the controller constructor
-            // sets it.
+            // A fragment the system recreated through the parameterless constructor has no
+            // controller yet; it gets a new one, subscribed as the controller constructor does.
+            if (MyController == null)
+            {
+                MyController = new PreferencesDetailController();
+                MyController.PreferencesUpdatedEvent += preferencesUpdatedHandler;
+            }
             Items = MyController.PreferencesList;
             RecyclerViewAdapter = new Adapter_RecyclerView_MyPreferences(Items, MyController, Context);
 

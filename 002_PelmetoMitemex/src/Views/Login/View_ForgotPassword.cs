@@ -25,8 +25,7 @@ namespace Pelmeto.Mitemex.Views.Login
 
         public override void Further()
         {
-            // The typed e-mail is not passed; an empty string goes to the controller.
-            LoginStateEnum loginState = LoginController.RecoverEmail("", false);
+            LoginStateEnum loginState = LoginController.RecoverEmail(EmailField.Value, false);
             checkLoginState(loginState, EmailField);
         }
 

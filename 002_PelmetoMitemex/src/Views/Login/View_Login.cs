@@ -85,8 +85,9 @@ namespace Pelmeto.Mitemex.Views.Login
         /// </summary>
         public void Further()
         {
-            // Only the e-mail value is passed; the result is shown through checkLoginState.
-            LoginStateEnum result = Controller.ManualLogin(EmailField.Value);
+            // The password goes with the e-mail the controller kept; the result is shown through
+            // checkLoginState.
+            LoginStateEnum result = Controller.ManualLogin(PasswordField.Value);
             checkLoginState(result);
         }
 

@@ -94,19 +94,16 @@ namespace Pelmeto.Mitemex.Activities.Activities.Detail
                     MediaItems = (Controller as TheaterDetailController).Theater.MediaList.ToList();
             }
 
-            // The adapter is only built on a fresh start; with no media items the pager stays
-            // empty and InitialItem is ignored.
-            if (bundle == null)
+            // The adapter is built on a fresh start and on a restore alike; with no media items the
+            // pager stays empty and InitialItem is ignored.
+            if (MediaItems != null && MediaItems.Count != 0)
             {
-                if (MediaItems != null && MediaItems.Count != 0)
-                {
-                    Adapter = new Adapter_ViewPager_FullScreenImages(MediaItems, this);
-                    FullScreenPager.Adapter = Adapter;
-                    FullScreenPager.AddOnPageChangeListener(this);
-                    // InitialItem must fall inside the media list, for example 0 to 4 for five
-                    // items.
-                    FullScreenPager.CurrentItem = InitialItem;
-                }
+                Adapter = new Adapter_ViewPager_FullScreenImages(MediaItems, this);
+                FullScreenPager.Adapter = Adapter;
+                FullScreenPager.AddOnPageChangeListener(this);
+                // InitialItem must fall inside the media list, for example 0 to 4 for five
+                // items.
+                FullScreenPager.CurrentItem = InitialItem;
             }
         }
 

@@ -24,9 +24,9 @@ namespace Pelmeto.Mitemex.BL.VO.MyMitemex
 
         public string Title { get; private set; }
         /// <summary>
-        /// Never set, so FormattedPrintName always shows 0.
+        /// Set by tickets to their amount; cards leave it at 0.
         /// </summary>
-        public int NumberOfTickets { get; private set; }
+        public int NumberOfTickets { get; protected set; }
         public string BarcodeNumber { get; private set; }
 
         public byte[] BarcodeData { get; set; }

@@ -88,6 +88,7 @@ namespace Pelmeto.Mitemex.BL.VO.MyMitemex
             MovieDate = movieDate;
             HallNumber = hallNumber;
             Amount = amount;
+            NumberOfTickets = amount;
             // Amount only sets the starting capacity; the list itself is empty.
             Seats = new List<SeatVO>(amount);
             // Runs last because the title needs MovieImage, MovieDate, TheaterName, MovieName and
