@@ -258,8 +258,8 @@ namespace Pelmeto.Mitemex.SAL
 
 		/// <summary>
 		/// With addHeader true this blocks on GenerateHeader().Result, which may wait for a token
-		/// refresh (run on the thread pool, so a UI thread can block on it). Methods other than GET, POST and PUT return
-		/// a null Task, not a faulted one.
+		/// refresh (run on the thread pool, so a UI thread can block on it). Methods other than
+		/// GET, POST and PUT return a null Task, not a faulted one.
 		/// </summary>
 		public Task<string> PerformRequest(List<PelmetoBaseService.ServiceVariable> variableList, Method method, String url, ContentType type = ContentType.plaintext, bool addHeader = true)
         {
